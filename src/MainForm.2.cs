@@ -1,0 +1,763 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using System.Media;
+using System.Resources;
+using System.Threading;
+using System.Reflection;
+using System.IO;
+using System.Drawing;
+using FontBlaster;
+using System.Diagnostics;
+using FontToolset;
+using System.ServiceProcess;
+using AutoUpdaterDotNET;
+namespace FontDoctor
+{
+    public partial class MainForm : Form
+    {
+        /// <summary>
+        /// Returns an empty string for any type not listed.
+        /// </summary>
+        string getFontTypeName(FontType fontType)
+        {
+            string name =  "";
+            switch (fontType)
+            {
+                case FontType.Bitmap:
+                    name = "Bitmap";
+                    break;
+                case FontType.PostScript1:
+                    name = "PostScript Type 1";
+                    break;
+                case FontType.TrueType:
+                    name = "TrueType";
+                    break;
+                case FontType.TrueTypeCollection:
+                    name = "TrueType Collection";
+                    break;
+                case FontType.OpenType:
+                    name = "OpenType";
+                    break;
+            }
+            return name;
+        }
+
+
+        private void restoreButton_Click(object sender, EventArgs e)
+        {
+            quarantineApplyToAll = false;
+            quarantineIsHandlingError = false;
+            // The UI is disabled before the work is queued. On the cancel path it is re-enabled
+            // right away.
+            setUserInterfaceEnabled(false);
+           
+
+            // Holding Alt while clicking asks for a destination folder. Otherwise fonts return to
+            // where they were quarantined from.
+            if ((Control.ModifierKeys & Keys.Alt) != 0)
+            {
+                string toPath = selectFolderToRestoreTo();
+                // An empty path means the dialog was cancelled.
+                if (toPath != "")
+                {
+                    ThreadPool.QueueUserWorkItem(new WaitCallback(delegate(Object threadContext)
+                    {
+                        this.restoreQuarantinedFiles(toPath);
+                    }));
+                }
+                else
+                {
+                    setUserInterfaceEnabled(true);
+                }
+            }
+            else
+            {
+                ThreadPool.QueueUserWorkItem(new WaitCallback(delegate(Object threadContext)
+                {
+                   this.restoreQuarantinedFiles("");
+                }));
+            }
+        }
+        /// <summary>
+        /// Returns an empty string when the dialog is not confirmed with OK.
+        /// </summary>
+        string selectFolderToRestoreTo()
+        {
+            string toFolder = "";
+            //UI
+            FolderBrowserDialog ofd = new FolderBrowserDialog();
+            ofd.Description = "Select a fonts folder:";
+            ofd.RootFolder = Environment.SpecialFolder.MyComputer;
+            if (ofd.ShowDialog() == DialogResult.OK)
+            {
+                toFolder = ofd.SelectedPath;
+            }
+
+        
+            return toFolder;
+        }
+        /// <summary>
+        /// Runs on a thread-pool thread, so every change to controls is marshalled to the UI thread
+        /// with BeginInvoke. An empty toPath means each file goes back to its original path.
+        /// </summary>
+        void restoreQuarantinedFiles(string toPath)
+        {
+            List<int> removeIndexList = new List<int>();
+
+            this.BeginInvoke((Action)(() =>
+            {
+                quarantineDataGridView.Enabled = false;
+                    }));
+
+            string localMoveToFolderPath = toPath;
+
+          
+            // The progress window is shown only when there are more than 10 rows.
+            if(quarantineDataGridView.Rows.Count > 10)
+            {
+                 this.BeginInvoke((Action)(() =>
+                 {
+                     progressWindow = new ProgressWindow();
+                       progressWindow.progressLabel.Text = "Restoring font files...";
+                       progressWindow.progressBar.Minimum = 0;
+                       progressWindow.progressBar.Maximum = quarantineDataGridView.Rows.Count;
+                       progressWindow.Show();
+                 }));
+            }
+           
+            string qFolderPath = fileManager.getQuarantineFolder();
+            Exception ex = null;
+            for (int i = 0; i < quarantineDataGridView.Rows.Count; i++)
+            {
+                if (progressWindow != null)
+                {
+                    this.BeginInvoke((Action)(() =>
+                           {
+                               progressWindow.progressBar.Increment(1);
+                           }));
+                }
+                // The cell value must hold a bool, because a null value would fail this cast.
+                DataGridViewCheckBoxCell cCheck = (DataGridViewCheckBoxCell)quarantineDataGridView.Rows[i].Cells["actionCheckboxColumn"];
+                if ((bool)cCheck.Value)
+                {
+                    // Each row's Tag holds the quarantine record with the originalFilePath,
+                    // quarantineFileName, fontName and fontType keys.
+                    Dictionary<string, dynamic> qDict = (Dictionary<string, dynamic>)quarantineDataGridView.Rows[i].Tag;
+                    string oldPath = qDict["originalFilePath"];
+                    string qFile = qDict["quarantineFileName"];
+                    // The quarantined copy is stored under its quarantine name, not its original
+                    // file name.
+                    string qPath = qFolderPath + "\\" + qFile;
+                    string fontName = qDict["fontName"];
+                    FontType fontType = qDict["fontType"];
+
+                    string fileName = Path.GetFileName(oldPath);
+
+                    string newPath = "";
+                    if (localMoveToFolderPath != "")
+                    {
+                        // A chosen folder keeps the font's original file name.
+                        newPath = localMoveToFolderPath + "\\" + fileName;
+                    }
+                    else
+                    {
+                        newPath = oldPath;
+                    }
+
+                    // Missing parent folders are created only when restoring to the original
+                    // location. A folder picked in the browser dialog already exists.
+                    if (File.Exists(qPath) && localMoveToFolderPath == "")
+                    {
+                        string oldParentPath = Directory.GetParent(newPath).FullName;
+                        if (!Directory.Exists(oldParentPath))
+                        {
+                            Directory.CreateDirectory(oldParentPath);
+                        }
+                    }
+
+                    // If a file already exists at the target, the row is skipped. The file stays
+                    // in quarantine and its record stays in the list.
+                    if (!File.Exists(newPath))
+                    {
+                        ex = null;
+                        try
+                        {
+                            File.Move(qPath, newPath);
+                        }
+                        catch (Exception lex)
+                        {
+                            ex = lex;
+                            
+                        }
+
+
+                        // Only a successful move drops the record. A failed move leaves both the
+                        // quarantined file and its record in place.
+                        if (ex == null)
+                        {
+                            
+                            // Every record with this quarantine name is collected. Removal waits
+                            // until the loop ends so indices stay valid while the list is scanned.
+                            for (int f = 0; f < fileManager.quarantinedFilesDataList.Count; f++)
+                            {
+                                Dictionary<string, dynamic> fDict = fileManager.quarantinedFilesDataList[f];
+                                if (fDict != null)
+                                {
+                                    if (fDict["quarantineFileName"] == qFile)
+                                    {
+                                        removeIndexList.Add(f);
+                                    }
+                                }
+                            }
+                        }
+                        // With error handling active and apply-to-all off, the chosen folder is
+                        // dropped. The remaining checked rows then go back to their original
+                        // paths, and no folder is opened at the end.
+                        if(quarantineIsHandlingError && localMoveToFolderPath != "" && !quarantineApplyToAll)
+                        {
+                            localMoveToFolderPath = "";
+                        }
+                    }
+                }
+            }
+
+            if (progressWindow != null)
+            {
+                this.BeginInvoke((Action)(() =>
+                {
+                    // Forces the bar to full, however many increments actually ran, before
+                    // closing.
+                    progressWindow.progressBar.Value = quarantineDataGridView.Rows.Count;
+                    progressWindow.Close();
+                    progressWindow = null;
+                }));
+            }
+            if (removeIndexList.Count > 0)
+            {
+                // Indices are sorted and then removed from the highest down, so earlier removals
+                // don't shift later ones. For example, with indices 2 and 5, removing 2 first
+                // would move the old 5 to position 4.
+                removeIndexList.Sort();
+                for (int ri =  removeIndexList.Count; ri > 0; ri--)
+                {
+                    fileManager.quarantinedFilesDataList.RemoveAt(removeIndexList[ri - 1]);
+                }
+                // The quarantine list is saved once, after all removals.
+                fileManager.commitQuarantine();
+                this.BeginInvoke((Action)(() =>
+                    {
+                        setUserInterfaceEnabled(true);
+                       
+                        restoreButton.Enabled = false;
+                        removeButton.Enabled = false;
+                        searchQuarantineTextBox.Clear();
+                        quarantineDataGridView.Enabled = true;
+                        updateQuarantineRowList();
+
+                       
+
+                    }));
+
+            }
+
+            this.BeginInvoke((Action)(() =>
+                {
+                    // This is still set only when restoring to a chosen folder that was not
+                    // dropped during error handling. It is opened with the shell.
+                    if (localMoveToFolderPath != "")
+                    {
+                        Process.Start(localMoveToFolderPath);
+                    }
+                }));
+        }
+
+        /// <summary>
+        /// Runs on the UI thread, unlike restore.
+        /// </summary>
+        private void removeButton_Click(object sender, EventArgs e)
+        {
+            int ic = quarantineRowList.Count;
+            List<int> removeIndexList = new List<int>();
+            quarantineDataGridView.Enabled = false;
+            string qFolderPath = fileManager.getQuarantineFolder();
+            for (int i = 0; i < quarantineDataGridView.Rows.Count; i++)
+            {
+                DataGridViewCheckBoxCell cCheck = (DataGridViewCheckBoxCell)quarantineDataGridView.Rows[i].Cells["actionCheckboxColumn"];
+                if (!(bool)cCheck.Value)
+                {
+                    continue;
+                }
+                Dictionary<string, dynamic> qDict = (Dictionary<string, dynamic>)quarantineDataGridView.Rows[i].Tag;
+                string qFile = qDict["quarantineFileName"];
+                string qPath = qFolderPath + "\\" + qFile;
+                // Delete failures are ignored, and the record is still removed from the list.
+                if(File.Exists(qPath))
+                {
+                    try
+                    {
+                        File.Delete(qPath);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+                //get rid of it from the quarantined files dict array
+                
+                for (int f = 0; f < fileManager.quarantinedFilesDataList.Count; f++)
+                {
+                    Dictionary<string, dynamic> fDict = fileManager.quarantinedFilesDataList[f];
+                    if (fDict != null)
+                    {
+                        if (fDict["quarantineFileName"] == qFile)
+                        {
+                            removeIndexList.Add(f);
+                        }
+                    }
+                }
+            }
+
+            if (removeIndexList.Count > 0)
+            {
+                removeIndexList.Sort();
+                // Removal runs from the highest sorted index down, so each stored index still
+                // points at the same record when its turn comes.
+                for (int ri = removeIndexList.Count; ri > 0; ri--)
+                {
+                    fileManager.quarantinedFilesDataList.RemoveAt(removeIndexList[ri - 1]);
+                }
+                fileManager.commitQuarantine();
+                restoreButton.Enabled = false;
+                removeButton.Enabled = false;
+                searchQuarantineTextBox.Clear();
+                quarantineDataGridView.Enabled = true;
+                updateQuarantineRowList();
+            }
+        }
+
+        void showReport(Dictionary<string, Object> cellDict)
+        {
+            // The report manager is created on first use and reused afterwards.
+            if (reportManager == null)
+            {
+                reportManager = new FDReportManager(diagnoseMgr, fileManager, dataManager, helperCommunicator);
+                reportManager.parentForm = this;
+            }
+            reportManager.showReport(cellDict);
+        }
+
+        private void button8_Click(object sender, EventArgs e)
+        {
+            // Opens one report for each checked row.
+            for (int i = 0; i < reportsDataGridView.Rows.Count; i++)
+            {
+                DataGridViewCheckBoxCell cCheck = (DataGridViewCheckBoxCell)reportsDataGridView.Rows[i].Cells["dataGridViewCheckBoxColumn1"];
+                if ((bool)cCheck.Value)
+                {
+                    showReportForRow(i);
+                }
+            }
+        }
+        void showReportForRow(int row)
+        {
+            Dictionary<string, Object> cellDict = (Dictionary<string, Object>)reportsDataGridView.Rows[row].Tag;
+            showReport(cellDict);
+        }
+        private void reportsDataGridView_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+            bool selectionMade = false;
+            // A RowIndex of -1 is the header row.
+            if (e.RowIndex != -1)
+            {
+                if (e.ColumnIndex == 0)
+                {//check
+
+                    // The checkbox is toggled by hand. Then any checked row at all enables Show
+                    // and Remove.
+                    DataGridViewCheckBoxCell celCheckBox = (DataGridViewCheckBoxCell)reportsDataGridView.Rows[e.RowIndex].Cells["dataGridViewCheckBoxColumn1"];
+                    bool selected = (bool)celCheckBox.Value;
+                    celCheckBox.Value = !selected;
+
+                    for (int i = 0; i < reportsDataGridView.Rows.Count; i++)
+                    {
+
+                        selected = (bool)((DataGridViewCheckBoxCell)reportsDataGridView.Rows[i].Cells["dataGridViewCheckBoxColumn1"]).Value;
+                        if (selected)
+                        {
+                            selectionMade = true;
+                            break;
+                        }
+                    }
+                    reportShowButton.Enabled = selectionMade;
+                    reportremoveButton.Enabled = selectionMade;
+                }
+                else if (e.ColumnIndex == 2)
+                {//name, edit
+                    // A click on the name column starts editing that cell for renaming.
+                    DataGridViewTextBoxCell nameCell = (DataGridViewTextBoxCell)(reportsDataGridView.Rows[e.RowIndex].Cells["dataGridView2TextBoxColumn"]);
+
+                    reportsDataGridView.ClearSelection();
+                    reportsDataGridView.CurrentCell = nameCell;
+                    reportsDataGridView.BeginEdit(true);
+                }
+
+            }
+
+        }
+
+        private void reportsDataGridView_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            // Double-clicking opens the report only outside edit mode, so double-clicking to
+            // rename doesn't open it.
+            if (!reportsDataGridView.IsCurrentCellInEditMode)
+            {//not editing
+                showReportForRow(e.RowIndex);
+            }
+        }
+
+        private void reportremoveButton_Click(object sender, EventArgs e)
+        {
+
+            DialogResult dr = MessageBox.Show("Are you sure you want to remove the selected reports?", "Demonstration Mode", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+            if(dr == DialogResult.Yes)
+            {
+                removeReportFiles();
+            }
+
+           
+        }
+        void removeReportFiles()
+        {
+            List<string> rFilePaths = new List<string>();
+
+            for (int i = 0; i < reportsDataGridView.Rows.Count; i++)
+            {
+                DataGridViewCheckBoxCell cCheck = (DataGridViewCheckBoxCell)reportsDataGridView.Rows[i].Cells["dataGridViewCheckBoxColumn1"];
+                if ((bool)cCheck.Value)
+                {
+                    Dictionary<string, dynamic> reportDict = (Dictionary<string, dynamic>)reportsDataGridView.Rows[i].Tag;
+
+                    string filePath = reportDict["filePath"];
+                    // Only files that exist are deleted and dropped from the list. A record whose
+                    // file is already gone stays.
+                    if (File.Exists((filePath)))
+                    {
+                        File.Delete(filePath);
+                        rFilePaths.Add(filePath);
+                    }
+                }
+            }
+            //clean up report file array
+
+            foreach (string rFilePath in rFilePaths)
+            {
+                
+                // The list is walked backwards because Remove shortens it, and a forward walk
+                // would skip the item after each removal.
+                for (int i = fileManager.reportFilesDataList.Count; i > 0; i--)
+                {
+                    Dictionary<string, dynamic> fDict = fileManager.reportFilesDataList[i-1];
+                    if (fDict["filePath"] == rFilePath)
+                    {
+                        fileManager.reportFilesDataList.Remove(fDict);
+                    }
+                }
+
+            }
+            fileManager.commitReport();
+            updateReportsDataGridView();
+        }
+
+
+
+        private void indexToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            // The help book is resolved relative to the executable's folder.
+            string helpBookPath = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "\\Resources\\FontDoctor10HelpBook\\FontDoctorHelp.html";
+            Help.ShowHelpIndex(this, helpBookPath);
+        }
+        private void MainForm_Move(object sender, EventArgs e)
+        {
+            // Quarantine info windows close whenever the form moves or is clicked.
+            closeQuarantineInfoWindows();
+        }
+
+
+
+        private void MainForm_MouseDown(object sender, MouseEventArgs e)
+        {
+            closeQuarantineInfoWindows();
+
+        }
+
+        private void MainForm_Click(object sender, EventArgs e)
+        {
+            closeQuarantineInfoWindows();
+        }
+
+        private void searchQuarantineTextBox_TextChanged(object sender, EventArgs e)
+        {
+            TextBox tb = (TextBox)sender;
+            // The match is case-insensitive, a substring match on the font name.
+            string searchText = tb.Text.ToLower();
+            if (searchText != "")
+            {
+                // With no quarantined rows the search does nothing, and the previous search list
+                // is kept.
+                if (quarantineRowList.Count > 0)
+                {
+                    quarantineSearchRowList.Clear();
+                    foreach (Dictionary<string, dynamic> qFile in quarantineRowList)
+                    {
+                        if (qFile["fontName"].ToLower().IndexOf(searchText) != -1)
+                        {
+                            quarantineSearchRowList.Add(qFile);
+                        }
+                    }
+
+                    if (quarantineSearchRowList.Count > 0)
+                    {
+                        updateQuarantineRowList();
+                    }
+                    else
+                    {
+                        // When nothing matches, the rows are removed here directly. The
+                        // cleared-box branch calls the update with an empty search list. Rows go
+                        // last to first so each index stays valid.
+                        for (int i = quarantineDataGridView.Rows.Count; i > 0; i--)
+                        {
+                            quarantineDataGridView.Rows.RemoveAt(i - 1);
+                        }
+                    }
+                }
+            }
+            else
+            {//empty
+                // The search list is cleared before updating when the box is emptied.
+                quarantineSearchRowList.Clear();
+                updateQuarantineRowList();
+            }
+
+        }
+
+        private void reportButton_Click(object sender, EventArgs e)
+        {
+            // Stays false when no report manager exists yet.
+            bool reportIsReady = false;
+            if(reportManager != null)
+            {
+                reportIsReady = reportManager.reportIsReady;
+            }
+            if(reportIsReady)
+            {
+                // A ready report with a recorded path and name is reopened. Otherwise a new report
+                // is generated.
+                if(settings.lastReportFilePath != "" && settings.lastReportName != "")
+                {
+                    Dictionary<string, object> cellDict = new Dictionary<string, object>();
+                    cellDict.Add("filePath", settings.lastReportFilePath);
+                    cellDict.Add("reportName", settings.lastReportName);
+                    showReport(cellDict);
+                }
+                else
+                {
+                    generateReport(true);
+                    
+                }
+            }
+            else
+            {
+                    generateReport(true);
+            }
+         
+        }
+
+        private void searchReportField_TextChanged(object sender, EventArgs e)
+        {
+            TextBox tb = (TextBox)sender;
+            string searchText = tb.Text.ToLower();
+            if (searchText != "")
+            {
+                if (fileManager.reportFilesDataList.Count > 0)
+                {
+                    reportsSearchRowList.Clear();
+                    foreach (Dictionary<string, dynamic> rFile in fileManager.reportFilesDataList)
+                    {
+                        if (rFile["reportName"].ToLower().IndexOf(searchText) != -1)
+                        {
+                            reportsSearchRowList.Add(rFile);
+                        }
+                    }
+
+                    if (reportsSearchRowList.Count > 0)
+                    {
+                        updateReportsDataGridView();
+                    }
+                    else
+                    {
+                        // Same as the quarantine search: with no matches the rows are removed
+                        // directly, last to first.
+                        for (int i = reportsDataGridView.Rows.Count; i > 0; i--)
+                        {
+                            reportsDataGridView.Rows.RemoveAt(i - 1);
+                        }
+                    }
+                }
+            }
+            else
+            {//empty
+                reportsSearchRowList.Clear();
+                updateReportsDataGridView();
+            }
+        }
+
+        private void reportsContextMenu_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            // Check-all and uncheck-all are offered only when the grid has rows.
+            reportsCheckAllMenuItem.Enabled = reportsDataGridView.RowCount > 0;
+            reportsUnceckAllMenuItem.Enabled = reportsDataGridView.RowCount > 0;
+        }
+
+        private void reportsCheckAllMenuItem_Click(object sender, EventArgs e)
+        {
+            bool selectionMade = false;
+            // selectionMade becomes true only if at least one row exists.
+            for (int i = 0; i < reportsDataGridView.RowCount; i++)
+            {
+                ((DataGridViewCheckBoxCell)reportsDataGridView.Rows[i].Cells["dataGridViewCheckBoxColumn1"]).Value = (bool)true;
+                selectionMade = true;
+            }
+            reportShowButton.Enabled = selectionMade;
+            reportremoveButton.Enabled = selectionMade;
+        }
+
+        private void reportsSelectAllMenuItem_Click(object sender, EventArgs e)
+        {
+            reportsDataGridView.SelectAll();
+        }
+
+        private void reportsAboutFontDoctorMenuItem_Click(object sender, EventArgs e)
+        {
+            showAboutBoxForm();
+        }
+
+        private void quarantineContextMenuStrip_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            quarantineCheckAllMenuItem.Enabled = quarantineDataGridView.RowCount > 0;
+            quarantoneUncheckAllMenuItem.Enabled = quarantineDataGridView.RowCount > 0;
+        }
+
+        private void quarantineAboutMenuItem_Click(object sender, EventArgs e)
+        {
+            showAboutBoxForm();
+        }
+
+        private void quarantineCheckAllMenuItem_Click(object sender, EventArgs e)
+        {
+            bool selectionMade = false;
+            for (int i = 0; i < quarantineDataGridView.RowCount; i++)
+            {
+                ((DataGridViewCheckBoxCell)quarantineDataGridView.Rows[i].Cells["actionCheckboxColumn"]).Value = (bool)true;
+                selectionMade = true;
+            }
+            restoreButton.Enabled = selectionMade;
+            removeButton.Enabled = selectionMade;
+        }
+
+        private void quarantoneSelectAllMenuItem_Click(object sender, EventArgs e)
+        {
+            // Clears every checkbox, so the Restore and Remove buttons are disabled.
+            for (int i = 0; i < quarantineDataGridView.RowCount; i++)
+            {
+                ((DataGridViewCheckBoxCell)quarantineDataGridView.Rows[i].Cells["actionCheckboxColumn"]).Value = (bool)false;
+            }
+            restoreButton.Enabled = false;
+            removeButton.Enabled = false;
+        }
+
+        private void reportsDataGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            string name = (string)((DataGridViewTextBoxCell)reportsDataGridView.Rows[e.RowIndex].Cells["dataGridView2TextBoxColumn"]).Value;
+            // This relies on grid row e.RowIndex being at the same position in
+            // reportFilesDataList.
+            Dictionary<string, dynamic> rDict = fileManager.reportFilesDataList[e.RowIndex];
+            // The list is saved only when the name actually changed.
+            if (rDict["reportName"] != name)
+            {
+                rDict["reportName"] = name;
+                fileManager.commitReport();
+                reportsDataGridView.Rows[e.RowIndex].Tag = rDict;
+                // Keeps the stored last report name in step when that same report, matched by file
+                // path, is renamed.
+                if (settings.lastReportName != "")
+                {
+                    string lastReportPath = settings.lastReportFilePath;
+                    string filePath = rDict["filePath"];
+                    if(lastReportPath == filePath)
+                    {
+                        settings.lastReportName = name;
+                    }
+                }
+
+                updateScanViewText();
+            }
+        }
+
+        private void reportsUnceckAllMenuItem_Click(object sender, EventArgs e)
+        {
+            for (int i = 0; i < reportsDataGridView.RowCount; i++)
+            {
+                ((DataGridViewCheckBoxCell)reportsDataGridView.Rows[i].Cells["dataGridViewCheckBoxColumn1"]).Value = (bool)false;
+
+            }
+            reportShowButton.Enabled = false;
+            reportremoveButton.Enabled = false;
+        }
+
+        private void tabControl1_DragDrop(object sender, DragEventArgs e)
+        {
+            // Drops are ignored while fonts are being found or diagnosed.
+            if (!(fileManager.isFindingFonts || diagnoseMgr.isDiagnosingFonts))
+            {
+               
+               
+                if (scanActivityPanelIsShwing)
+                {
+                    closeScanActivityPanel();
+                }
+                setButtonSelection(MainButtonType.Scan);
+                string[] fileList = (string[])e.Data.GetData(DataFormats.FileDrop);
+                foreach (string f in fileList)
+                {
+                    Console.WriteLine(f);
+                }
+                // Only the first dropped path is scanned. The others are only written to the
+                // console.
+                startManualScan(fileList[0]);
+            }
+        }
+
+        private void tabControl1_DragEnter(object sender, DragEventArgs e)
+        {
+            // Only file drops get the Copy effect. Anything else keeps the default effect and
+            // can't be dropped.
+            if (e.Data.GetDataPresent(DataFormats.FileDrop))
+                e.Effect = DragDropEffects.Copy;
+        }
+
+        private void button1_Click_1(object sender, EventArgs e)
+        {
+            showOrganizeOptionsForm();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
