@@ -819,7 +819,7 @@ namespace FontDoctor
 
                         string psn = (string)values[0];
                         FontType ft = (FontType)values[1];
-                        double fv = (double)values[2];
+                        double fv = (long)values[2];
 
                         // Only the file part of the key is compared, so two statuses in one file
                         // are never duplicates of each other. With matchVersionNumbers on,

@@ -10,7 +10,9 @@ namespace FontDoctor
         PostScript1 = 2,
         OpenTypeCFF = 3,
         UnknownButScanable = 4,
-        Unknown = 5
+        Unknown = 5,
+        Bitmap = 6,
+        OpenType = OpenTypeCFF
     }
 
     public enum DiagnosisType
@@ -37,8 +39,29 @@ namespace FontDoctor
         INVALID_STRING_OFFSET,
 
         INVALID_LOCA_TABLE,
-        INVALID_GLYPH_COUNT
+        INVALID_GLYPH_COUNT,
+
+        // Diagnosis codes stored in FDStatus.fontErrors and tested by value in FDReportManager.
+        kFileStructure = 0,
+        kMissingBitmaps = 1,
+        kMissingPostscripts = 2,
+        kDuplicateFonts = 3,
+        kFileAccess,
+        kTotalTestCount,
+        kBadFileStructure = kFileStructure,
+        kAtmIssues = kFileAccess
     };
+
+    /// <summary>
+    /// One font file found by a scan, with one FDStatus per font it holds.
+    /// </summary>
+    public class FDFontFile
+    {
+        public string filePath;
+        public FontType fontType;
+        public List<FDStatus> fontStatusList = new List<FDStatus>();
+        public bool fileMovedToQuarantine;
+    }
 
     /// <summary>
     /// Per-font diagnosis record. fontErrors holds DiagnosisType codes as uint values. hasErrors

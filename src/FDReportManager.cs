@@ -9,7 +9,6 @@ using System.Dynamic;
 using System.Threading;
 
 using System.Drawing;
-using FontDoctorLib;
 using System.Reflection;
 
 
@@ -791,14 +790,18 @@ namespace FontDoctor
                 }));
             }
 
-            indexes2 = new Tuple<int, int>(
-                tableStr.IndexOf("<fd_diagnosis_row>") + "<fd_diagnosis_row>".Length,
-                tableStr.IndexOf("</fd_diagnosis_row>")
-            );
+            // With no diagnoses there is no table to close, and the template's table is dropped.
+            if (tableStr != "")
+            {
+                indexes2 = new Tuple<int, int>(
+                    tableStr.IndexOf("<fd_diagnosis_row>") + "<fd_diagnosis_row>".Length,
+                    tableStr.IndexOf("</fd_diagnosis_row>")
+                );
 
-            rowHTMLStr = tableStr.Substring(indexes2.Item1, indexes2.Item2 - indexes2.Item1);
+                rowHTMLStr = tableStr.Substring(indexes2.Item1, indexes2.Item2 - indexes2.Item1);
 
-            tableStr = tableStr.Replace(rowHTMLStr, diagnosisRowsStr);
+                tableStr = tableStr.Replace(rowHTMLStr, diagnosisRowsStr);
+            }
 
             finalDiagnosisStr += tableStr;
             

@@ -77,7 +77,7 @@ namespace FontDoctor
 
         // Called from Scan Fonts UI button, kicks off background thread that searches in
         // traditional places where Fonts can reside.
-        public void scanFolders(string startPath)
+        public void scanFolders(params string[] startPaths)
         {
             DateTime ScanFonts_Start = DateTime.Now;
             helperCommunictor.sendMessage("kResponse_ScanFonts_Start:" + ScanFonts_Start.ToString("G") + ":#");
@@ -95,7 +95,16 @@ namespace FontDoctor
                 isFindingFonts = true;
                 dataManager.removeAllFontFileItems();
 
-                searchDirectories(startPath);
+                // The folders make one scan. A cancelled search has already reported its end.
+                foreach (string startPath in startPaths)
+                {
+                    searchDirectories(startPath);
+                    if (!isFindingFonts)
+                    {
+                        return;
+                    }
+                }
+                finishFindFonts();
             }, cts.Token);
         }
 
@@ -175,8 +184,6 @@ namespace FontDoctor
                 }
                 dataManager.addFontFileItem(file);
             }
-
-            finishFindFonts();
         }
 
 
@@ -558,6 +565,99 @@ namespace FontDoctor
             return "";
         }
 	
+        /// <summary>
+        /// Copies or moves each font file of the scan that was not quarantined (a collection by its
+        /// first font) into libraryFolder, under the organize settings' naming and sub-folders
+        /// (foundry, then letter, then family). The outcome is recorded on each FDStatus of the file.
+        /// </summary>
+        public void organizeFonts(string libraryFolder)
+        {
+            FDSettings settings = new FDSettings();
+
+            foreach (FDFontFile fontFile in dataManager.fontFileItems)
+            {
+                if (fontFile.fontStatusList.Count == 0 || fontFile.fileMovedToQuarantine || fontFile.fontStatusList[0].movedToQuarantine)
+                {
+                    continue;
+                }
+                FDStatus fontStatus = fontFile.fontStatusList[0];
+
+                string fileName = getValidFileName(settings.usePostscriptNameForFonts ? fontStatus.PSname : fontStatus.fontName, Path.GetFileNameWithoutExtension(fontFile.filePath));
+                string folder = libraryFolder;
+                if (settings.createFoundryFolders)
+                {
+                    folder = Path.Combine(folder, getValidFileName(fontStatus.fontFoundry, "Generic"));
+                }
+                if (settings.createAlphabetFolders)
+                {
+                    folder = Path.Combine(folder, fileName.Substring(0, 1).ToUpper());
+                }
+                if (settings.createFamilyFolders)
+                {
+                    folder = Path.Combine(folder, getValidFileName(fontStatus.familyName, fileName));
+                }
+
+                Exception caught = null;
+                try
+                {
+                    Directory.CreateDirectory(folder);
+
+                    // Ensure that the organized file name is unique, as in the quarantine
+                    string libraryFilePath = Path.Combine(folder, fileName + Path.GetExtension(fontFile.filePath));
+                    int i = 1;
+                    while (File.Exists(libraryFilePath))
+                    {
+                        libraryFilePath = Path.Combine(folder, fileName + "_" + i.ToString() + Path.GetExtension(fontFile.filePath));
+                        i++;
+                    }
+
+                    if (settings.copyFontFiles)
+                    {
+                        File.Copy(fontFile.filePath, libraryFilePath);
+                    }
+                    else
+                    {
+                        File.Move(fontFile.filePath, libraryFilePath);
+                    }
+                }
+                catch (Exception error)
+                {
+                    caught = error;
+                }
+
+                foreach (FDStatus status in fontFile.fontStatusList)
+                {
+                    if (settings.copyFontFiles)
+                    {
+                        status.copiedToLibrary = caught == null;
+                        status.copiedToLibraryErrorInfo = caught == null ? null : caught.Message;
+                    }
+                    else
+                    {
+                        status.movedToLibrary = caught == null;
+                        status.movedToLibraryErrorInfo = caught == null ? null : caught.Message;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Replaces the characters a file name can't hold. An empty name, or "&lt;none&gt;", gives
+        /// the fallback.
+        /// </summary>
+        private static string getValidFileName(string name, string fallback)
+        {
+            if (string.IsNullOrWhiteSpace(name) || name == "<none>")
+            {
+                return fallback;
+            }
+            foreach (char c in Path.GetInvalidFileNameChars())
+            {
+                name = name.Replace(c, '_');
+            }
+            return name.Trim();
+        }
+
 	private void updateFontMovedStatusForAllFonts(FDFontFile fontFile)
 	{
 	    for (int i = 0; i < fontFile.fontStatusList.Count; i++)

@@ -8,9 +8,7 @@ using System.Threading;
 using System.Reflection;
 using System.IO;
 using System.Drawing;
-using FontBlaster;
 using System.Diagnostics;
-using FontToolset;
 using System.ServiceProcess;
 using AutoUpdaterDotNET;
 namespace FontDoctor
@@ -749,6 +747,83 @@ namespace FontDoctor
         private void button1_Click_1(object sender, EventArgs e)
         {
             showOrganizeOptionsForm();
+        }
+
+        /// <summary>
+        /// One row per quarantine record, or the search results while a search is active.
+        /// </summary>
+        public void updateQuarantineRowList()
+        {
+            quarantineRowList = new List<Dictionary<string, dynamic>>();
+            foreach (Dictionary<string, dynamic> qDict in fileManager.quarantinedFilesDataList)
+            {
+                Dictionary<string, dynamic> rowDict = new Dictionary<string, dynamic>();
+                rowDict.Add("fontName", qDict["fontNames"][0]);
+                rowDict.Add("fontType", qDict["fontTypes"][0]);
+                rowDict.Add("psName", qDict["fontPSnames"][0]);
+                rowDict.Add("fontStyle", qDict["fontStyles"][0]);
+                rowDict.Add("originalFilePath", qDict["originalFilePath"]);
+                rowDict.Add("quarantineFileName", qDict["quarantineFileName"]);
+                rowDict.Add("reason", qDict["reason"]);
+                quarantineRowList.Add(rowDict);
+            }
+
+            List<Dictionary<string, dynamic>> rows = quarantineSearchRowList.Count > 0 ? quarantineSearchRowList : quarantineRowList;
+            quarantineDataGridView.Rows.Clear();
+            foreach (Dictionary<string, dynamic> rowDict in rows)
+            {
+                string fontName = rowDict["fontName"];
+                string reason = rowDict["reason"];
+                int row = quarantineDataGridView.Rows.Add(FontDoctor.Properties.Resources.info_blue_small, false, fontName, getFontTypeName(rowDict["fontType"]), reason.Replace("· ", "").Trim());
+                quarantineDataGridView.Rows[row].Tag = rowDict;
+            }
+        }
+
+        /// <summary>
+        /// Rows keep the order of fileManager.reportFilesDataList, which renaming relies on.
+        /// </summary>
+        public void updateReportsDataGridView()
+        {
+            List<Dictionary<string, object>> rows = reportsSearchRowList.Count > 0 ? reportsSearchRowList : fileManager.reportFilesDataList;
+            reportsDataGridView.Rows.Clear();
+            foreach (Dictionary<string, dynamic> rDict in rows)
+            {
+                int row = reportsDataGridView.Rows.Add(false, rDict["date"], rDict["reportName"], rDict["fd_total_examined"], rDict["fd_total_problems"]);
+                reportsDataGridView.Rows[row].Tag = rDict;
+            }
+            reportShowButton.Enabled = false;
+            reportremoveButton.Enabled = false;
+        }
+
+        private void exportFontDataMenu_Click(object sender, EventArgs e)
+        {
+            SaveFileDialog saveDialog = new SaveFileDialog();
+            saveDialog.Title = "Export Font Data";
+            saveDialog.Filter = "Text files (*.txt)|*.txt";
+            saveDialog.FileName = "Font Data.txt";
+            if (saveDialog.ShowDialog() == DialogResult.OK)
+            {
+                exportFontData(saveDialog.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Writes the fonts of the last scan, one tab-separated line per font after a header line.
+        /// </summary>
+        void exportFontData(string filePath)
+        {
+            List<string> lines = new List<string>();
+            lines.Add("Font Name\tPostScript Name\tFamily\tStyle\tType\tFoundry\tVersion\tFile Path\tDiagnosis");
+            foreach (FDFontFile fontFile in dataManager.fontFileItems)
+            {
+                foreach (FDStatus fontStatus in fontFile.fontStatusList)
+                {
+                    lines.Add(string.Join("\t", fontStatus.fontName, fontStatus.PSname, fontStatus.familyName, fontStatus.fontStyle,
+                        getFontTypeName(fontStatus.fontType), fontStatus.fontFoundry, fontStatus.fontVersion, fontFile.filePath,
+                        string.Join("; ", fontStatus.fontErrorsInfo)));
+                }
+            }
+            File.WriteAllLines(filePath, lines);
         }
 
         protected override void Dispose(bool disposing)

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Net.NetworkInformation;
-using CocoaInterop;
 using AutoUpdaterDotNET;
 using Microsoft.Win32;
 using System.Timers;
@@ -17,8 +16,88 @@ using System.Runtime.InteropServices.ComTypes;
 
 namespace FontDoctor
 {
+    public enum MainButtonType
+    {
+        Scan = 0,
+        Quarantine = 1,
+        Reports = 2,
+        Settings = 3
+    }
+
     public partial class MainForm : Form
     {
+        FDSettings settings = new FDSettings();
+        public FDHelperCommunications helperCommunicator;
+        DataManager dataManager;
+        FileManager fileManager;
+        DiagnosisManager diagnoseMgr;
+        FDReportManager reportManager;
+        DiagnosisActionWindow diagnosisActionWindow;
+        ProgressWindow progressWindow;
+        public Form overlayWindow;
+        Bitmap memoryImage;
+
+        bool isAutoScanLaunch;
+        bool scanActivityPanelIsShwing;
+        bool quarantineApplyToAll;
+        bool quarantineIsHandlingError;
+
+        /// <summary>
+        /// Set by the organize options form; an empty path means the scan organizes nothing.
+        /// </summary>
+        public string organizeOutputFolderPath = "";
+
+        List<Dictionary<string, dynamic>> quarantineRowList = new List<Dictionary<string, dynamic>>();
+        List<Dictionary<string, dynamic>> quarantineSearchRowList = new List<Dictionary<string, dynamic>>();
+        List<Dictionary<string, dynamic>> reportsSearchRowList = new List<Dictionary<string, dynamic>>();
+        List<DiagnosisInfoWindow> quarantineInfoWindowList = new List<DiagnosisInfoWindow>();
+
+        public MainForm()
+        {
+            InitializeComponent();
+
+            helperCommunicator = new FDHelperCommunications();
+            helperCommunicator.parentForm = this;
+
+            dataManager = new DataManager();
+
+            fileManager = new FileManager(dataManager, helperCommunicator);
+            fileManager.parentForm = this;
+            fileManager.progressBar = overallProgressBar;
+            fileManager.progressLabel = progressLabel;
+
+            diagnoseMgr = new DiagnosisManager(dataManager);
+            diagnoseMgr.parentForm = this;
+            diagnoseMgr.overallProgressBar = overallProgressBar;
+            diagnoseMgr.overallProgressLabel = progressLabel;
+            diagnoseMgr.fileStructureProgressBar = fileStructureProgressBar;
+            diagnoseMgr.fileStructureProgressLabel = fileStructureProgressLabel;
+            diagnoseMgr.missingBitmapsProgressBar = missingBitmapsProgressBar;
+            diagnoseMgr.missingBitmapsProgressLabel = missingBitmapsProgressLabel;
+            diagnoseMgr.missingPostscriptsProgressBar = missingPostscriptsProgressBar;
+            diagnoseMgr.missingPostscriptsProgressLabel = missingPostscriptsProgressLabel;
+            diagnoseMgr.duplicatesProgressBar = duplicatesProgressBar;
+            diagnoseMgr.duplicatesProgressLabel = duplicatesProgressLabel;
+
+            setStateFromUserPrefs();
+            updateQuarantineRowList();
+            updateReportsDataGridView();
+            updateScanViewText();
+            updateAutoScanStatus();
+            updateScanRecentMenu();
+            setUserInterfaceEnabled(true);
+
+            if (settings.showHelperMenu || settings.autoScanEnabled)
+            {
+                helperCommunicator.launchHelperApp();
+            }
+
+            if (settings.checkForUpdates && NetworkInterface.GetIsNetworkAvailable())
+            {
+                AutoUpdater.Start("http://updates.example/fontdoctor_win_appcast.xml");
+            }
+        }
+
         public void handleDiagnosisEnded(bool success)
         {
             overallProgressBar.Style = ProgressBarStyle.Continuous;
@@ -586,6 +665,330 @@ namespace FontDoctor
                     restoreButton.Enabled = hasSelections;
                 }
             }
+        }
+            public void startManualScan(string path)
+        {
+            if (!Directory.Exists(path))
+            {
+                MessageBox.Show("\"" + path + "\" is not a folder. Choose a folder of fonts to scan.", "Scan", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            settings.lastScanType = "Manual Scan";
+
+            StringCollection recentScanFolderPaths = settings.recentScanFolderPaths;
+            recentScanFolderPaths.Remove(path);
+            recentScanFolderPaths.Insert(0, path);
+            updateScanRecentMenu();
+
+            startScan(path);
+        }
+
+        /// <summary>
+        /// Scans every AutoScan folder as one scan, or the system Fonts folder when there are none.
+        /// </summary>
+        public void startAutoScan()
+        {
+            settings.lastScanType = "AutoScan";
+            organizeOutputFolderPath = "";
+
+            List<string> folders = new List<string>();
+            foreach (string path in settings.fontFolderPaths)
+            {
+                if (Directory.Exists(path))
+                {
+                    folders.Add(path);
+                }
+            }
+            if (settings.fontFolderPaths.Count == 0)
+            {
+                folders.Add(Environment.GetFolderPath(Environment.SpecialFolder.Fonts));
+            }
+
+            startScan(folders.ToArray());
+        }
+
+        private void startScan(params string[] folders)
+        {
+            settings.organizeFonts = organizeOutputFolderPath != "";
+
+            closeQuarantineInfoWindows();
+            setButtonSelection(MainButtonType.Scan);
+            resetAllProgressViews();
+            scanActivityPanel.Visible = true;
+            scanActivityPanelIsShwing = true;
+            iconImageView.Image = (settings.lastScanType == "Manual Scan") ? FontDoctor.Properties.Resources.mac_icon_ok : FontDoctor.Properties.Resources.autoscan_ok;
+            overallProgressBar.Style = ProgressBarStyle.Continuous;
+            reportButton.Enabled = false;
+            scanCancelButton.Text = "Cancel";
+            scanCancelButton.Enabled = true;
+            setUserInterfaceEnabled(false);
+
+            fileManager.scanFolders(folders);
+        }
+
+        /// <summary>
+        /// The helper asks for a scan of the AutoScan folders.
+        /// </summary>
+        public void handleScanFontsCommand(bool isAutoScanLaunch)
+        {
+            if (fileManager.isFindingFonts || diagnoseMgr.isDiagnosingFonts)
+            {
+                return;
+            }
+            this.isAutoScanLaunch = isAutoScanLaunch;
+            startAutoScan();
+        }
+
+        /// <summary>
+        /// Called when the search for font files ends: found fonts go on to the diagnosis.
+        /// </summary>
+        public void handleSearchResults(bool success)
+        {
+            if (success && dataManager.fontFileItems.Count > 0)
+            {
+                diagnoseMgr.diagnoseFonts();
+                return;
+            }
+
+            progressLabel.Text = success ? "No Fonts Were Found" : "Scan was canceled";
+            iconImageView.Image = (settings.lastScanType == "Manual Scan") ? FontDoctor.Properties.Resources.mac_icon_cancel : FontDoctor.Properties.Resources.autoscan_cancel;
+            scanCancelButton.Enabled = true;
+            scanCancelButton.Text = "Done";
+            settings.organizeFonts = false;
+            organizeOutputFolderPath = "";
+            isAutoScanLaunch = false;
+            setUserInterfaceEnabled(true);
+        }
+
+        /// <summary>
+        /// Runs when the user is done with the diagnosis, or at once when nothing was found.
+        /// </summary>
+        public void handleDiagnosisActionEnded()
+        {
+            diagnosisActionWindow = null;
+            updateQuarantineRowList();
+
+            if (settings.organizeFonts && organizeOutputFolderPath != "")
+            {
+                settings.organizeFontsFolder = organizeOutputFolderPath;
+                fileManager.organizeFonts(organizeOutputFolderPath);
+                if (settings.automaticallySaveReports)
+                {
+                    generateReport(false);
+                }
+                if (settings.showLibraryFolder)
+                {
+                    System.Diagnostics.Process.Start(organizeOutputFolderPath);
+                }
+            }
+            settings.organizeFonts = false;
+            organizeOutputFolderPath = "";
+        }
+
+        public void generateReport(bool show)
+        {
+            if (reportManager == null)
+            {
+                reportManager = new FDReportManager(diagnoseMgr, fileManager, dataManager, helperCommunicator);
+                reportManager.parentForm = this;
+            }
+            reportManager.createReport(settings.lastScanDate, show);
+        }
+
+        public void updateScanViewText()
+        {
+            if (settings.lastScanDate == "")
+            {
+                statisticsTextView.Text = "No scan yet. Scan a folder of fonts, or drop one here.";
+                return;
+            }
+            string text = "Last Scan: " + settings.lastScanDate + " (" + settings.lastScanType + ")" + Environment.NewLine +
+                "Fonts Examined: " + settings.lastScanTotalCount + Environment.NewLine +
+                "Problems Found: " + settings.lastScanProblemCount;
+            if (settings.lastReportName != "")
+            {
+                text += Environment.NewLine + "Report: " + settings.lastReportName;
+            }
+            statisticsTextView.Text = text;
+        }
+
+        public void updateAutoScanStatus()
+        {
+            string frequency = "";
+            switch (settings.autoScanFrequency)
+            {
+                case "kDaily":
+                    frequency = "Daily";
+                    break;
+                case "kWeekly":
+                    frequency = "Weekly";
+                    break;
+                case "kMonthly":
+                    frequency = "Monthly";
+                    break;
+                default:
+                    frequency = settings.autoScanModifiedFolders ? "When Folders Change" : "Never";
+                    break;
+            }
+            autoScanLinkButton.Text = settings.autoScanEnabled ? "AutoScan: On (" + frequency + ")" : "AutoScan: Off";
+        }
+
+        private void updateScanRecentMenu()
+        {
+            scanRecentMenuItem.DropDownItems.Clear();
+            foreach (string path in settings.recentScanFolderPaths)
+            {
+                string folder = path;
+                scanRecentMenuItem.DropDownItems.Add(folder, null, (sender, e) => startManualScan(folder));
+            }
+        }
+
+        public void closeQuarantineInfoWindows()
+        {
+            foreach (DiagnosisInfoWindow window in quarantineInfoWindowList)
+            {
+                window.Close();
+            }
+            quarantineInfoWindowList.Clear();
+        }
+
+        public void closeScanActivityPanel()
+        {
+            scanActivityPanel.Visible = false;
+            scanActivityPanelIsShwing = false;
+        }
+
+        public void resetAllProgressViews()
+        {
+            overallProgressBar.Value = 0;
+            fileStructureProgressBar.Value = 0;
+            missingBitmapsProgressBar.Value = 0;
+            missingPostscriptsProgressBar.Value = 0;
+            duplicatesProgressBar.Value = 0;
+            fileStructureProgressLabel.Text = "Corrupted Fonts";
+            missingBitmapsProgressLabel.Text = "Missing Bitmap Fonts";
+            missingPostscriptsProgressLabel.Text = "Missing PostScript Fonts";
+            duplicatesProgressLabel.Text = "Duplicate Fonts";
+        }
+
+        public void setButtonSelection(MainButtonType buttonType)
+        {
+            tabControl1.SelectedIndex = (int)buttonType;
+        }
+
+        public void showAutoScanForm()
+        {
+            AutoScanForm autoScanForm = new AutoScanForm();
+            autoScanForm.parentForm = this;
+            autoScanForm.ShowDialog(this);
+        }
+
+        public void showOrganizeOptionsForm()
+        {
+            settings.organizeFonts = true;
+            OrganizeOptionsForm organizeOptionsForm = new OrganizeOptionsForm();
+            organizeOptionsForm.mainForm = this;
+            organizeOptionsForm.ShowDialog(this);
+            if (organizeOutputFolderPath == "")
+            {
+                settings.organizeFonts = false;
+            }
+        }
+
+        public void showAboutBoxForm()
+        {
+            MessageBox.Show("FontDoctor " + Assembly.GetExecutingAssembly().GetName().Version.ToString() + Environment.NewLine + Environment.NewLine +
+                "Finds, diagnoses and repairs problem fonts.", "About FontDoctor", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        public void showAdvancedSettingsWindow()
+        {
+            setButtonSelection(MainButtonType.Settings);
+        }
+
+        public void showWelcomeOverlayForm()
+        {
+            overlayWindow = createOverlayForm("Welcome to FontDoctor",
+                "FontDoctor finds the font files in a folder and diagnoses them: damaged fonts, PostScript fonts without their bitmap fonts and the reverse, and duplicate fonts." + Environment.NewLine + Environment.NewLine +
+                "Choose File > Custom Scan, or drop a folder of fonts on this window.");
+            CheckBox dontShowCheckbox = new CheckBox();
+            dontShowCheckbox.Text = "Don't show this window at startup";
+            dontShowCheckbox.Location = new Point(12, 128);
+            dontShowCheckbox.Size = new Size(260, 20);
+            dontShowCheckbox.CheckedChanged += (sender, e) =>
+            {
+                settings.dontShowWelcomeScreenAtStartup = dontShowCheckbox.Checked;
+                resetDialogsButton.Enabled = dontShowCheckbox.Checked;
+            };
+            overlayWindow.Controls.Add(dontShowCheckbox);
+            overlayWindow.Show(this);
+        }
+
+        /// <summary>
+        /// The registration window: this copy is not registered, so issues can't be resolved.
+        /// </summary>
+        public void showSerializationForm()
+        {
+            overlayWindow = createOverlayForm("FontDoctor Registration",
+                "This copy of FontDoctor is not registered." + Environment.NewLine + Environment.NewLine +
+                "Scanning, diagnosis and reports work, but resolving issues (quarantine and repair) is not available in this copy.");
+            overlayWindow.Show(this);
+        }
+
+        public void presentWinCacheDialog()
+        {
+            MessageBox.Show("This copy of FontDoctor is not registered, so resolving issues (quarantine and repair) is not available in it.",
+                "FontDoctor Is Not Registered", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        private Form createOverlayForm(string title, string text)
+        {
+            Form form = new Form();
+            form.Text = title;
+            form.ClientSize = new Size(420, 190);
+            form.FormBorderStyle = FormBorderStyle.FixedDialog;
+            form.MaximizeBox = false;
+            form.MinimizeBox = false;
+            form.ShowInTaskbar = false;
+            form.StartPosition = FormStartPosition.CenterParent;
+            Label label = new Label();
+            label.Text = text;
+            label.Location = new Point(12, 12);
+            label.Size = new Size(396, 110);
+            Button closeButton = new Button();
+            closeButton.Text = "Close";
+            closeButton.Location = new Point(328, 155);
+            closeButton.Click += (sender, e) => form.Close();
+            form.Controls.Add(label);
+            form.Controls.Add(closeButton);
+            form.AcceptButton = closeButton;
+            return form;
+        }
+
+        private void button2_Click(object sender, EventArgs e)
+        {
+            FolderBrowserDialog folderBrowser = new FolderBrowserDialog();
+            folderBrowser.Description = "Select a fonts folder to scan:";
+            folderBrowser.RootFolder = Environment.SpecialFolder.MyComputer;
+            if (folderBrowser.ShowDialog() == DialogResult.OK)
+            {
+                startManualScan(folderBrowser.SelectedPath);
+            }
+        }
+
+        private void autoscanMenu_Click(object sender, EventArgs e)
+        {
+            showAutoScanForm();
+        }
+
+        private void autoScanLinkButton_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            showAutoScanForm();
+        }
+
+        private void serialMenuItem_Click(object sender, EventArgs e)
+        {
+            showSerializationForm();
         }
     }
 }

@@ -1,9 +1,27 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Windows.Forms;
 
 namespace FontDoctor
 {
+    static class Program
+    {
+        /// <summary>
+        /// The licence gate. While it is set the diagnosis runs, but Resolve Issues is held back and
+        /// a first run shows the registration window. Nothing in this program lifts it.
+        /// </summary>
+        public static bool isWindowCacheMode = true;
+
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new MainForm());
+        }
+    }
+
     public partial class MainForm : System.Windows.Forms.Form
     {
 

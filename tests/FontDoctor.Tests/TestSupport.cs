@@ -1,0 +1,279 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using FontDoctor;
+using FontDoctor.Properties;
+
+namespace FontDoctor.Tests
+{
+    /// <summary>
+    /// The test assembly is an exe so that it can stand as the entry assembly: the program finds
+    /// its Resources folder beside the entry assembly, and the test host has none of its own.
+    /// </summary>
+    public static class TestProgram
+    {
+        public static void Main()
+        {
+        }
+
+        static bool isReady;
+
+        /// <summary>
+        /// Prepares the process once: the entry assembly, the registry key Windows always has,
+        /// default settings and empty quarantine and reports.
+        /// </summary>
+        public static void Prepare()
+        {
+            if (isReady)
+            {
+                return;
+            }
+            isReady = true;
+            if (Assembly.GetEntryAssembly() == null)
+            {
+                AppDomain.CurrentDomain.ExecuteAssembly(typeof(TestProgram).Assembly.Location);
+            }
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal),
+                ".mono/registry/CurrentUser/software/microsoft/windows/currentversion/run"));
+            Settings.Default.Reset();
+            FileManager fileManager = new FileManager(new DataManager(), new FDHelperCommunications());
+            fileManager.clearQuarantine();
+            fileManager.clearReports();
+        }
+    }
+
+    /// <summary>
+    /// A temporary folder that a test fills with font files.
+    /// </summary>
+    public sealed class TempFolder : IDisposable
+    {
+        public readonly string Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fd-test-" + Guid.NewGuid().ToString("N"));
+
+        public TempFolder()
+        {
+            Directory.CreateDirectory(Path);
+        }
+
+        public string File(string relativePath)
+        {
+            string path = System.IO.Path.Combine(Path, relativePath);
+            Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            return path;
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                Directory.Delete(Path, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes small font files with the fields FDFontDiagnose reads.
+    /// </summary>
+    public static class Fonts
+    {
+        /// <summary>
+        /// An sfnt with an hhea and a name table. A damaged one has hhea version 2, which the
+        /// diagnosis reports as bad table data.
+        /// </summary>
+        public static string TrueType(string path, string psName, bool damaged = false, string family = "Test Family", string foundry = "Bitstream")
+        {
+            byte[] hhea = new byte[36];
+            hhea[1] = (byte)(damaged ? 2 : 1);
+
+            string[] names = { foundry, family, psName + " Full", psName };
+            int[] nameIds = { 0, 1, 4, 6 };
+            MemoryStream strings = new MemoryStream();
+            MemoryStream name = new MemoryStream();
+            BigEndian.Write16(name, 0);
+            BigEndian.Write16(name, names.Length);
+            BigEndian.Write16(name, 6 + 12 * names.Length);
+            for (int i = 0; i < names.Length; i++)
+            {
+                byte[] text = Encoding.BigEndianUnicode.GetBytes(names[i]);
+                BigEndian.Write16(name, 3);
+                BigEndian.Write16(name, 1);
+                BigEndian.Write16(name, 0x409);
+                BigEndian.Write16(name, nameIds[i]);
+                BigEndian.Write16(name, text.Length);
+                BigEndian.Write16(name, (int)strings.Length);
+                strings.Write(text, 0, text.Length);
+            }
+            strings.WriteTo(name);
+
+            MemoryStream font = new MemoryStream();
+            BigEndian.Write32(font, 0x00010000);
+            BigEndian.Write16(font, 2);
+            BigEndian.Write16(font, 0);
+            BigEndian.Write16(font, 0);
+            BigEndian.Write16(font, 0);
+            int offset = 12 + 2 * 16;
+            font.Write(Encoding.ASCII.GetBytes("hhea"), 0, 4);
+            BigEndian.Write32(font, 1);
+            BigEndian.Write32(font, offset);
+            BigEndian.Write32(font, hhea.Length);
+            font.Write(Encoding.ASCII.GetBytes("name"), 0, 4);
+            BigEndian.Write32(font, 1);
+            BigEndian.Write32(font, offset + hhea.Length);
+            BigEndian.Write32(font, (int)name.Length);
+            font.Write(hhea, 0, hhea.Length);
+            name.WriteTo(font);
+            File.WriteAllBytes(path, font.ToArray());
+            return path;
+        }
+
+        /// <summary>
+        /// A PostScript Type 1 font: its name is read from the first third of the file.
+        /// </summary>
+        public static string PostScript(string path, string psName)
+        {
+            string text = "%!PS-AdobeFont-1.0: " + psName + "\n/FontName /" + psName + " def\n";
+            byte[] head = new byte[8];
+            head[0] = 0x80;
+            head[1] = 1;
+            byte[] body = Encoding.ASCII.GetBytes(text + new string(' ', text.Length * 3));
+            File.WriteAllBytes(path, head.Concat(body).ToArray());
+            return path;
+        }
+
+        /// <summary>
+        /// A bitmap (.pfm) metrics file whose header passes the checks and names psName.
+        /// </summary>
+        public static string Bitmap(string path, string psName)
+        {
+            byte[] data = new byte[160 + psName.Length + 1];
+            BitConverter.GetBytes((short)0x100).CopyTo(data, 0);
+            BitConverter.GetBytes(data.Length).CopyTo(data, 2);
+            Encoding.ASCII.GetBytes("Copyright Bitstream").CopyTo(data, 6);
+            BitConverter.GetBytes((short)0x81).CopyTo(data, 66);
+            BitConverter.GetBytes((short)400).CopyTo(data, 83);
+            BitConverter.GetBytes(160).CopyTo(data, 139);
+            Encoding.ASCII.GetBytes(psName).CopyTo(data, 160);
+            File.WriteAllBytes(path, data);
+            return path;
+        }
+    }
+
+    static class BigEndian
+    {
+        public static void Write16(Stream stream, int value)
+        {
+            stream.WriteByte((byte)(value >> 8));
+            stream.WriteByte((byte)value);
+        }
+
+        public static void Write32(Stream stream, int value)
+        {
+            Write16(stream, value >> 16);
+            Write16(stream, value);
+        }
+    }
+
+    /// <summary>
+    /// Runs the window's message loop and reaches the members the program keeps to itself.
+    /// </summary>
+    public static class Ui
+    {
+        public static void PumpUntil(Func<bool> condition, int timeoutMs = 30000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                {
+                    throw new TimeoutException("The condition was not met in time.");
+                }
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        public static void Pump(int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        public static T Get<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        public static void Set(object target, string name, object value)
+        {
+            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        }
+
+        /// <summary>
+        /// Answers the next message box with the given button while the action runs.
+        /// </summary>
+        public static string AnswerMessageBox(DialogResult answer, Action action)
+        {
+            string text = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form.GetType().Name.Contains("MessageBox"))
+                    {
+                        timer.Stop();
+                        text = string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)) + " " + form.Text;
+                        form.DialogResult = answer;
+                        form.Close();
+                    }
+                }
+            };
+            timer.Start();
+            action();
+            timer.Stop();
+            return text;
+        }
+
+        /// <summary>
+        /// A main window as the program starts it, with its handle made so that work posted
+        /// from other threads can run.
+        /// </summary>
+        public static MainForm NewMainForm()
+        {
+            TestProgram.Prepare();
+            MainForm form = new MainForm();
+            form.Show();
+            IntPtr handle = form.Handle;
+            return form;
+        }
+
+        /// <summary>
+        /// Scans a folder from the window and waits until the diagnosis has ended.
+        /// </summary>
+        public static void Scan(MainForm form, string folder)
+        {
+            form.startManualScan(folder);
+            FileManager fileManager = Get<FileManager>(form, "fileManager");
+            DiagnosisManager diagnoseMgr = Get<DiagnosisManager>(form, "diagnoseMgr");
+            Button scanCancelButton = Get<Button>(form, "scanCancelButton");
+            PumpUntil(() => !fileManager.isFindingFonts && !diagnoseMgr.isDiagnosingFonts && scanCancelButton.Text == "Done");
+        }
+    }
+}
