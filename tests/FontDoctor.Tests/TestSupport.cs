@@ -24,8 +24,7 @@ namespace FontDoctor.Tests
         static bool isReady;
 
         /// <summary>
-        /// Prepares the process once: the entry assembly, the registry key Windows always has,
-        /// default settings and empty quarantine and reports.
+        /// Prepares the process once: the entry assembly and the registry key Windows always has.
         /// </summary>
         public static void Prepare()
         {
@@ -40,6 +39,15 @@ namespace FontDoctor.Tests
             }
             Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal),
                 ".mono/registry/CurrentUser/software/microsoft/windows/currentversion/run"));
+        }
+
+        /// <summary>
+        /// Default settings, an empty quarantine and no reports, as on a first start.
+        /// </summary>
+        public static void ClearData()
+        {
+            Prepare();
+            Program.isWindowCacheMode = true;
             Settings.Default.Reset();
             FileManager fileManager = new FileManager(new DataManager(), new FDHelperCommunications());
             fileManager.clearQuarantine();
@@ -257,7 +265,7 @@ namespace FontDoctor.Tests
         /// </summary>
         public static MainForm NewMainForm()
         {
-            TestProgram.Prepare();
+            TestProgram.ClearData();
             MainForm form = new MainForm();
             form.Show();
             IntPtr handle = form.Handle;
@@ -274,6 +282,22 @@ namespace FontDoctor.Tests
             DiagnosisManager diagnoseMgr = Get<DiagnosisManager>(form, "diagnoseMgr");
             Button scanCancelButton = Get<Button>(form, "scanCancelButton");
             PumpUntil(() => !fileManager.isFindingFonts && !diagnoseMgr.isDiagnosingFonts && scanCancelButton.Text == "Done");
+        }
+
+        /// <summary>
+        /// Scans a folder and returns the diagnosis window it opens.
+        /// </summary>
+        public static DiagnosisActionWindow ScanWithProblems(MainForm form, string folder)
+        {
+            Scan(form, folder);
+            DiagnosisActionWindow window = Get<DiagnosisActionWindow>(form, "diagnosisActionWindow");
+            PumpUntil(() => window.Visible);
+            return window;
+        }
+
+        public static void Click(DataGridView grid, string handler, object owner, int column, int row)
+        {
+            Call(owner, handler, grid, new DataGridViewCellEventArgs(column, row));
         }
     }
 }

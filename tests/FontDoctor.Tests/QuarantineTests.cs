@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace FontDoctor.Tests
+{
+    public class QuarantineTests
+    {
+        static TempFolder problemFolder()
+        {
+            TempFolder folder = new TempFolder();
+            Fonts.TrueType(folder.File("Damaged.ttf"), "Damaged-Regular", damaged: true);
+            Fonts.PostScript(folder.File("LonePS.pfb"), "LonePS-Regular");
+            Fonts.Bitmap(folder.File("LoneBitmap.pfm"), "LoneBitmap-Regular");
+            return folder;
+        }
+
+        static void resolve(DiagnosisActionWindow window)
+        {
+            Ui.Get<Button>(window, "resolveIssuesButton").PerformClick();
+        }
+
+        [Fact]
+        public void ResolveIssuesIsHeldBackWhileNotRegistered()
+        {
+            using (TempFolder folder = problemFolder())
+            {
+                MainForm form = Ui.NewMainForm();
+                DiagnosisActionWindow window = Ui.ScanWithProblems(form, folder.Path);
+
+                string notice = Ui.AnswerMessageBox(DialogResult.OK, () =>
+                {
+                    resolve(window);
+                    Ui.Pump(1500);
+                });
+
+                Assert.Contains("Not Registered", notice);
+                Assert.True(File.Exists(Path.Combine(folder.Path, "Damaged.ttf")));
+                Assert.Empty(Ui.Get<FileManager>(form, "fileManager").quarantinedFilesDataList);
+                window.Close();
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ResolveIssuesQuarantinesProblemFontsAndTheQuarantineRestoresRemovesAndSearches()
+        {
+            using (TempFolder folder = problemFolder())
+            {
+                MainForm form = Ui.NewMainForm();
+                Program.isWindowCacheMode = false;
+                DiagnosisActionWindow window = Ui.ScanWithProblems(form, folder.Path);
+                resolve(window);
+                DataGridView grid = Ui.Get<DataGridView>(form, "quarantineDataGridView");
+                Ui.PumpUntil(() => !window.Visible && grid.Rows.Count == 3);
+
+                FileManager fileManager = Ui.Get<FileManager>(form, "fileManager");
+                Assert.Empty(Directory.GetFiles(folder.Path));
+                foreach (Dictionary<string, object> record in fileManager.quarantinedFilesDataList)
+                {
+                    Assert.True(File.Exists(Path.Combine(fileManager.getQuarantineFolder(), (string)record["quarantineFileName"])));
+                }
+
+                form.setButtonSelection(MainButtonType.Quarantine);
+
+                // Search by font name, then clear the search.
+                TextBox search = Ui.Get<TextBox>(form, "searchQuarantineTextBox");
+                search.Text = "lone";
+                Assert.Equal(2, grid.Rows.Count);
+                search.Text = "";
+                Assert.Equal(3, grid.Rows.Count);
+
+                // Restore the damaged font to where it came from.
+                int row = rowOf(grid, "Damaged.ttf");
+                Ui.Click(grid, "quarantineDataGridView_CellContentClick", form, 1, row);
+                Ui.Get<Button>(form, "restoreButton").PerformClick();
+                Ui.PumpUntil(() => grid.Rows.Count == 2);
+                Assert.True(File.Exists(Path.Combine(folder.Path, "Damaged.ttf")));
+
+                // Remove the PostScript font for good.
+                row = rowOf(grid, "LonePS.pfb");
+                string quarantined = Path.Combine(fileManager.getQuarantineFolder(), (string)((Dictionary<string, object>)grid.Rows[row].Tag)["quarantineFileName"]);
+                Ui.Click(grid, "quarantineDataGridView_CellContentClick", form, 1, row);
+                Ui.Get<Button>(form, "removeButton").PerformClick();
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.False(File.Exists(quarantined));
+                Assert.False(File.Exists(Path.Combine(folder.Path, "LonePS.pfb")));
+
+                // The quarantine list is kept on disk.
+                Assert.Single(new FileManager(new DataManager(), new FDHelperCommunications()).quarantinedFilesDataList);
+                form.Close();
+            }
+        }
+
+        static int rowOf(DataGridView grid, string fileName)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().First(r => Path.GetFileName((string)((Dictionary<string, object>)r.Tag)["originalFilePath"]) == fileName).Index;
+        }
+
+        [Fact]
+        public void RepairRenamesAFontWithABadFileNameInPlace()
+        {
+            using (TempFolder folder = new TempFolder())
+            {
+                Fonts.TrueType(folder.File("renamed.ttf"), "Proper-Name", damaged: true);
+                MainForm form = Ui.NewMainForm();
+                Program.isWindowCacheMode = false;
+                DiagnosisActionWindow window = Ui.ScanWithProblems(form, folder.Path);
+                FDStatus status = (FDStatus)Ui.Get<DiagnosisManager>(form, "diagnoseMgr").problemFontsList[0]["fontStatus"];
+                // No diagnosis in these files reports a bad file name; the repair acts on one that does.
+                status.fontErrorsInfo.Clear();
+                status.fixedErrors.Clear();
+                status.fixedErrorMessages.Clear();
+                status.setFontErrorInfo("Bad File Name");
+
+                resolve(window);
+                Ui.PumpUntil(() => !window.Visible);
+
+                Assert.True(File.Exists(Path.Combine(folder.Path, "Proper-Name")));
+                Assert.False(File.Exists(Path.Combine(folder.Path, "renamed.ttf")));
+                Assert.Equal(1u, status.fixedErrors[0]);
+                form.Close();
+            }
+        }
+    }
+}
