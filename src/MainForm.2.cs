@@ -473,7 +473,7 @@ namespace FontDoctor
         {
             // The help book is resolved relative to the executable's folder.
             string helpBookPath = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "\\Resources\\FontDoctor10HelpBook\\FontDoctorHelp.html";
-            Help.ShowHelpIndex(this, helpBookPath);
+            Help.ShowHelp(this, helpBookPath);
         }
         private void MainForm_Move(object sender, EventArgs e)
         {

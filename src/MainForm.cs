@@ -574,8 +574,7 @@ namespace FontDoctor
         {
             string currentExecutable = Assembly.GetEntryAssembly().Location;
             string helpPath = Path.GetDirectoryName(currentExecutable) + "\\Resources\\FontDoctor10HelpBook\\settings.html";
-            Help.ShowHelp(this, helpPath,
-                HelpNavigator.Topic, "settings.html#" + findString);
+            Help.ShowHelp(this, "file:///" + helpPath + "#" + findString);
         }
 
         private void matchVersionNumbersMenuItem_Click(object sender, EventArgs e)

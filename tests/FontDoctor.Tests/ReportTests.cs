@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Xunit;
+
+namespace FontDoctor.Tests
+{
+    public class ReportTests
+    {
+        static TempFolder problemFolder()
+        {
+            TempFolder folder = new TempFolder();
+            Fonts.TrueType(folder.File("Damaged.ttf"), "Damaged-Regular", damaged: true);
+            Fonts.TrueType(folder.File("Good.ttf"), "Good-Regular");
+            Fonts.PostScript(folder.File("LonePS.pfb"), "LonePS-Regular");
+            Fonts.Bitmap(folder.File("LoneBitmap.pfm"), "LoneBitmap-Regular");
+            return folder;
+        }
+
+        [Fact]
+        public void ReportButtonWritesTheReportListsItAndOpensItsWindow()
+        {
+            using (TempFolder folder = problemFolder())
+            {
+                MainForm form = Ui.NewMainForm();
+                DiagnosisActionWindow window = Ui.ScanWithProblems(form, folder.Path);
+                Ui.Get<Button>(form, "reportButton").PerformClick();
+                FileManager fileManager = Ui.Get<FileManager>(form, "fileManager");
+                DataGridView grid = Ui.Get<DataGridView>(form, "reportsDataGridView");
+                Ui.PumpUntil(() => grid.Rows.Count == 1 && Application.OpenForms.OfType<FDReportWindow>().Any());
+
+                string html = File.ReadAllText((string)fileManager.reportFilesDataList[0]["filePath"]);
+                Assert.Matches("Fonts examined:</td><td>4<", html);
+                Assert.Matches("Problems found:</td><td>3<", html);
+                Assert.Matches("Healthy fonts:</td><td>1<", html);
+                Assert.Equal(3, Regex.Matches(html, "<tr style=\"background-color: #").Count);
+                Assert.Contains("Damaged-Regular Full", html);
+                Assert.Contains("LonePS-Regular", html);
+                Assert.Contains("LoneBitmap-Regular", html);
+                Assert.DoesNotMatch("<fd_(?!diagnosis_table>|diagnosis_row>)", html);
+                Assert.True(File.Exists(Path.Combine(fileManager.getReportFolder(), "FDIcon.png")));
+                Assert.Equal("4", grid.Rows[0].Cells[3].Value);
+
+                foreach (FDReportWindow reportWindow in Application.OpenForms.OfType<FDReportWindow>().ToList())
+                {
+                    reportWindow.Close();
+                }
+                window.Close();
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ReportsTabRenamesSearchesAndRemovesReports()
+        {
+            using (TempFolder folder = problemFolder())
+            {
+                MainForm form = Ui.NewMainForm();
+                DiagnosisActionWindow window = Ui.ScanWithProblems(form, folder.Path);
+                window.Close();
+                FileManager fileManager = Ui.Get<FileManager>(form, "fileManager");
+                DataGridView grid = Ui.Get<DataGridView>(form, "reportsDataGridView");
+                // Closing the diagnosis window saved one report; make a second one.
+                Ui.PumpUntil(() => grid.Rows.Count == 1);
+                form.generateReport(false);
+                Ui.PumpUntil(() => grid.Rows.Count == 2);
+                form.setButtonSelection(MainButtonType.Reports);
+
+                grid.Rows[1].Cells[2].Value = "Renamed Report";
+                Ui.Click(grid, "reportsDataGridView_CellEndEdit", form, 2, 1);
+                Assert.Equal("Renamed Report", new FileManager(new DataManager(), new FDHelperCommunications()).reportFilesDataList[1]["reportName"]);
+
+                TextBox search = Ui.Get<TextBox>(form, "searchReportField");
+                search.Text = "renamed";
+                Assert.Single(grid.Rows.Cast<DataGridViewRow>());
+                search.Text = "no such report";
+                Assert.Empty(grid.Rows.Cast<DataGridViewRow>());
+                search.Text = "";
+                Assert.Equal(2, grid.Rows.Count);
+
+                string removedPath = (string)fileManager.reportFilesDataList[0]["filePath"];
+                Ui.Click(grid, "reportsDataGridView_CellContentClick", form, 0, 0);
+                Ui.AnswerMessageBox(DialogResult.Yes, () => Ui.Get<Button>(form, "reportremoveButton").PerformClick());
+                Assert.False(File.Exists(removedPath));
+                Assert.Single(fileManager.reportFilesDataList);
+                Assert.Equal("Renamed Report", grid.Rows[0].Cells[2].Value);
+
+                foreach (FDReportWindow reportWindow in Application.OpenForms.OfType<FDReportWindow>().ToList())
+                {
+                    reportWindow.Close();
+                }
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void HelpOpensTheHelpPagesWithTheHelpViewer()
+        {
+            using (TempFolder folder = new TempFolder())
+            {
+                string argumentsFile = folder.File("arguments.txt");
+                string viewer = folder.File("viewer.sh");
+                File.WriteAllText(viewer, "#!/bin/sh\necho \"$@\" >> " + argumentsFile + "\n");
+                System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
+                Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+
+                MainForm form = Ui.NewMainForm();
+                Ui.Get<ToolStripMenuItem>(form, "indexToolStripMenuItem").PerformClick();
+                Ui.Get<ToolStripMenuItem>(form, "duplicatesHelpMenuItem").PerformClick();
+                Ui.PumpUntil(() => File.Exists(argumentsFile) && File.ReadAllLines(argumentsFile).Length == 2);
+
+                string[] calls = File.ReadAllLines(argumentsFile);
+                string index = calls[0].Trim();
+                Assert.EndsWith("FontDoctorHelp.html", index);
+                Assert.Contains("settings.html", File.ReadAllText(index));
+                Uri topic = new Uri(calls[1].Trim());
+                Assert.Equal("#find_duplicate_fonts", topic.Fragment);
+                Assert.Contains("id=\"find_duplicate_fonts\"", File.ReadAllText(topic.LocalPath));
+                form.Close();
+            }
+        }
+    }
+}
