@@ -44,22 +44,34 @@ namespace FontDoctor
 
         private void listenLoop()
         {
-            while (isListening)
+            NamedPipeServerStream pipeServer = newServerStream();
+            while (true)
             {
-                string message;
-                using (NamedPipeServerStream pipeServer = new NamedPipeServerStream(pipeName, PipeDirection.In, NamedPipeServerStream.MaxAllowedServerInstances))
+                pipeServer.WaitForConnection();
+                if (!isListening)
                 {
-                    pipeServer.WaitForConnection();
-                    using (StreamReader reader = new StreamReader(pipeServer, Encoding.UTF8))
-                    {
-                        message = reader.ReadToEnd();
-                    }
+                    pipeServer.Dispose();
+                    return;
                 }
-                if (isListening && PipeMessage != null)
+                // The next instance is made before this one closes, so the pipe stays open for a
+                // sender that connects while this message is read.
+                NamedPipeServerStream nextServer = newServerStream();
+                string message;
+                using (StreamReader reader = new StreamReader(pipeServer, Encoding.UTF8))
+                {
+                    message = reader.ReadToEnd();
+                }
+                pipeServer = nextServer;
+                if (PipeMessage != null)
                 {
                     PipeMessage(message);
                 }
             }
+        }
+
+        private NamedPipeServerStream newServerStream()
+        {
+            return new NamedPipeServerStream(pipeName, PipeDirection.In, NamedPipeServerStream.MaxAllowedServerInstances);
         }
     }
 

@@ -40,15 +40,19 @@ namespace FontDoctorHelper
         {
             try
             {
+                NamedPipeServerStream server = newServerStream();
                 while (true)
                 {
+                    server.WaitForConnection();
+                    // The next instance is made before this one closes, so the pipe stays open
+                    // for a message sent while this one is read.
+                    NamedPipeServerStream nextServer = newServerStream();
                     string message;
-                    using (NamedPipeServerStream server = new NamedPipeServerStream(listenPipeName, PipeDirection.In))
+                    using (StreamReader reader = new StreamReader(server, Encoding.UTF8))
                     {
-                        server.WaitForConnection();
-                        StreamReader reader = new StreamReader(server, Encoding.UTF8);
                         message = reader.ReadToEnd();
                     }
+                    server = nextServer;
                     Console.WriteLine(message);
                     Console.Out.Flush();
                     if (message.Split(':')[0] == "kStop")
@@ -62,6 +66,11 @@ namespace FontDoctorHelper
                 Console.Error.WriteLine("FontDoctor Helper: " + exception.Message);
                 return 1;
             }
+        }
+
+        private static NamedPipeServerStream newServerStream()
+        {
+            return new NamedPipeServerStream(listenPipeName, PipeDirection.In, NamedPipeServerStream.MaxAllowedServerInstances);
         }
 
         private static int send(string message)

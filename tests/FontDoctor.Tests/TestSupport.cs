@@ -207,6 +207,33 @@ namespace FontDoctor.Tests
             }
         }
 
+        /// <summary>
+        /// Runs the action on a thread of its own, for windows whose end (Application.Exit) would
+        /// stop the message loop of the thread they ran on.
+        /// </summary>
+        public static void OnOwnThread(Action action)
+        {
+            Exception failure = null;
+            Thread thread = new Thread(() =>
+            {
+                try
+                {
+                    action();
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (failure != null)
+            {
+                throw new Exception("The action failed on its thread.", failure);
+            }
+        }
+
         public static void Pump(int milliseconds)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
@@ -237,6 +264,15 @@ namespace FontDoctor.Tests
         /// </summary>
         public static string AnswerMessageBox(DialogResult answer, Action action)
         {
+            return AnswerDialog("MessageBox", answer, action);
+        }
+
+        /// <summary>
+        /// Closes the next dialog whose type name holds typeName with the given result while the
+        /// action runs, and returns the texts it showed.
+        /// </summary>
+        public static string AnswerDialog(string typeName, DialogResult answer, Action action)
+        {
             string text = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 50;
@@ -244,7 +280,7 @@ namespace FontDoctor.Tests
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (form.GetType().Name.Contains("MessageBox"))
+                    if (form.GetType().Name.Contains(typeName))
                     {
                         timer.Stop();
                         text = string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)) + " " + form.Text;
