@@ -47,5 +47,76 @@ namespace FontDoctor.Tests
                 form.Close();
             }
         }
+
+        [Fact]
+        public void ACleanFolderEndsWithNoProblemsAndNoDiagnosisWindow()
+        {
+            using (TempFolder folder = new TempFolder())
+            {
+                Fonts.TrueType(folder.File("Good.ttf"), "Good-Regular");
+                Fonts.PostScript(folder.File("Pair.pfb"), "Pair-Regular");
+                Fonts.Bitmap(folder.File("Pair.pfm"), "Pair-Regular");
+                MainForm form = Ui.NewMainForm();
+                Ui.Scan(form, folder.Path);
+
+                Assert.Equal("No Problems Found!", Ui.Get<Label>(form, "progressLabel").Text);
+                Assert.Null(Ui.Get<DiagnosisActionWindow>(form, "diagnosisActionWindow"));
+                Assert.Equal(0, Settings.Default.lastScanProblemCount);
+                Assert.Contains("Fonts Examined: 3", Ui.Get<TextBox>(form, "statisticsTextView").Text);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void CancelStopsTheSearchForFonts()
+        {
+            using (TempFolder folder = new TempFolder())
+            {
+                string font = Fonts.TrueType(folder.File("Font.ttf"), "Font-Regular");
+                for (int i = 0; i < 2000; i++)
+                {
+                    File.Copy(font, folder.File("f" + (i % 20) + "/Font" + i + ".ttf"));
+                }
+                MainForm form = Ui.NewMainForm();
+                FileManager fileManager = Ui.Get<FileManager>(form, "fileManager");
+                form.startManualScan(folder.Path);
+                Ui.PumpUntil(() => fileManager.isFindingFonts);
+                Ui.Get<Button>(form, "scanCancelButton").PerformClick();
+                Ui.PumpUntil(() => Ui.Get<Button>(form, "scanCancelButton").Text == "Done");
+
+                Assert.Equal("Scan was canceled", Ui.Get<Label>(form, "progressLabel").Text);
+                Assert.InRange(Ui.Get<DataManager>(form, "dataManager").fontFileItems.Count, 0, 1999);
+                Assert.False(Ui.Get<DiagnosisManager>(form, "diagnoseMgr").isDiagnosingFonts);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ExportFontDataWritesOneLinePerFontAndNothingWhenCancelled()
+        {
+            using (TempFolder folder = new TempFolder())
+            {
+                string one = Fonts.TrueType(folder.File("One.ttf"), "One-Regular");
+                string two = Fonts.TrueType(folder.File("Two.ttf"), "Two-Regular");
+                MainForm form = Ui.NewMainForm();
+                Ui.Scan(form, folder.Path);
+                ToolStripMenuItem exportMenu = Ui.Get<ToolStripMenuItem>(form, "exportFontDataMenu");
+                Assert.True(exportMenu.Enabled);
+
+                Ui.AnswerDialog("DialogForm", DialogResult.Cancel, () => exportMenu.PerformClick());
+                Assert.Equal(2, Directory.GetFiles(folder.Path).Length);
+
+                string exported = Path.Combine(folder.Path, "fonts.txt");
+                Ui.Call(form, "exportFontData", exported);
+                string[] lines = File.ReadAllLines(exported);
+                Assert.Equal(3, lines.Length);
+                Assert.StartsWith("Font Name\tPostScript Name\tFamily\tStyle\tType", lines[0]);
+                string[] fields = lines.Single(l => l.Contains("One-Regular")).Split('\t');
+                Assert.Equal(new[] { "One-Regular Full", "One-Regular", "Test Family", "Plain", "TrueType", "Bitstream" }, fields.Take(6));
+                Assert.Equal(one, fields[7]);
+                Assert.Contains(lines, l => l.Contains(two));
+                form.Close();
+            }
+        }
     }
 }
