@@ -72,7 +72,7 @@ namespace FontDoctor.Tests
             }
             finally
             {
-                form.Close();
+                Ui.Close(form);
                 helper.Stop();
             }
         }
@@ -95,7 +95,7 @@ namespace FontDoctor.Tests
             }
             finally
             {
-                form.Close();
+                Ui.Close(form);
                 helper.Stop();
             }
         }
@@ -103,37 +103,39 @@ namespace FontDoctor.Tests
         [Fact]
         public void ScanFontsRunsAnAutoScanOfTheAutoScanFoldersAndQuitsWhenAllIsWell()
         {
-            Ui.OnOwnThread(() =>
-            {
-                using (TempFolder one = new TempFolder())
-                using (TempFolder two = new TempFolder())
-                {
-                    Fonts.TrueType(one.File("One.ttf"), "One-Regular");
-                    Fonts.TrueType(two.File("Two.ttf"), "Two-Regular");
-                    MainForm form = Ui.NewMainForm();
-                    Settings.Default.fontFolderPaths.Add(one.Path);
-                    Settings.Default.fontFolderPaths.Add(two.Path);
-                    Settings.Default.autoScanQuitWhenDone = true;
-                    BlockingCollection<string> received = new BlockingCollection<string>();
-                    PipeServer helper = listenAsHelper(received);
-                    form.helperCommunicator.startListeningWithServer();
-                    try
-                    {
-                        send("kCommand_ScanFonts:isAutoScanLaunch");
-                        next(received, form, "kResponse_ScanFonts_Start:");
-                        next(received, form, "kResponse_ScanFonts_Complete:");
-                        Ui.PumpUntil(() => form.IsDisposed || !form.Visible);
+            Ui.InOwnDomain(scanFontsAndQuit);
+        }
 
-                        Assert.Equal("AutoScan", Settings.Default.lastScanType);
-                        Assert.Equal(2, Settings.Default.lastScanTotalCount);
-                        Assert.Equal(0, Settings.Default.lastScanProblemCount);
-                    }
-                    finally
-                    {
-                        helper.Stop();
-                    }
+        static void scanFontsAndQuit()
+        {
+            using (TempFolder one = new TempFolder())
+            using (TempFolder two = new TempFolder())
+            {
+                Fonts.TrueType(one.File("One.ttf"), "One-Regular");
+                Fonts.TrueType(two.File("Two.ttf"), "Two-Regular");
+                MainForm form = Ui.NewMainForm();
+                Settings.Default.fontFolderPaths.Add(one.Path);
+                Settings.Default.fontFolderPaths.Add(two.Path);
+                Settings.Default.autoScanQuitWhenDone = true;
+                BlockingCollection<string> received = new BlockingCollection<string>();
+                PipeServer helper = listenAsHelper(received);
+                form.helperCommunicator.startListeningWithServer();
+                try
+                {
+                    send("kCommand_ScanFonts:isAutoScanLaunch");
+                    next(received, form, "kResponse_ScanFonts_Start:");
+                    next(received, form, "kResponse_ScanFonts_Complete:");
+                    Ui.PumpUntil(() => form.IsDisposed || !form.Visible);
+
+                    Assert.Equal("AutoScan", Settings.Default.lastScanType);
+                    Assert.Equal(2, Settings.Default.lastScanTotalCount);
+                    Assert.Equal(0, Settings.Default.lastScanProblemCount);
                 }
-            });
+                finally
+                {
+                    helper.Stop();
+                }
+            }
         }
     }
 }

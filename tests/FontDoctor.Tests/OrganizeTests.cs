@@ -50,7 +50,7 @@ namespace FontDoctor.Tests
 
                 Ui.Scan(form, source.Path);
                 Assert.Equal(2, Directory.GetFiles(destination.Path, "*", SearchOption.AllDirectories).Length);
-                form.Close();
+                Ui.Close(form);
             }
         }
 
@@ -64,9 +64,9 @@ namespace FontDoctor.Tests
                 MainForm form = Ui.NewMainForm();
                 organize(form, source.Path, destination.Path, copy: false, postscriptNames: false, folders: false);
 
-                Assert.True(File.Exists(Path.Combine(destination.Path, "Alpha-Bold Full.ttf")));
+                Assert.Equal(new[] { Path.Combine(destination.Path, "Alpha-Bold Full.ttf") }, Directory.GetFiles(destination.Path, "*", SearchOption.AllDirectories));
                 Assert.False(File.Exists(source.File("a.ttf")));
-                form.Close();
+                Ui.Close(form);
             }
         }
 
@@ -90,11 +90,7 @@ namespace FontDoctor.Tests
                 string html = File.ReadAllText((string)fileManager.reportFilesDataList[0]["filePath"]);
                 Assert.Contains("1 font had a problem when being organized:", html);
                 Assert.Contains("Couldn't copy font to folder \"" + destination.Path + "\"", html);
-                foreach (FDReportWindow reportWindow in Application.OpenForms.OfType<FDReportWindow>().ToList())
-                {
-                    reportWindow.Close();
-                }
-                form.Close();
+                Ui.Close(form);
             }
         }
     }

@@ -40,8 +40,7 @@ namespace FontDoctor.Tests
                 Assert.Contains("Not Registered", notice);
                 Assert.True(File.Exists(Path.Combine(folder.Path, "Damaged.ttf")));
                 Assert.Empty(Ui.Get<FileManager>(form, "fileManager").quarantinedFilesDataList);
-                window.Close();
-                form.Close();
+                Ui.Close(form);
             }
         }
 
@@ -64,7 +63,7 @@ namespace FontDoctor.Tests
                     Assert.True(File.Exists(Path.Combine(fileManager.getQuarantineFolder(), (string)record["quarantineFileName"])));
                 }
 
-                form.setButtonSelection(MainButtonType.Quarantine);
+                Ui.ShowTab(form, MainButtonType.Quarantine);
 
                 // Search by font name, then clear the search.
                 TextBox search = Ui.Get<TextBox>(form, "searchQuarantineTextBox");
@@ -91,7 +90,7 @@ namespace FontDoctor.Tests
 
                 // The quarantine list is kept on disk.
                 Assert.Single(new FileManager(new DataManager(), new FDHelperCommunications()).quarantinedFilesDataList);
-                form.Close();
+                Ui.Close(form);
             }
         }
 
@@ -122,7 +121,7 @@ namespace FontDoctor.Tests
                 Assert.True(File.Exists(Path.Combine(folder.Path, "Proper-Name")));
                 Assert.False(File.Exists(Path.Combine(folder.Path, "renamed.ttf")));
                 Assert.Equal(1u, status.fixedErrors[0]);
-                form.Close();
+                Ui.Close(form);
             }
         }
     }

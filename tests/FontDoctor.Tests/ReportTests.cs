@@ -43,13 +43,7 @@ namespace FontDoctor.Tests
                 Assert.DoesNotMatch("<fd_(?!diagnosis_table>|diagnosis_row>)", html);
                 Assert.True(File.Exists(Path.Combine(fileManager.getReportFolder(), "FDIcon.png")));
                 Assert.Equal("4", grid.Rows[0].Cells[3].Value);
-
-                foreach (FDReportWindow reportWindow in Application.OpenForms.OfType<FDReportWindow>().ToList())
-                {
-                    reportWindow.Close();
-                }
-                window.Close();
-                form.Close();
+                Ui.Close(form);
             }
         }
 
@@ -67,7 +61,7 @@ namespace FontDoctor.Tests
                 Ui.PumpUntil(() => grid.Rows.Count == 1);
                 form.generateReport(false);
                 Ui.PumpUntil(() => grid.Rows.Count == 2);
-                form.setButtonSelection(MainButtonType.Reports);
+                Ui.ShowTab(form, MainButtonType.Reports);
 
                 grid.Rows[1].Cells[2].Value = "Renamed Report";
                 Ui.Click(grid, "reportsDataGridView_CellEndEdit", form, 2, 1);
@@ -87,12 +81,7 @@ namespace FontDoctor.Tests
                 Assert.False(File.Exists(removedPath));
                 Assert.Single(fileManager.reportFilesDataList);
                 Assert.Equal("Renamed Report", grid.Rows[0].Cells[2].Value);
-
-                foreach (FDReportWindow reportWindow in Application.OpenForms.OfType<FDReportWindow>().ToList())
-                {
-                    reportWindow.Close();
-                }
-                form.Close();
+                Ui.Close(form);
             }
         }
 
@@ -112,14 +101,15 @@ namespace FontDoctor.Tests
                 Ui.Get<ToolStripMenuItem>(form, "duplicatesHelpMenuItem").PerformClick();
                 Ui.PumpUntil(() => File.Exists(argumentsFile) && File.ReadAllLines(argumentsFile).Length == 2);
 
-                string[] calls = File.ReadAllLines(argumentsFile);
+                // The viewer runs once for each item, in either order.
+                string[] calls = File.ReadAllLines(argumentsFile).OrderBy(call => call.Contains("#")).ToArray();
                 string index = calls[0].Trim();
                 Assert.EndsWith("FontDoctorHelp.html", index);
                 Assert.Contains("settings.html", File.ReadAllText(index));
                 Uri topic = new Uri(calls[1].Trim());
                 Assert.Equal("#find_duplicate_fonts", topic.Fragment);
                 Assert.Contains("id=\"find_duplicate_fonts\"", File.ReadAllText(topic.LocalPath));
-                form.Close();
+                Ui.Close(form);
             }
         }
     }

@@ -43,8 +43,7 @@ namespace FontDoctor.Tests
                 Ui.PumpUntil(() => window.Visible);
                 Assert.Equal(4, Ui.Get<DataGridView>(window, "dataGridView1").Rows.Count);
                 Assert.Equal("Font Problems Were Found", Ui.Get<Label>(form, "progressLabel").Text);
-                window.Close();
-                form.Close();
+                Ui.Close(form);
             }
         }
 
@@ -63,7 +62,7 @@ namespace FontDoctor.Tests
                 Assert.Null(Ui.Get<DiagnosisActionWindow>(form, "diagnosisActionWindow"));
                 Assert.Equal(0, Settings.Default.lastScanProblemCount);
                 Assert.Contains("Fonts Examined: 3", Ui.Get<TextBox>(form, "statisticsTextView").Text);
-                form.Close();
+                Ui.Close(form);
             }
         }
 
@@ -87,7 +86,7 @@ namespace FontDoctor.Tests
                 Assert.Equal("Scan was canceled", Ui.Get<Label>(form, "progressLabel").Text);
                 Assert.InRange(Ui.Get<DataManager>(form, "dataManager").fontFileItems.Count, 0, 1999);
                 Assert.False(Ui.Get<DiagnosisManager>(form, "diagnoseMgr").isDiagnosingFonts);
-                form.Close();
+                Ui.Close(form);
             }
         }
 
@@ -115,7 +114,7 @@ namespace FontDoctor.Tests
                 Assert.Equal(new[] { "One-Regular Full", "One-Regular", "Test Family", "Plain", "TrueType", "Bitstream" }, fields.Take(6));
                 Assert.Equal(one, fields[7]);
                 Assert.Contains(lines, l => l.Contains(two));
-                form.Close();
+                Ui.Close(form);
             }
         }
     }

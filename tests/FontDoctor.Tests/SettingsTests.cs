@@ -11,12 +11,12 @@ namespace FontDoctor.Tests
         public void SettingsChangedInTheWindowAreSavedAndResetToDefaults()
         {
             MainForm form = Ui.NewMainForm();
-            form.setButtonSelection(MainButtonType.Settings);
+            Ui.ShowTab(form, MainButtonType.Settings);
             Ui.Get<RadioButton>(form, "findDuplicateFonts_NO").PerformClick();
             Ui.Get<CheckBox>(form, "showReportCheckbox").Checked = false;
             // Changed in place, as the AutoScan settings do.
             Settings.Default.fontFolderPaths.Add("/fonts/one");
-            form.Close();
+            Ui.Close(form);
 
             Settings.Default.Reload();
             Assert.False(Settings.Default.findDuplicateFonts);
@@ -25,21 +25,21 @@ namespace FontDoctor.Tests
 
             form = new MainForm();
             form.Show();
-            form.setButtonSelection(MainButtonType.Settings);
+            Ui.ShowTab(form, MainButtonType.Settings);
             Assert.True(Ui.Get<RadioButton>(form, "findDuplicateFonts_NO").Checked);
             Ui.Get<Button>(form, "button3").PerformClick();
             Assert.True(Ui.Get<RadioButton>(form, "findDuplicateFonts_YES").Checked);
             Assert.True(Ui.Get<CheckBox>(form, "showReportCheckbox").Checked);
             Assert.True(Settings.Default.findDuplicateFonts);
             Assert.True(Settings.Default.showReports);
-            form.Close();
+            Ui.Close(form);
         }
 
         [Fact]
         public void TurningEveryDiagnosisOffTurnsCorruptedFontsBackOn()
         {
             MainForm form = Ui.NewMainForm();
-            form.setButtonSelection(MainButtonType.Settings);
+            Ui.ShowTab(form, MainButtonType.Settings);
             Ui.Get<RadioButton>(form, "diagnoseCorruptedFontsSwitch_NO").PerformClick();
             Ui.Get<RadioButton>(form, "findDuplicateFonts_NO").PerformClick();
             string warning = Ui.AnswerMessageBox(DialogResult.OK, () => Ui.Get<RadioButton>(form, "findOrpanedFonts_NO").PerformClick());
@@ -47,7 +47,7 @@ namespace FontDoctor.Tests
             Assert.Contains("Settings", warning);
             Assert.True(Settings.Default.diagnoseFileStructure);
             Assert.True(Ui.Get<RadioButton>(form, "diagnoseCorruptedFontsSwitch_YES").Checked);
-            form.Close();
+            Ui.Close(form);
         }
 
         [Fact]
@@ -79,7 +79,7 @@ namespace FontDoctor.Tests
 
             Assert.False(Settings.Default.autoScanEnabled);
             Assert.Equal("AutoScan: Off", Ui.Get<LinkLabel>(form, "autoScanLinkButton").Text);
-            form.Close();
+            Ui.Close(form);
         }
     }
 }

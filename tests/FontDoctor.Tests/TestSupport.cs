@@ -37,6 +37,16 @@ namespace FontDoctor.Tests
             {
                 AppDomain.CurrentDomain.ExecuteAssembly(typeof(TestProgram).Assembly.Location);
             }
+            // Mono ends the application on an exception in a window's message handling. Such an
+            // exception fails the test instead, but for Mono's own painting of a tab control whose
+            // window was closed a moment before, which a closed test window can leave behind.
+            Application.ThreadException += (sender, e) =>
+            {
+                if (!e.Exception.StackTrace.Contains("TabControl.GetTab"))
+                {
+                    Ui.failures.Enqueue(e.Exception);
+                }
+            };
             Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal),
                 ".mono/registry/CurrentUser/software/microsoft/windows/currentversion/run"));
         }
@@ -193,6 +203,18 @@ namespace FontDoctor.Tests
     /// </summary>
     public static class Ui
     {
+        internal static readonly System.Collections.Concurrent.ConcurrentQueue<Exception> failures = new System.Collections.Concurrent.ConcurrentQueue<Exception>();
+
+        static void doEvents()
+        {
+            Application.DoEvents();
+            Exception failure;
+            if (failures.TryDequeue(out failure))
+            {
+                throw new Exception("A window failed while handling a message.", failure);
+            }
+        }
+
         public static void PumpUntil(Func<bool> condition, int timeoutMs = 30000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
@@ -202,36 +224,40 @@ namespace FontDoctor.Tests
                 {
                     throw new TimeoutException("The condition was not met in time.");
                 }
-                Application.DoEvents();
+                doEvents();
                 Thread.Sleep(10);
             }
         }
 
         /// <summary>
-        /// Runs the action on a thread of its own, for windows whose end (Application.Exit) would
-        /// stop the message loop of the thread they ran on.
+        /// Runs a static method in an application domain of its own, for windows that end the
+        /// application (Application.Exit), which would leave this domain's windows unable to run
+        /// a message loop again.
         /// </summary>
-        public static void OnOwnThread(Action action)
+        public static void InOwnDomain(CrossAppDomainDelegate action)
         {
-            Exception failure = null;
-            Thread thread = new Thread(() =>
+            AppDomain domain = AppDomain.CreateDomain("own", null, AppDomain.CurrentDomain.SetupInformation);
+            domain.DoCallBack(action);
+        }
+
+        /// <summary>
+        /// Closes the window once the work it posted to itself (a report after a diagnosis) is
+        /// done, so that none of it runs while the next test does, and closes what it opened.
+        /// </summary>
+        public static void Close(MainForm form)
+        {
+            foreach (Form window in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
             {
-                try
-                {
-                    action();
-                }
-                catch (Exception e)
-                {
-                    failure = e;
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (failure != null)
-            {
-                throw new Exception("The action failed on its thread.", failure);
+                window.Close();
             }
+            Pump(300);
+            FDReportManager reportManager = Get<FDReportManager>(form, "reportManager");
+            if (reportManager != null)
+            {
+                PumpUntil(() => !reportManager.reportIsProcessing);
+            }
+            Pump(100);
+            form.Close();
         }
 
         public static void Pump(int milliseconds)
@@ -239,7 +265,7 @@ namespace FontDoctor.Tests
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
             while (DateTime.Now < end)
             {
-                Application.DoEvents();
+                doEvents();
                 Thread.Sleep(10);
             }
         }
@@ -306,6 +332,16 @@ namespace FontDoctor.Tests
             form.Show();
             IntPtr handle = form.Handle;
             return form;
+        }
+
+        /// <summary>
+        /// Selects a tab of the window and waits until its controls can take clicks.
+        /// </summary>
+        public static void ShowTab(MainForm form, MainButtonType tab)
+        {
+            form.setButtonSelection(tab);
+            TabPage page = Get<TabControl>(form, "tabControl1").TabPages[(int)tab];
+            PumpUntil(() => page.Visible && page.Controls.Cast<Control>().All(c => c.IsHandleCreated || !c.Visible));
         }
 
         /// <summary>
