@@ -690,20 +690,14 @@ namespace FontDoctor
             settings.lastScanType = "AutoScan";
             organizeOutputFolderPath = "";
 
-            List<string> folders = new List<string>();
-            foreach (string path in settings.fontFolderPaths)
-            {
-                if (Directory.Exists(path))
-                {
-                    folders.Add(path);
-                }
-            }
-            if (settings.fontFolderPaths.Count == 0)
+            List<string> folders = settings.fontFolderPaths.Cast<string>().ToList();
+            if (folders.Count == 0)
             {
                 folders.Add(Environment.GetFolderPath(Environment.SpecialFolder.Fonts));
             }
 
-            startScan(folders.ToArray());
+            // A folder that is gone since it was chosen is left out.
+            startScan(folders.Where(Directory.Exists).ToArray());
         }
 
         private void startScan(params string[] folders)
