@@ -9,15 +9,6 @@ namespace FontDoctor.Tests
 {
     public class QuarantineTests
     {
-        static TempFolder problemFolder()
-        {
-            TempFolder folder = new TempFolder();
-            Fonts.TrueType(folder.File("Damaged.ttf"), "Damaged-Regular", damaged: true);
-            Fonts.PostScript(folder.File("LonePS.pfb"), "LonePS-Regular");
-            Fonts.Bitmap(folder.File("LoneBitmap.pfm"), "LoneBitmap-Regular");
-            return folder;
-        }
-
         static void resolve(DiagnosisActionWindow window)
         {
             Ui.Get<Button>(window, "resolveIssuesButton").PerformClick();
@@ -26,7 +17,7 @@ namespace FontDoctor.Tests
         [Fact]
         public void ResolveIssuesIsHeldBackWhileNotRegistered()
         {
-            using (TempFolder folder = problemFolder())
+            using (TempFolder folder = TempFolder.WithProblemFonts(false))
             {
                 MainForm form = Ui.NewMainForm();
                 DiagnosisActionWindow window = Ui.ScanWithProblems(form, folder.Path);
@@ -47,7 +38,7 @@ namespace FontDoctor.Tests
         [Fact]
         public void ResolveIssuesQuarantinesProblemFontsAndTheQuarantineRestoresRemovesAndSearches()
         {
-            using (TempFolder folder = problemFolder())
+            using (TempFolder folder = TempFolder.WithProblemFonts(false))
             {
                 MainForm form = Ui.NewMainForm();
                 Program.isWindowCacheMode = false;

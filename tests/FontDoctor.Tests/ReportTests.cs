@@ -10,20 +10,10 @@ namespace FontDoctor.Tests
 {
     public class ReportTests
     {
-        static TempFolder problemFolder()
-        {
-            TempFolder folder = new TempFolder();
-            Fonts.TrueType(folder.File("Damaged.ttf"), "Damaged-Regular", damaged: true);
-            Fonts.TrueType(folder.File("Good.ttf"), "Good-Regular");
-            Fonts.PostScript(folder.File("LonePS.pfb"), "LonePS-Regular");
-            Fonts.Bitmap(folder.File("LoneBitmap.pfm"), "LoneBitmap-Regular");
-            return folder;
-        }
-
         [Fact]
         public void ReportButtonWritesTheReportListsItAndOpensItsWindow()
         {
-            using (TempFolder folder = problemFolder())
+            using (TempFolder folder = TempFolder.WithProblemFonts(true))
             {
                 MainForm form = Ui.NewMainForm();
                 DiagnosisActionWindow window = Ui.ScanWithProblems(form, folder.Path);
@@ -50,7 +40,7 @@ namespace FontDoctor.Tests
         [Fact]
         public void ReportsTabRenamesSearchesAndRemovesReports()
         {
-            using (TempFolder folder = problemFolder())
+            using (TempFolder folder = TempFolder.WithProblemFonts(true))
             {
                 MainForm form = Ui.NewMainForm();
                 DiagnosisActionWindow window = Ui.ScanWithProblems(form, folder.Path);

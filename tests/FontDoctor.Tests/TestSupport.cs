@@ -77,6 +77,23 @@ namespace FontDoctor.Tests
             Directory.CreateDirectory(Path);
         }
 
+        /// <summary>
+        /// A damaged font, a PostScript font without its bitmap font and a bitmap font without
+        /// its PostScript font, and a healthy font when asked for.
+        /// </summary>
+        public static TempFolder WithProblemFonts(bool withHealthyFont)
+        {
+            TempFolder folder = new TempFolder();
+            Fonts.TrueType(folder.File("Damaged.ttf"), "Damaged-Regular", damaged: true);
+            Fonts.PostScript(folder.File("LonePS.pfb"), "LonePS-Regular");
+            Fonts.Bitmap(folder.File("LoneBitmap.pfm"), "LoneBitmap-Regular");
+            if (withHealthyFont)
+            {
+                Fonts.TrueType(folder.File("Good.ttf"), "Good-Regular");
+            }
+            return folder;
+        }
+
         public string File(string relativePath)
         {
             string path = System.IO.Path.Combine(Path, relativePath);
