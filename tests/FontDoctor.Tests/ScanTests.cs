@@ -48,6 +48,28 @@ namespace FontDoctor.Tests
         }
 
         [Fact]
+        public void CheckFontActivationLoadsEachFontAndDiagnosesAsWithoutIt()
+        {
+            using (TempFolder folder = TempFolder.WithProblemFonts(true))
+            {
+                Func<bool, string[]> diagnose = activation =>
+                {
+                    MainForm form = Ui.NewMainForm();
+                    Settings.Default.checkFontActivation = activation;
+                    Ui.Scan(form, folder.Path);
+                    string[] found = Ui.Get<DiagnosisManager>(form, "diagnoseMgr").problemFontsList.Select(p =>
+                        Path.GetFileName(((FDFontFile)p["fontFile"]).filePath) + " " + p["diagnosisType"] + " " +
+                        string.Join(";", ((FDFontFile)p["fontFile"]).fontStatusList.SelectMany(status => status.fontErrorsInfo))).OrderBy(p => p).ToArray();
+                    Ui.Close(form);
+                    return found;
+                };
+                string[] without = diagnose(false);
+                Assert.Equal(3, without.Length);
+                Assert.Equal(without, diagnose(true));
+            }
+        }
+
+        [Fact]
         public void ACleanFolderEndsWithNoProblemsAndNoDiagnosisWindow()
         {
             using (TempFolder folder = new TempFolder())
