@@ -677,9 +677,7 @@ namespace FontDoctor
         private void reportsDataGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             string name = (string)((DataGridViewTextBoxCell)reportsDataGridView.Rows[e.RowIndex].Cells["dataGridView2TextBoxColumn"]).Value;
-            // This relies on grid row e.RowIndex being at the same position in
-            // reportFilesDataList.
-            Dictionary<string, dynamic> rDict = fileManager.reportFilesDataList[e.RowIndex];
+            Dictionary<string, dynamic> rDict = (Dictionary<string, dynamic>)reportsDataGridView.Rows[e.RowIndex].Tag;
             // The list is saved only when the name actually changed.
             if (rDict["reportName"] != name)
             {
@@ -780,13 +778,14 @@ namespace FontDoctor
         }
 
         /// <summary>
-        /// Rows keep the order of fileManager.reportFilesDataList, which renaming relies on.
+        /// One row per report record, or the search results while a search is active, each row
+        /// tagged with its record. A search result that was removed since is left out.
         /// </summary>
         public void updateReportsDataGridView()
         {
             List<Dictionary<string, object>> rows = reportsSearchRowList.Count > 0 ? reportsSearchRowList : fileManager.reportFilesDataList;
             reportsDataGridView.Rows.Clear();
-            foreach (Dictionary<string, dynamic> rDict in rows)
+            foreach (Dictionary<string, dynamic> rDict in rows.Where(fileManager.reportFilesDataList.Contains))
             {
                 int row = reportsDataGridView.Rows.Add(false, rDict["date"], rDict["reportName"], rDict["fd_total_examined"], rDict["fd_total_problems"]);
                 reportsDataGridView.Rows[row].Tag = rDict;

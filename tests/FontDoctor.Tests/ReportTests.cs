@@ -58,19 +58,25 @@ namespace FontDoctor.Tests
                 Assert.Equal("Renamed Report", new FileManager(new DataManager(), new FDHelperCommunications()).reportFilesDataList[1]["reportName"]);
 
                 TextBox search = Ui.Get<TextBox>(form, "searchReportField");
-                search.Text = "renamed";
-                Assert.Single(grid.Rows.Cast<DataGridViewRow>());
                 search.Text = "no such report";
                 Assert.Empty(grid.Rows.Cast<DataGridViewRow>());
-                search.Text = "";
-                Assert.Equal(2, grid.Rows.Count);
+                search.Text = "renamed";
+                Assert.Single(grid.Rows.Cast<DataGridViewRow>());
 
-                string removedPath = (string)fileManager.reportFilesDataList[0]["filePath"];
+                // While searching, the row and the record it shows are at different places.
+                string firstName = (string)fileManager.reportFilesDataList[0]["reportName"];
+                grid.Rows[0].Cells[2].Value = "Zeta";
+                Ui.Click(grid, "reportsDataGridView_CellEndEdit", form, 2, 0);
+                Assert.Equal(new[] { firstName, "Zeta" }, fileManager.reportFilesDataList.Select(r => (string)r["reportName"]));
+
+                string removedPath = (string)fileManager.reportFilesDataList[1]["filePath"];
                 Ui.Click(grid, "reportsDataGridView_CellContentClick", form, 0, 0);
                 Ui.AnswerMessageBox(DialogResult.Yes, () => Ui.Get<Button>(form, "reportremoveButton").PerformClick());
                 Assert.False(File.Exists(removedPath));
-                Assert.Single(fileManager.reportFilesDataList);
-                Assert.Equal("Renamed Report", grid.Rows[0].Cells[2].Value);
+                Assert.Equal(firstName, (string)fileManager.reportFilesDataList.Single()["reportName"]);
+                Assert.Empty(grid.Rows.Cast<DataGridViewRow>());
+                search.Text = "";
+                Assert.Equal(firstName, grid.Rows.Cast<DataGridViewRow>().Single().Cells[2].Value);
                 Ui.Close(form);
             }
         }
