@@ -137,5 +137,54 @@ namespace FontDoctor.Tests
                 }
             }
         }
+
+        [Fact]
+        public void UninstallStopsTheHelperEmptiesQuarantineAndReportsResetsSettingsAndEnds()
+        {
+            Ui.InOwnDomain(uninstall);
+        }
+
+        static void uninstall()
+        {
+            using (TempFolder folder = TempFolder.WithProblemFonts(false))
+            {
+                MainForm form = Ui.NewMainForm();
+                Program.isWindowCacheMode = false;
+                DiagnosisActionWindow window = Ui.ScanWithProblems(form, folder.Path);
+                Ui.Get<Button>(window, "resolveIssuesButton").PerformClick();
+                FileManager fileManager = Ui.Get<FileManager>(form, "fileManager");
+                Ui.PumpUntil(() => !window.Visible && fileManager.quarantinedFilesDataList.Count == 3 && fileManager.reportFilesDataList.Count == 1);
+                Settings.Default.findDuplicateFonts = false;
+
+                System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo(
+                    System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(TestProgram).Assembly.Location), "Helper", "FontDoctor Helper.exe"));
+                start.UseShellExecute = false;
+                start.RedirectStandardOutput = true;
+                System.Diagnostics.Process helper = System.Diagnostics.Process.Start(start);
+                try
+                {
+                    // Sent once the helper listens: the program waits a second at most.
+                    Assert.True(new PipeClient().Send("kShowIcon:#:#", "FD_SENDER", 5000));
+                    Ui.AnswerMessageBox(DialogResult.OK, () => Ui.Get<ToolStripMenuItem>(form, "uninstallmenu").PerformClick());
+                    Ui.PumpUntil(() => form.IsDisposed || !form.Visible);
+
+                    Assert.True(helper.WaitForExit(10000));
+                    Assert.Equal(new[] { "kShowIcon:#:#", "kStop:#:#" }, helper.StandardOutput.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
+                }
+                finally
+                {
+                    // A helper left running would take the pipe that the other tests listen on.
+                    if (!helper.HasExited)
+                    {
+                        helper.Kill();
+                    }
+                }
+                FileManager stored = new FileManager(new DataManager(), new FDHelperCommunications());
+                Assert.Empty(stored.quarantinedFilesDataList);
+                Assert.Empty(System.IO.Directory.GetFiles(stored.getQuarantineFolder()));
+                Assert.Empty(stored.reportFilesDataList);
+                Assert.True(Settings.Default.findDuplicateFonts);
+            }
+        }
     }
 }
