@@ -665,7 +665,8 @@ namespace FontDoctor
                 }
             }
         }
-            public void startManualScan(string path)
+
+        public void startManualScan(string path)
         {
             if (!Directory.Exists(path))
             {
