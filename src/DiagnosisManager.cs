@@ -242,8 +242,10 @@ namespace FontDoctor
 
       /// <summary>
       /// Merges findings by FDStatus index. A status already in the list keeps its first
-      /// diagnosisType, and only a duplicatesArray is attached to it.
+      /// diagnosisType, and only a duplicatesArray is attached to it. The workers call this on
+      /// their own threads, one at a time.
       /// </summary>
+      [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
       private void addProblemFont(FDFontFile fontFile, FDStatus fontStatus, DiagnosisType diagnosisType, Dictionary<string,object> options = null) {
 
          bool addNewPair = true;
@@ -286,10 +288,10 @@ namespace FontDoctor
 
       private void cleanUp() {
 
-         this.completedCount++;
-
          // Once didCancel is set, any call finishes the scan, whatever completedCount has reached.
-         if (this.completedCount == this.testCount || didCancel) {
+         // The workers call this on their own threads, so the count goes up atomically and only
+         // the last one to finish sees it reach testCount.
+         if (Interlocked.Increment(ref this.completedCount) == this.testCount || didCancel) {
 
             this.isDiagnosingFonts = false;
             this.totalFontProblems = duplicateProblemCount + fileStructureProblemCount + missingPSProblemCount + missingBitmapProblemCount;
@@ -623,8 +625,12 @@ namespace FontDoctor
 
                         if (!foundBadFileStructure && this.problemFontsList.Count > 0) {
                            // A snapshot, since other checks may add entries to problemFontsList
-                           // while this one iterates.
-                           List<Dictionary<string, object>> p1 = new List<Dictionary<string,object>>(problemFontsList);
+                           // while this one iterates. It is taken under the lock that
+                           // addProblemFont holds, so no entry is added while it is copied.
+                           List<Dictionary<string, object>> p1;
+                           lock (this) {
+                              p1 = new List<Dictionary<string,object>>(problemFontsList);
+                           }
 
                            foreach (Dictionary<string, object> p2 in p1) {
 
