@@ -57,7 +57,8 @@ namespace FontDoctorHelper
                     Console.Out.Flush();
                     if (message.Split(':')[0] == "kStop")
                     {
-                        return 0;
+                        // Returning from Main leaves Mono's shutdown waiting at times for good.
+                        Environment.Exit(0);
                     }
                 }
             }
