@@ -129,8 +129,8 @@ namespace FontDoctor
 
       /// <summary>
       /// The token sources exist only after a scan has started, hence the isDiagnosingFonts guard.
-      /// didCancel is already set, so the cleanUp call records the scan and notifies the form at
-      /// once.
+      /// didCancel is already set, so the cleanUp call records the scan, notifies the form and
+      /// clears isDiagnosingFonts at once.
       /// </summary>
       public void cancelDiagnosis() {
 
@@ -141,8 +141,6 @@ namespace FontDoctor
             this.ctsDiagnoseMissingBitmaps.Cancel();
             this.ctsDiagnoseMissingPostscripts.Cancel();
             this.ctsDiagnoseDuplicateFonts.Cancel();
-
-            this.isDiagnosingFonts = false;
          }
 
          this.cleanUp();
@@ -286,12 +284,14 @@ namespace FontDoctor
       }
 
 
+      [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
       private void cleanUp() {
 
-         // Once didCancel is set, any call finishes the scan, whatever completedCount has reached.
-         // The workers call this on their own threads, so the count goes up atomically and only
-         // the last one to finish sees it reach testCount.
-         if (Interlocked.Increment(ref this.completedCount) == this.testCount || didCancel) {
+         // Once didCancel is set, the next call finishes the scan, whatever completedCount has
+         // reached; the calls of the cancelled workers after it find the scan ended. The workers
+         // call this on their own threads, so the count goes up atomically and only the last one
+         // to finish sees it reach testCount.
+         if ((Interlocked.Increment(ref this.completedCount) == this.testCount || didCancel) && this.isDiagnosingFonts) {
 
             this.isDiagnosingFonts = false;
             this.totalFontProblems = duplicateProblemCount + fileStructureProblemCount + missingPSProblemCount + missingBitmapProblemCount;
@@ -363,11 +363,18 @@ namespace FontDoctor
 
                   FDStatus fontStatus = fontFile.fontStatusList[j];
 
-                  if (fontStatus.fontErrors.Count > 0) {
+                  // The other checks add to fontErrors meanwhile. A copy taken under the list's
+                  // lock holds only whole entries.
+                  List<uint> fontErrors;
+                  lock (fontStatus.fontErrors) {
+                     fontErrors = new List<uint>(fontStatus.fontErrors);
+                  }
 
-                     for (int k = 0; k < fontStatus.fontErrors.Count; k++) {
+                  if (fontErrors.Count > 0) {
 
-                        uint error = fontStatus.fontErrors[k];
+                     for (int k = 0; k < fontErrors.Count; k++) {
+
+                        uint error = fontErrors[k];
 
                         // Only adding bad file struction and atm fonts here, even if they are duplicates...
                         if (error == (uint)DiagnosisType.kBadFileStructure || error == (uint)DiagnosisType.kAtmIssues) {
@@ -504,7 +511,7 @@ namespace FontDoctor
 
                         // The error is written onto the FDStatus itself, so it stays there after
                         // this scan.
-                        fontStatus.fontErrors.Add((uint)DiagnosisType.kMissingBitmaps);
+                        fontStatus.setFontError(DiagnosisType.kMissingBitmaps);
                         fontStatus.setFontErrorInfo("Couldn't Find Bitmap Font");
                         this.missingBitmapProblemCount++;
 
@@ -654,7 +661,7 @@ namespace FontDoctor
 
                         if (checkPS == true && !foundBadFileStructure) {
 
-                           fontStatus.fontErrors.Add((uint)DiagnosisType.kMissingPostscripts);
+                           fontStatus.setFontError(DiagnosisType.kMissingPostscripts);
                            fontStatus.setFontErrorInfo("Couldn't Find PostScript File");
                            this.missingPSProblemCount++;
 
@@ -870,7 +877,7 @@ namespace FontDoctor
 
                            if (!foundBadFileStructure) {
 
-                              fontStatusKey.fontErrors.Add((uint)DiagnosisType.kDuplicateFonts);
+                              fontStatusKey.setFontError(DiagnosisType.kDuplicateFonts);
 
                               Dictionary<string, object> d2 = new Dictionary<string, object>();
                               d2.Add("fontFile", fontFileKey);
@@ -884,7 +891,7 @@ namespace FontDoctor
                         // Otherwise the current status gets no flag.
                         if (result.Count > 0) {
 
-                           fontStatus.fontErrors.Add((uint)DiagnosisType.kDuplicateFonts);
+                           fontStatus.setFontError(DiagnosisType.kDuplicateFonts);
 
                            List<Dictionary<string, object>> result2 = new List<Dictionary<string, object>>(result);
 

@@ -301,7 +301,7 @@ namespace FontDoctor
 
                 try
                 {
-                    version = Convert.ToDouble(strVersion);
+                    version = Convert.ToDouble(strVersion, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException ferr)
                 {
@@ -375,7 +375,7 @@ namespace FontDoctor
                 {
                     // Empty strings are mapped to 0.0 here without going through the exception.
                     if (strVersion.Length > 0)
-                        version = Convert.ToDouble(strVersion);
+                        version = Convert.ToDouble(strVersion, System.Globalization.CultureInfo.InvariantCulture);
                     else
                         version = 0.0;
                 }
@@ -513,11 +513,12 @@ namespace FontDoctor
                     for (int i = 0; i < statusList.Count; i++)
                     {
                         var status = statusList[i];
-                        // Only statuses for the same path whose fontName is still empty are
-                        // marked. Statuses that already carry a name keep their earlier result.
-                        if (status.fontPath == lastStatus.fontPath && status.fontName == "")
+                        // Every status for the same path is marked. One whose fontName is
+                        // still empty gets the file name.
+                        if (status.fontPath == lastStatus.fontPath)
                         {
-                            status.fontName = Path.GetFileName(lastStatus.fontPath);
+                            if (status.fontName == "")
+                                status.fontName = Path.GetFileName(lastStatus.fontPath);
                             status.setFontError(DiagnosisType.kFileStructure);
                             status.setFontErrorInfo("Couldn't Activate Font");
                         }
@@ -560,10 +561,10 @@ namespace FontDoctor
 
             Int16 ytable, ytableOTF;
             Int16 ytableCount = 0;
-            Int16 ystorageOffset = 0;
+            UInt16 ystorageOffset = 0;
             Int16 ynameID = 0;
-            Int16 ystringLength = 0;
-            Int16 ystringOffset = 0;
+            UInt16 ystringLength = 0;
+            UInt16 ystringOffset = 0;
 
             UInt32 ytableLocation = 0;
             string yFontName = "";
@@ -639,7 +640,7 @@ namespace FontDoctor
                             // and the storage offset follow.
                             bStream.BaseStream.Position = ytableLocation + 2;// going directly to number of name records
                             ytableCount = ReadForHost_Int16(bStream);
-                            ystorageOffset = ReadForHost_Int16(bStream);
+                            ystorageOffset = ReadForHost_UInt16(bStream);
 
                             for (ytable = 1; ytable <= ytableCount; ytable++)
                             {
@@ -647,8 +648,8 @@ namespace FontDoctor
                                 ReadForHost_Int16(bStream); // encoding ID
                                 ReadForHost_Int16(bStream); // language ID
                                 ynameID = ReadForHost_Int16(bStream);
-                                ystringLength = ReadForHost_Int16(bStream);
-                                ystringOffset = ReadForHost_Int16(bStream);
+                                ystringLength = ReadForHost_UInt16(bStream);
+                                ystringOffset = ReadForHost_UInt16(bStream);
 
 
                                 // nameIDs 0, 7, 8, 9 and 13 are all tried for a foundry. The first
@@ -757,7 +758,8 @@ namespace FontDoctor
                             if (result == 0)
                             {
                                 result = checkOTFtable(bStream, "cmap");
-                                result = checkOTFtable(bStream, "hhea");
+                                if (result == 0)
+                                    result = checkOTFtable(bStream, "hhea");
                             }
                         }
 
@@ -846,10 +848,10 @@ namespace FontDoctor
 
             Int16 ytable, ytableOTF;
             Int16 ytableCount = 0;
-            Int16 ystorageOffset = 0;
+            UInt16 ystorageOffset = 0;
             Int16 ynameID = 0;
-            Int16 ystringLength = 0;
-            Int16 ystringOffset = 0;
+            UInt16 ystringLength = 0;
+            UInt16 ystringOffset = 0;
 
             UInt32 yfontCount = 0;
             UInt32 ytableLocation = 0;
@@ -894,9 +896,10 @@ namespace FontDoctor
                                 bStream.BaseStream.Position = fontStart;
                                 bStream.ReadChars(4); // sfnt version
 
-                                // Once one face fails, result stays kError. Every later face then
-                                // skips its table count and is also recorded as "Bad Table Data".
-                                if (result == 0)
+                                // errLocal marks a failed face and is cleared before the next
+                                // one, so a failed face does not fail the faces after it. result
+                                // keeps kError for the whole file.
+                                if (errLocal == 0)
                                     ytableOTF = ReadForHost_Int16(bStream);
                                 else
                                     ytableOTF = 0;
@@ -924,14 +927,14 @@ namespace FontDoctor
                                 }
                                 else
                                 {
-                                    result = kError;
+                                    errLocal = 1;
                                 }
 
-                                if (ytableLocation > 0 && result != kError)
+                                if (ytableLocation > 0 && errLocal == 0)
                                 {
                                     bStream.BaseStream.Position = ytableLocation + 2;// going directly to number of name records
                                     ytableCount = ReadForHost_Int16(bStream);
-                                    ystorageOffset = ReadForHost_Int16(bStream);
+                                    ystorageOffset = ReadForHost_UInt16(bStream);
 
                                     for (ytable = 1; ytable <= ytableCount; ytable++)
                                     {
@@ -939,8 +942,8 @@ namespace FontDoctor
                                         ReadForHost_Int16(bStream); // encoding ID
                                         ReadForHost_Int16(bStream); // language ID
                                         ynameID = ReadForHost_Int16(bStream);
-                                        ystringLength = ReadForHost_Int16(bStream);
-                                        ystringOffset = ReadForHost_Int16(bStream);
+                                        ystringLength = ReadForHost_UInt16(bStream);
+                                        ystringOffset = ReadForHost_UInt16(bStream);
 
                                         long stringPosition = ytableLocation + ystorageOffset + ystringOffset;
 
@@ -1000,7 +1003,7 @@ namespace FontDoctor
                                 currentStatus.fontSize = 0;
                                 currentStatus.fontStyle = "Plain";
                                 currentStatus.fontID = 0;
-                                if (result != 0 || errLocal != 0)
+                                if (errLocal != 0)
                                 {
                                     currentStatus.setFontError(DiagnosisType.kFileStructure);
                                     currentStatus.setFontErrorInfo("Bad Table Data");
@@ -1099,8 +1102,8 @@ namespace FontDoctor
         }
 
         /// <summary>
-        /// Returns 0 when the tag is not in the directory. A zero checksum or a failed content
-        /// check gives kError.
+        /// Returns 0 when the tag is not in the directory. A zero checksum, an offset past the end
+        /// of the file or a failed content check gives kError.
         /// </summary>
         private int checkOTFtable(BinaryReader bStream, string inTag)
         {
@@ -1177,6 +1180,8 @@ namespace FontDoctor
 
 
                             }
+                            else
+                                result = kError;
                         }
                         else
                         {

@@ -95,21 +95,25 @@ namespace FontDoctor
         public string copiedToLibraryErrorInfo; // If there is an error in moving font to library
         /// <summary>
         /// Records a diagnosis once. A code already in fontErrors is ignored, so diagnosing the
-        /// same problem again never adds a second entry.
+        /// same problem again never adds a second entry. The diagnosis checks run on threads of
+        /// their own, so the list is changed under its lock.
         /// </summary>
         public void setFontError(DiagnosisType error)
         {
-            if (fontErrors.Count > 0)
+            lock (fontErrors)
             {
-                // test if error is in list
-                if (fontErrors.IndexOf((uint)error) == -1)
+                if (fontErrors.Count > 0)
+                {
+                    // test if error is in list
+                    if (fontErrors.IndexOf((uint)error) == -1)
+                    {
+                        fontErrors.Add((uint)error);
+                    }
+                }
+                else
                 {
                     fontErrors.Add((uint)error);
                 }
-            }
-            else
-            {
-                fontErrors.Add((uint)error);
             }
         }
 

@@ -194,13 +194,15 @@ namespace FontDoctor
                 if (File.Exists(helperAssembly))
                 {
                     System.Diagnostics.Process.Start(helperAssembly);
-                    // The server starts listening only if the helper file was found and started.
+                    // The server starts listening, and the helper is set to start at login, only
+                    // if the helper file was found and started.
                     startListeningWithServer();
+                    Microsoft.Win32.RegistryKey key;
+                    key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+                    // Writing to the current user's Run key makes the helper start at login.
+                    key.SetValue("FontDoctor Helper", helperAssembly);
+                    key.Close();
                 }
-                Microsoft.Win32.RegistryKey key;
-                key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
-                // Writing to the current user's Run key makes the helper start at login.
-                key.SetValue("FontDoctor Helper", helperAssembly);
             }
             else
             {
@@ -219,6 +221,7 @@ namespace FontDoctor
                 Microsoft.Win32.RegistryKey key;
                 key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
                 key.DeleteValue("FontDoctor Helper", false);
+                key.Close();
             }
         }
 
@@ -313,11 +316,18 @@ namespace FontDoctor
             Boolean isRunning = false;
             foreach (var process in System.Diagnostics.Process.GetProcesses())
             {
-                // The name check matches by substring across all processes the call lists.
-                if( process.ProcessName.Contains("FontDoctor Helper") )
+                // The name check matches by substring across all processes the call lists. A
+                // process that ended after the list was taken has no name to read, and is skipped.
+                try
                 {
-                    isRunning = true;
-                    break;
+                    if( process.ProcessName.Contains("FontDoctor Helper") )
+                    {
+                        isRunning = true;
+                        break;
+                    }
+                }
+                catch (InvalidOperationException)
+                {
                 }
             }
             return isRunning;

@@ -10,6 +10,7 @@ using System.Threading;
 
 using System.Drawing;
 using System.Reflection;
+using System.Net;
 
 
 namespace FontDoctor
@@ -149,10 +150,10 @@ namespace FontDoctor
                     FDFontFile fontFile = dict["fontFile"];
                     FDStatus fdStatus = dict["fontStatus"];
 
-                    String fontName = "<b>" + fdStatus.fontName + "</b><ul style =\"font-size:12px;color:#555\"><li>" + fdStatus.fontStyle + "<li>" + getFontTypeName(fdStatus.fontType) + "</ul>";
+                    String fontName = "<b>" + WebUtility.HtmlEncode(fdStatus.fontName) + "</b><ul style =\"font-size:12px;color:#555\"><li>" + WebUtility.HtmlEncode(fdStatus.fontStyle) + "<li>" + getFontTypeName(fdStatus.fontType) + "</ul>";
                     if (fdStatus.fontStyle == "")
                     {
-                        fontName = "<b>" + fdStatus.fontName + "</b><ul style=\"font-size:12px;color:#555\"><li>" + getFontTypeName(fdStatus.fontType) + "</ul>";
+                        fontName = "<b>" + WebUtility.HtmlEncode(fdStatus.fontName) + "</b><ul style=\"font-size:12px;color:#555\"><li>" + getFontTypeName(fdStatus.fontType) + "</ul>";
                     }
 
                     diagnosisDict.Add("fd_diagnosis_fontName", fontName);
@@ -160,14 +161,14 @@ namespace FontDoctor
                     string fontLocation;
                     if (fdStatus.PSname != "<none>")
                     {
-                        fontLocation = fdStatus.fontPath + "<br><br><span style=\"color:#555;\">PostScript Name: </span><span style=\"color:#333;\">" + fdStatus.PSname + "</span>";
+                        fontLocation = WebUtility.HtmlEncode(fdStatus.fontPath) + "<br><br><span style=\"color:#555;\">PostScript Name: </span><span style=\"color:#333;\">" + WebUtility.HtmlEncode(fdStatus.PSname) + "</span>";
                     }
                     else
                     {
-                        fontLocation = fdStatus.fontPath;
+                        fontLocation = WebUtility.HtmlEncode(fdStatus.fontPath);
                     }
                     diagnosisDict.Add("fd_diagnosis_location", fontLocation);
-                    diagnosisDict.Add("fd_diagnosis_condition", fdStatus.fontErrorsInfo[0]);
+                    diagnosisDict.Add("fd_diagnosis_condition", fdStatus.fontErrorsInfo[fdStatus.fontErrors.IndexOf((uint)DiagnosisType.kFileStructure)]);
 
                     uint errorValue;
 
@@ -250,18 +251,18 @@ namespace FontDoctor
                     FDFontFile fontFile = dict["fontFile"];
                     FDStatus fdStatus = dict["fontStatus"];
 
-                    String fontName = "<b>" + fdStatus.fontName + "</b><ul style=\"font-size:12px;color:#555\"><li>" + fdStatus.fontStyle + "<li>" + getFontTypeName(fdStatus.fontType) + "</ul>";
+                    String fontName = "<b>" + WebUtility.HtmlEncode(fdStatus.fontName) + "</b><ul style=\"font-size:12px;color:#555\"><li>" + WebUtility.HtmlEncode(fdStatus.fontStyle) + "<li>" + getFontTypeName(fdStatus.fontType) + "</ul>";
 
                     diagnosisDict.Add("fd_diagnosis_fontName", fontName);
 
                     string fontLocation;
                     if (fdStatus.PSname != "<none>")
                     {
-                        fontLocation = fdStatus.fontPath + "<br><br><span style=\"color:#555;\">PostScript Name: </span><span style=\"color:#333;\">" + fdStatus.PSname + "</span>";
+                        fontLocation = WebUtility.HtmlEncode(fdStatus.fontPath) + "<br><br><span style=\"color:#555;\">PostScript Name: </span><span style=\"color:#333;\">" + WebUtility.HtmlEncode(fdStatus.PSname) + "</span>";
                     }
                     else
                     {
-                        fontLocation = fdStatus.fontPath;
+                        fontLocation = WebUtility.HtmlEncode(fdStatus.fontPath);
                     }
 
                     diagnosisDict.Add("fd_diagnosis_location", fontLocation);
@@ -275,7 +276,7 @@ namespace FontDoctor
                     {
                         if (matchingFdStatus.fontErrors[i] == 3)
                         {
-                            string errorInfo = "<b>" + matchingFdStatus.fontErrorsInfo[i] + "</b><br><div style=\"padding-top:5px;font-size:11px;\">Matched Font: " + matchingFdStatus.fontName + "<br><span style=\"color:#777;\">" + matchingFontFile.filePath + "</span></div>";
+                            string errorInfo = "<b>" + matchingFdStatus.fontErrorsInfo[i] + "</b><br><div style=\"padding-top:5px;font-size:11px;\">Matched Font: " + WebUtility.HtmlEncode(matchingFdStatus.fontName) + "<br><span style=\"color:#777;\">" + WebUtility.HtmlEncode(matchingFontFile.filePath) + "</span></div>";
                             diagnosisDict.Add("fd_diagnosis_condition", errorInfo);
 
                             if (fdStatus.movedToQuarantine || fontFile.fileMovedToQuarantine)
@@ -341,18 +342,18 @@ namespace FontDoctor
                         if (fdStatus.fontErrors[i] == 1)
                         {
 
-                            String fontName = "<b>" + fdStatus.fontName + "</b><ul style=\"font-size:12px;color:#555\"><li>" + getFontTypeName(fdStatus.fontType) + "</ul>";
+                            String fontName = "<b>" + WebUtility.HtmlEncode(fdStatus.fontName) + "</b><ul style=\"font-size:12px;color:#555\"><li>" + getFontTypeName(fdStatus.fontType) + "</ul>";
 
                             diagnosisDict.Add("fd_diagnosis_fontName", fontName);
 
                             string fontLocation;
                             if (fdStatus.PSname != "<none>")
                             {
-                                fontLocation = fdStatus.fontPath + "<br><br><span style=\"color:#555;\">PostScript Name: </span><span style=\"color:#333;\">" + fdStatus.PSname + "</span>";
+                                fontLocation = WebUtility.HtmlEncode(fdStatus.fontPath) + "<br><br><span style=\"color:#555;\">PostScript Name: </span><span style=\"color:#333;\">" + WebUtility.HtmlEncode(fdStatus.PSname) + "</span>";
                             }
                             else
                             {
-                                fontLocation = fdStatus.fontPath;
+                                fontLocation = WebUtility.HtmlEncode(fdStatus.fontPath);
                             }
                             diagnosisDict.Add("fd_diagnosis_location", fontLocation);
 
@@ -413,18 +414,18 @@ namespace FontDoctor
                         if (fdStatus.fontErrors[i] == 2)
                         {
 
-                            String fontName = "<b>" + fdStatus.fontName + "</b><ul style=\"font-size:12px;color:#555\"><li>" + fdStatus.fontStyle + "<li>" + getFontTypeName(fdStatus.fontType) + "</ul>";
+                            String fontName = "<b>" + WebUtility.HtmlEncode(fdStatus.fontName) + "</b><ul style=\"font-size:12px;color:#555\"><li>" + WebUtility.HtmlEncode(fdStatus.fontStyle) + "<li>" + getFontTypeName(fdStatus.fontType) + "</ul>";
 
                             diagnosisDict.Add("fd_diagnosis_fontName", fontName);
 
                             string fontLocation;
                             if (fdStatus.PSname != "<none>")
                             {
-                                fontLocation = fdStatus.fontPath + "<br><br><span style=\"color:#555;\">PostScript Name: </span><span style=\"color:#333;\">" + fdStatus.PSname + "</span>";
+                                fontLocation = WebUtility.HtmlEncode(fdStatus.fontPath) + "<br><br><span style=\"color:#555;\">PostScript Name: </span><span style=\"color:#333;\">" + WebUtility.HtmlEncode(fdStatus.PSname) + "</span>";
                             }
                             else
                             {
-                                fontLocation = fdStatus.fontPath;
+                                fontLocation = WebUtility.HtmlEncode(fdStatus.fontPath);
                             }
                             diagnosisDict.Add("fd_diagnosis_location", fontLocation);
                             diagnosisDict.Add("fd_diagnosis_condition", fdStatus.fontErrorsInfo[i]);
@@ -479,18 +480,18 @@ namespace FontDoctor
                     FDFontFile fontFile = dict["fontFile"];
                     FDStatus fdStatus = dict["fontStatus"];
 
-                    String fontName = "<b>" + fdStatus.fontName + "</b><ul style=\"font-size:12px;color:#555\"><li>" + getFontTypeName(fdStatus.fontType) + "</ul>";
+                    String fontName = "<b>" + WebUtility.HtmlEncode(fdStatus.fontName) + "</b><ul style=\"font-size:12px;color:#555\"><li>" + getFontTypeName(fdStatus.fontType) + "</ul>";
 
                     diagnosisDict.Add("fd_diagnosis_fontName", fontName);
 
                     string fontLocation;
                     if (fdStatus.PSname != "<none>")
                     {
-                        fontLocation = fdStatus.fontPath + "<br><br><span style=\"color:#555;\">PostScript Name: </span><span style=\"color:#333;\">" + fdStatus.PSname + "</span>";
+                        fontLocation = WebUtility.HtmlEncode(fdStatus.fontPath) + "<br><br><span style=\"color:#555;\">PostScript Name: </span><span style=\"color:#333;\">" + WebUtility.HtmlEncode(fdStatus.PSname) + "</span>";
                     }
                     else
                     {
-                        fontLocation = fdStatus.fontPath;
+                        fontLocation = WebUtility.HtmlEncode(fdStatus.fontPath);
                     }
                     diagnosisDict.Add("fd_diagnosis_location", fontLocation);
 

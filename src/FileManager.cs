@@ -356,7 +356,8 @@ namespace FontDoctor
             try
             {
                 var files = Enumerable.Empty<string>();
-                if (Directory.Exists(path))
+                // Once the scan is cancelled no further folder is walked.
+                if (Directory.Exists(path) && !cts.IsCancellationRequested)
                 {
                     if (searchOpt == SearchOption.AllDirectories)
                     {
@@ -396,7 +397,9 @@ namespace FontDoctor
 
 	private void finishFindFonts()
 	{
-	    // Maximum returns to 100 for the bar's next use. Passing true marks a completed scan.
+	    // Maximum returns to 100 for the bar's next use. Passing true marks a completed scan; a
+	    // cancel that came after the last font file was found still ends it as cancelled.
+	    bool completed = !cts.IsCancellationRequested;
 	    isFindingFonts = false;
 	    progressLabel.BeginInvoke(new Action(() => { progressLabel.Text = ""; }));
 	    progressBar.BeginInvoke(new Action(() =>
@@ -407,7 +410,7 @@ namespace FontDoctor
 	    }));
 	    parentForm.BeginInvoke(new Action(() =>
 	    {
-		parentForm.handleSearchResults(true);
+		parentForm.handleSearchResults(completed);
 	    }));
 	}
         public bool saveWindowCache(string cacheData)
@@ -536,9 +539,13 @@ namespace FontDoctor
                     caught = error;
                 }
             }
+            else
+            {
+                caught = new FileNotFoundException(null, fontFile.filePath);
+            }
 
-            // Any exception from the move, not only access denial, is reported as "Not
-            // Authorized". No status or data source entry is changed.
+            // Any exception from the move, not only access denial, and a file that is gone are
+            // reported as "Not Authorized". No status or data source entry is changed.
             if (caught != null)
             {
                 return "Not Authorized";

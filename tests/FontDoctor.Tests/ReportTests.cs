@@ -15,6 +15,8 @@ namespace FontDoctor.Tests
         {
             using (TempFolder folder = TempFolder.WithProblemFonts(true))
             {
+                // Names are shown as text, whatever characters they hold.
+                Fonts.TrueType(folder.File("Tags.ttf"), "Tags<i>", damaged: true);
                 MainForm form = Ui.NewMainForm();
                 DiagnosisActionWindow window = Ui.ScanWithProblems(form, folder.Path);
                 Ui.Get<Button>(form, "reportButton").PerformClick();
@@ -23,16 +25,19 @@ namespace FontDoctor.Tests
                 Ui.PumpUntil(() => grid.Rows.Count == 1 && Application.OpenForms.OfType<FDReportWindow>().Any());
 
                 string html = File.ReadAllText((string)fileManager.reportFilesDataList[0]["filePath"]);
-                Assert.Matches("Fonts examined:</td><td>4<", html);
-                Assert.Matches("Problems found:</td><td>3<", html);
+                Assert.Matches("Fonts examined:</td><td>5<", html);
+                Assert.Matches("Problems found:</td><td>4<", html);
                 Assert.Matches("Healthy fonts:</td><td>1<", html);
-                Assert.Equal(3, Regex.Matches(html, "<tr style=\"background-color: #").Count);
+                Assert.Equal(4, Regex.Matches(html, "<tr style=\"background-color: #").Count);
+                Assert.Contains("<b>Tags&lt;i&gt; Full</b>", html);
+                Assert.Contains(">Tags&lt;i&gt;</span>", html);
+                Assert.DoesNotContain("<i>", html);
                 Assert.Contains("Damaged-Regular Full", html);
                 Assert.Contains("LonePS-Regular", html);
                 Assert.Contains("LoneBitmap-Regular", html);
                 Assert.DoesNotMatch("<fd_(?!diagnosis_table>|diagnosis_row>)", html);
                 Assert.True(File.Exists(Path.Combine(fileManager.getReportFolder(), "FDIcon.png")));
-                Assert.Equal("4", grid.Rows[0].Cells[3].Value);
+                Assert.Equal("5", grid.Rows[0].Cells[3].Value);
                 Ui.Close(form);
             }
         }

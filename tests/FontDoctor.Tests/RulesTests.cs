@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Threading;
 using Xunit;
 
 namespace FontDoctor.Tests
@@ -36,6 +38,58 @@ namespace FontDoctor.Tests
                 dataManager.removeAllFontFileItems();
                 Assert.Empty(dataManager.fontFileItems);
                 Assert.Equal(0, dataManager.totalFonts);
+            }
+        }
+
+        [Fact]
+        public void EachDamagedTableIsFlaggedAndAFailedFaceFailsNoOtherFaceOfItsCollection()
+        {
+            TestProgram.ClearData();
+            using (TempFolder folder = new TempFolder())
+            {
+                DataManager dataManager = new DataManager();
+                // A cmap whose first encoding record has an encoding ID past 255, beside a sound hhea.
+                byte[] cmap = { 0, 0, 0, 1, 0, 3, 1, 0, 0, 0, 0, 12 };
+                dataManager.addFontFileItem(Fonts.TrueType(folder.File("cmap.ttf"), "Cmap-Regular", cmap: cmap));
+                // An hhea whose directory offset points past the end of the file.
+                byte[] font = File.ReadAllBytes(Fonts.TrueType(folder.File("hhea.ttf"), "Hhea-Regular"));
+                font[20] = 0x7F;
+                File.WriteAllBytes(folder.File("hhea.ttf"), font);
+                dataManager.addFontFileItem(folder.File("hhea.ttf"));
+                // A collection whose first face has no tables.
+                byte[] empty = File.ReadAllBytes(Fonts.TrueType(folder.File("a.ttf"), "A-Regular"));
+                empty[5] = 0;
+                byte[] sound = File.ReadAllBytes(Fonts.TrueType(folder.File("b.ttf"), "B-Regular"));
+                dataManager.addFontFileItem(Fonts.Collection(folder.File("both.ttc"), empty, sound));
+
+                Assert.Equal(new uint[] { (uint)DiagnosisType.kFileStructure }, dataManager.fontFileItems[0].fontStatusList[0].fontErrors);
+                Assert.Equal(new uint[] { (uint)DiagnosisType.kFileStructure }, dataManager.fontFileItems[1].fontStatusList[0].fontErrors);
+                List<FDStatus> faces = dataManager.fontFileItems[2].fontStatusList;
+                Assert.Equal(new uint[] { (uint)DiagnosisType.kFileStructure }, faces[0].fontErrors);
+                Assert.Equal("B-Regular Full", faces[1].fontName);
+                Assert.Empty(faces[1].fontErrors);
+            }
+        }
+
+        [Fact]
+        public void APostScriptVersionIsReadAlikeInEveryLocale()
+        {
+            TestProgram.ClearData();
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            using (TempFolder folder = new TempFolder())
+            {
+                try
+                {
+                    // A German locale takes the period for a group separator.
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                    DataManager dataManager = new DataManager();
+                    dataManager.addFontFileItem(Fonts.PostScript(folder.File("v.pfb"), "V-Regular", "2.7"));
+                    Assert.Equal(3, dataManager.fontFileItems[0].fontStatusList[0].fontVersion);
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
             }
         }
 

@@ -48,10 +48,13 @@ namespace FontDoctor.Tests
         }
 
         [Fact]
-        public void CheckFontActivationLoadsEachFontAndDiagnosesAsWithoutIt()
+        public void CheckFontActivationLoadsEachFontAndFlagsEachOneThatCannotBeLoaded()
         {
-            using (TempFolder folder = TempFolder.WithProblemFonts(true))
+            using (TempFolder folder = TempFolder.WithProblemFonts(false))
             {
+                File.Copy("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf", folder.File("Good.ttf"));
+                // Sound in the tables the diagnosis reads, but no font that a loader can use.
+                Fonts.TrueType(folder.File("Unloadable.ttf"), "Unloadable-Regular");
                 Func<bool, string[]> diagnose = activation =>
                 {
                     MainForm form = Ui.NewMainForm();
@@ -63,9 +66,11 @@ namespace FontDoctor.Tests
                     Ui.Close(form);
                     return found;
                 };
-                string[] without = diagnose(false);
-                Assert.Equal(3, without.Length);
-                Assert.Equal(without, diagnose(true));
+                Assert.Equal(3, diagnose(false).Length);
+                string[] with = diagnose(true);
+                Assert.Equal(4, with.Length);
+                Assert.Contains("Unloadable.ttf kBadFileStructure Couldn't Activate Font", with);
+                Assert.All(with, p => Assert.Contains("Couldn't Activate Font", p));
             }
         }
 

@@ -119,10 +119,10 @@ namespace FontDoctor.Tests
     public static class Fonts
     {
         /// <summary>
-        /// An sfnt with an hhea and a name table. A damaged one has hhea version 2, which the
-        /// diagnosis reports as bad table data.
+        /// An sfnt with an hhea and a name table, and a cmap table when one is given. A damaged one
+        /// has hhea version 2, which the diagnosis reports as bad table data.
         /// </summary>
-        public static string TrueType(string path, string psName, bool damaged = false, string family = "Test Family", string foundry = "Bitstream")
+        public static string TrueType(string path, string psName, bool damaged = false, string family = "Test Family", string foundry = "Bitstream", byte[] cmap = null)
         {
             byte[] hhea = new byte[36];
             hhea[1] = (byte)(damaged ? 2 : 1);
@@ -147,33 +147,79 @@ namespace FontDoctor.Tests
             }
             strings.WriteTo(name);
 
+            List<KeyValuePair<string, byte[]>> tables = new List<KeyValuePair<string, byte[]>>();
+            tables.Add(new KeyValuePair<string, byte[]>("hhea", hhea));
+            tables.Add(new KeyValuePair<string, byte[]>("name", name.ToArray()));
+            if (cmap != null)
+            {
+                tables.Add(new KeyValuePair<string, byte[]>("cmap", cmap));
+            }
+
             MemoryStream font = new MemoryStream();
             BigEndian.Write32(font, 0x00010000);
-            BigEndian.Write16(font, 2);
+            BigEndian.Write16(font, tables.Count);
             BigEndian.Write16(font, 0);
             BigEndian.Write16(font, 0);
             BigEndian.Write16(font, 0);
-            int offset = 12 + 2 * 16;
-            font.Write(Encoding.ASCII.GetBytes("hhea"), 0, 4);
-            BigEndian.Write32(font, 1);
-            BigEndian.Write32(font, offset);
-            BigEndian.Write32(font, hhea.Length);
-            font.Write(Encoding.ASCII.GetBytes("name"), 0, 4);
-            BigEndian.Write32(font, 1);
-            BigEndian.Write32(font, offset + hhea.Length);
-            BigEndian.Write32(font, (int)name.Length);
-            font.Write(hhea, 0, hhea.Length);
-            name.WriteTo(font);
+            int offset = 12 + tables.Count * 16;
+            foreach (KeyValuePair<string, byte[]> table in tables)
+            {
+                font.Write(Encoding.ASCII.GetBytes(table.Key), 0, 4);
+                BigEndian.Write32(font, 1);
+                BigEndian.Write32(font, offset);
+                BigEndian.Write32(font, table.Value.Length);
+                offset += table.Value.Length;
+            }
+            foreach (KeyValuePair<string, byte[]> table in tables)
+            {
+                font.Write(table.Value, 0, table.Value.Length);
+            }
             File.WriteAllBytes(path, font.ToArray());
             return path;
         }
 
         /// <summary>
-        /// A PostScript Type 1 font: its name is read from the first third of the file.
+        /// A collection of the given sfnt files, each face's table offsets moved to count from the
+        /// start of the collection.
         /// </summary>
-        public static string PostScript(string path, string psName)
+        public static string Collection(string path, params byte[][] faces)
         {
-            string text = "%!PS-AdobeFont-1.0: " + psName + "\n/FontName /" + psName + " def\n";
+            MemoryStream collection = new MemoryStream();
+            collection.Write(Encoding.ASCII.GetBytes("ttcf"), 0, 4);
+            BigEndian.Write32(collection, 0x00010000);
+            BigEndian.Write32(collection, faces.Length);
+            int faceOffset = 12 + 4 * faces.Length;
+            foreach (byte[] face in faces)
+            {
+                BigEndian.Write32(collection, faceOffset);
+                faceOffset += face.Length;
+            }
+            foreach (byte[] face in faces)
+            {
+                int start = (int)collection.Length;
+                int tableCount = face[4] << 8 | face[5];
+                for (int i = 0; i < tableCount; i++)
+                {
+                    int at = 12 + 16 * i + 8;
+                    int tableOffset = (face[at] << 24 | face[at + 1] << 16 | face[at + 2] << 8 | face[at + 3]) + start;
+                    face[at] = (byte)(tableOffset >> 24);
+                    face[at + 1] = (byte)(tableOffset >> 16);
+                    face[at + 2] = (byte)(tableOffset >> 8);
+                    face[at + 3] = (byte)tableOffset;
+                }
+                collection.Write(face, 0, face.Length);
+            }
+            File.WriteAllBytes(path, collection.ToArray());
+            return path;
+        }
+
+        /// <summary>
+        /// A PostScript Type 1 font: its name and version are read from the first third of the
+        /// file.
+        /// </summary>
+        public static string PostScript(string path, string psName, string version = "001.000")
+        {
+            string text = "%!PS-AdobeFont-1.0: " + psName + "\n/version ('" + version + "') readonly def\n/FontName /" + psName + " def\n";
             byte[] head = new byte[8];
             head[0] = 0x80;
             head[1] = 1;
