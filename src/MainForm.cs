@@ -94,7 +94,7 @@ namespace FontDoctor
 
             if (settings.checkForUpdates && NetworkInterface.GetIsNetworkAvailable())
             {
-                AutoUpdater.Start("http://updates.example/fontdoctor_win_appcast.xml");
+                AutoUpdater.Start("https://updates.example/fontdoctor_win_appcast.xml");
             }
         }
 
@@ -298,7 +298,7 @@ namespace FontDoctor
             if (NetworkInterface.GetIsNetworkAvailable()) {
                 AutoUpdater.CheckForUpdateEvent -= AutoUpdater_CheckForUpdateEvent;
                 AutoUpdater.CheckForUpdateEvent += AutoUpdater_CheckForUpdateEvent;
-                AutoUpdater.Start("http://updates.example/fontdoctor_win_appcast.xml");
+                AutoUpdater.Start("https://updates.example/fontdoctor_win_appcast.xml");
             } else {
                 MessageBox.Show("You have no internet connection.", "Check for Update", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
@@ -313,7 +313,7 @@ namespace FontDoctor
             else
             {
                 AutoUpdater.CheckForUpdateEvent -= AutoUpdater_CheckForUpdateEvent;
-                AutoUpdater.Start("http://updates.example/fontdoctor_win_appcast.xml");
+                AutoUpdater.Start("https://updates.example/fontdoctor_win_appcast.xml");
             }
         }
 
@@ -337,9 +337,15 @@ namespace FontDoctor
         {
             Graphics myGraphics = this.CreateGraphics();
             Size s = this.Size;
+            if (memoryImage != null)
+            {
+                memoryImage.Dispose();
+            }
             memoryImage = new Bitmap(s.Width, s.Height, myGraphics);
+            myGraphics.Dispose();
             Graphics memoryGraphics = Graphics.FromImage(memoryImage);
             memoryGraphics.CopyFromScreen(this.Location.X, this.Location.Y, 0, 0, s);
+            memoryGraphics.Dispose();
         }
 
         private void printDocument1_PrintPage(System.Object sender, System.Drawing.Printing.PrintPageEventArgs e)
