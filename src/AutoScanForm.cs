@@ -114,7 +114,7 @@ namespace FontDoctor
 
         private void autoScanFreqDailyButton_CheckedChanged(object sender, EventArgs e)
         {
-            if (((RadioButton)sender).Checked)
+            if ((parentForm != null) && (((RadioButton)sender).Checked))
             {
                 settings.autoScanFrequency = "kDaily";
                 DateTime currDate = System.DateTime.Now;
@@ -126,7 +126,7 @@ namespace FontDoctor
 
         private void autoScanFreqWeeklyButton_CheckedChanged(object sender, EventArgs e)
         {
-            if (((RadioButton)sender).Checked)
+            if ((parentForm != null) && (((RadioButton)sender).Checked))
             {
                 settings.autoScanFrequency = "kWeekly";
                 DateTime currDate = System.DateTime.Now;
@@ -136,7 +136,7 @@ namespace FontDoctor
 
         private void autoScanFreqMonthlyButton_CheckedChanged(object sender, EventArgs e)
         {
-            if (((RadioButton)sender).Checked)
+            if ((parentForm != null) && (((RadioButton)sender).Checked))
             {
                 settings.autoScanFrequency = "kMonthly";
                 DateTime currDate = System.DateTime.Now;
@@ -146,7 +146,7 @@ namespace FontDoctor
 
         private void autoScanFreqNeverButton_CheckedChanged(object sender, EventArgs e)
         {
-            if (((RadioButton)sender).Checked)
+            if ((parentForm != null) && (((RadioButton)sender).Checked))
             {
                 settings.autoScanFrequency = "kNever";
                 DateTime currDate = System.DateTime.Now;

@@ -69,10 +69,13 @@ namespace FontDoctor.Tests
             Assert.NotEqual("", Settings.Default.lastScanDate);
             Assert.Equal("AutoScan: On (Weekly)", Ui.Get<LinkLabel>(form, "autoScanLinkButton").Text);
 
+            // Opening the window leaves the date the next AutoScan counts from as it was.
+            Settings.Default.lastScanDate = "1/1/2020 12:00:00 AM";
             autoScanForm = new AutoScanForm();
             autoScanForm.parentForm = form;
             autoScanForm.Show();
             Assert.True(Ui.Get<RadioButton>(autoScanForm, "autoScanFreqWeeklyButton").Checked);
+            Assert.Equal("1/1/2020 12:00:00 AM", Settings.Default.lastScanDate);
             Ui.Get<RadioButton>(autoScanForm, "autoScanFreqNeverButton").Checked = true;
             autoScanForm.Close();
             Ui.Pump(200);
