@@ -112,8 +112,11 @@ namespace FontDoctor
             string localMoveToFolderPath = toPath;
 
           
-            // The progress window is shown only when there are more than 10 rows.
-            if(quarantineDataGridView.Rows.Count > 10)
+            // The progress window is shown only when there are more than 10 rows. Its field is set
+            // only once the queued creation has run, so the steps below go by showProgress and are
+            // queued after it.
+            bool showProgress = quarantineDataGridView.Rows.Count > 10;
+            if(showProgress)
             {
                  this.BeginInvoke((Action)(() =>
                  {
@@ -129,7 +132,7 @@ namespace FontDoctor
             Exception ex = null;
             for (int i = 0; i < quarantineDataGridView.Rows.Count; i++)
             {
-                if (progressWindow != null)
+                if (showProgress)
                 {
                     this.BeginInvoke((Action)(() =>
                            {
@@ -221,7 +224,7 @@ namespace FontDoctor
                 }
             }
 
-            if (progressWindow != null)
+            if (showProgress)
             {
                 this.BeginInvoke((Action)(() =>
                 {
@@ -244,21 +247,21 @@ namespace FontDoctor
                 }
                 // The quarantine list is saved once, after all removals.
                 fileManager.commitQuarantine();
-                this.BeginInvoke((Action)(() =>
-                    {
-                        setUserInterfaceEnabled(true);
-                       
-                        restoreButton.Enabled = false;
-                        removeButton.Enabled = false;
-                        searchQuarantineTextBox.Clear();
-                        quarantineDataGridView.Enabled = true;
-                        updateQuarantineRowList();
-
-                       
-
-                    }));
-
             }
+            // The UI and the grid come back whether or not any file was moved.
+            this.BeginInvoke((Action)(() =>
+                {
+                    setUserInterfaceEnabled(true);
+                   
+                    restoreButton.Enabled = false;
+                    removeButton.Enabled = false;
+                    searchQuarantineTextBox.Clear();
+                    quarantineDataGridView.Enabled = true;
+                    updateQuarantineRowList();
+
+                   
+
+                }));
 
             this.BeginInvoke((Action)(() =>
                 {
@@ -290,7 +293,7 @@ namespace FontDoctor
                 Dictionary<string, dynamic> qDict = (Dictionary<string, dynamic>)quarantineDataGridView.Rows[i].Tag;
                 string qFile = qDict["quarantineFileName"];
                 string qPath = qFolderPath + "\\" + qFile;
-                // Delete failures are ignored, and the record is still removed from the list.
+                // A failed delete keeps the record, so the file stays listed in the quarantine.
                 if(File.Exists(qPath))
                 {
                     try
@@ -299,6 +302,7 @@ namespace FontDoctor
                     }
                     catch (Exception)
                     {
+                        continue;
                     }
                 }
                 //get rid of it from the quarantined files dict array
@@ -326,12 +330,12 @@ namespace FontDoctor
                     fileManager.quarantinedFilesDataList.RemoveAt(removeIndexList[ri - 1]);
                 }
                 fileManager.commitQuarantine();
-                restoreButton.Enabled = false;
-                removeButton.Enabled = false;
-                searchQuarantineTextBox.Clear();
-                quarantineDataGridView.Enabled = true;
-                updateQuarantineRowList();
             }
+            restoreButton.Enabled = false;
+            removeButton.Enabled = false;
+            searchQuarantineTextBox.Clear();
+            quarantineDataGridView.Enabled = true;
+            updateQuarantineRowList();
         }
 
         void showReport(Dictionary<string, Object> cellDict)
@@ -407,8 +411,8 @@ namespace FontDoctor
         private void reportsDataGridView_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             // Double-clicking opens the report only outside edit mode, so double-clicking to
-            // rename doesn't open it.
-            if (!reportsDataGridView.IsCurrentCellInEditMode)
+            // rename doesn't open it, and only on a row: a RowIndex of -1 is the header row.
+            if (e.RowIndex != -1 && !reportsDataGridView.IsCurrentCellInEditMode)
             {//not editing
                 showReportForRow(e.RowIndex);
             }

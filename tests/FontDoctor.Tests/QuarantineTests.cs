@@ -63,6 +63,13 @@ namespace FontDoctor.Tests
                 search.Text = "";
                 Assert.Equal(3, grid.Rows.Count);
 
+                // A restore that moves nothing, a file standing where the font was, gives the window back.
+                File.WriteAllText(Path.Combine(folder.Path, "LoneBitmap.pfm"), "");
+                Ui.Click(grid, "quarantineDataGridView_CellContentClick", form, 1, rowOf(grid, "LoneBitmap.pfm"));
+                Ui.Get<Button>(form, "restoreButton").PerformClick();
+                Ui.PumpUntil(() => Ui.Get<ToolStripMenuItem>(form, "customScanMenuItem").Enabled && grid.Enabled);
+                Assert.Equal(3, grid.Rows.Count);
+
                 // Restore the damaged font to where it came from.
                 int row = rowOf(grid, "Damaged.ttf");
                 Ui.Click(grid, "quarantineDataGridView_CellContentClick", form, 1, row);
@@ -83,6 +90,42 @@ namespace FontDoctor.Tests
                 Assert.Single(new FileManager(new DataManager(), new FDHelperCommunications()).quarantinedFilesDataList);
                 Ui.Close(form);
             }
+        }
+
+        [Fact]
+        public void RestoringMoreThanTenFontsClosesItsProgressWindow()
+        {
+            using (TempFolder folder = new TempFolder())
+            {
+                for (int i = 0; i < 11; i++)
+                {
+                    Fonts.TrueType(folder.File("Damaged" + i + ".ttf"), "Damaged" + i, damaged: true);
+                }
+                MainForm form = Ui.NewMainForm();
+                Program.isWindowCacheMode = false;
+                DiagnosisActionWindow window = Ui.ScanWithProblems(form, folder.Path);
+                resolve(window);
+                DataGridView grid = Ui.Get<DataGridView>(form, "quarantineDataGridView");
+                Ui.PumpUntil(() => !window.Visible && grid.Rows.Count == 11);
+
+                Ui.ShowTab(form, MainButtonType.Quarantine);
+                Ui.Call(form, "quarantineCheckAllMenuItem_Click", null, EventArgs.Empty);
+                Ui.Get<Button>(form, "restoreButton").PerformClick();
+                Ui.PumpUntil(() => grid.Rows.Count == 0);
+
+                Assert.Equal(11, Directory.GetFiles(folder.Path).Length);
+                Assert.Empty(Application.OpenForms.OfType<ProgressWindow>());
+                Ui.Close(form);
+            }
+        }
+
+        [Fact]
+        public void DoubleClickingTheReportsGridHeaderOpensNothing()
+        {
+            MainForm form = Ui.NewMainForm();
+            Ui.ShowTab(form, MainButtonType.Reports);
+            Ui.Click(Ui.Get<DataGridView>(form, "reportsDataGridView"), "reportsDataGridView_CellContentDoubleClick", form, 2, -1);
+            Ui.Close(form);
         }
 
         static int rowOf(DataGridView grid, string fileName)
