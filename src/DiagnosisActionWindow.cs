@@ -25,8 +25,8 @@ namespace FontDoctor
 		private FDSettings settings = new FDSettings();
 
 		/// <summary>
-		/// Indexes here match grid row indices and the entries of checkedRowsList, since rows are
-		/// added in the same order.
+		/// Indexes here match the "row" in each grid row's Tag and the entries of checkedRowsList.
+		/// Rows are added in the same order, but sorting the grid changes their indices.
 		/// </summary>
 		List<Dictionary<string, dynamic>> rowList; // list of dictionaries representing grid view rows
 
@@ -488,7 +488,7 @@ namespace FontDoctor
 		/// <summary>
 		/// Fonts carrying a kFileAccess code are never touched. Listed duplicates are quarantined
 		/// first. The font itself is moved only when at least one of its errors falls outside the
-		/// repairable set.
+		/// repairable set. Returns true when a font or a duplicate could not be moved.
 		/// </summary>
 		bool quarantineFile(Dictionary<string, dynamic> fontDict)
 		{
@@ -515,13 +515,13 @@ namespace FontDoctor
 					FDFontFile dupFile = duplicateList[dupIndex]["fontFile"];
 					FDStatus dupStatus = duplicateList[dupIndex]["fontStatus"];
 
-					reasonInfo = getDiagnosisReasons(dupStatus.fontErrorsInfo);
+					string dupReasonInfo = getDiagnosisReasons(dupStatus.fontErrorsInfo);
 					
 					// Bitmap files can have a sister PostScript file, which is moved with them.
 					// TrueType takes the same branch, but only Bitmap triggers the sister move.
 					if (dupStatus.fontType == FontType.Bitmap || dupStatus.fontType == FontType.TrueType) {
 
-						errorString = fileManager.moveToQuarantine(dupFile, dupStatus, reasonInfo);											
+						errorString = fileManager.moveToQuarantine(dupFile, dupStatus, dupReasonInfo);											
 
 						// moveToQuarantine signals success with an empty string and failure with
 						// error text.
@@ -531,7 +531,7 @@ namespace FontDoctor
 							// move sister PostScript font to quarantine as well if it exists.
 							// it didn't generate a Problem Fonts List entry, so it wouldn't be in a report
 							if (dupStatus.fontType == FontType.Bitmap) {
-								if (fileManager.moveSisterPostScriptFontToQuarantine(dupFile, dupStatus, reasonInfo)) {
+								if (fileManager.moveSisterPostScriptFontToQuarantine(dupFile, dupStatus, dupReasonInfo)) {
 									fileManager.fd_total_quarantined++;
 								}
 							}
@@ -540,7 +540,7 @@ namespace FontDoctor
 												
 					}
 					else {
-						errorString = fileManager.moveToQuarantine(dupFile, dupStatus, reasonInfo);
+						errorString = fileManager.moveToQuarantine(dupFile, dupStatus, dupReasonInfo);
 						
 						if (errorString == "") {
 							fileManager.fd_total_quarantined += 1;
@@ -554,11 +554,12 @@ namespace FontDoctor
 						// The failure text is kept on the duplicate's status so the font can be
 						// reported as not moved.
 						dupStatus.movedToQuarantineErrorInfo = errorString;
+						gotError = true;
 
 					}
 					else {
 						
-						fileManager.updateFileMovedStatus(fontFile);
+						fileManager.updateFileMovedStatus(dupFile);
 
 					}				
 				}
@@ -587,10 +588,8 @@ namespace FontDoctor
 				if (fontStatus.fontType == FontType.Bitmap || fontStatus.fontType == FontType.TrueType) {
 					errorString = fileManager.moveToQuarantine(fontFile, fontStatus, reasonInfo);	
 					
-					fileManager.fd_total_quarantined++;
-					
-					
 					if (errorString == "") {
+						fileManager.fd_total_quarantined++;
 						
 						// move sister PostScript font to quarantine as well if it exists
 						if (fontStatus.fontType == FontType.Bitmap) {
@@ -604,8 +603,9 @@ namespace FontDoctor
 				else {
 					errorString = fileManager.moveToQuarantine(fontFile, fontStatus, reasonInfo);
 					
-					fileManager.fd_total_quarantined += 1;
-					
+					if (errorString == "") {
+						fileManager.fd_total_quarantined += 1;
+					}
 					
 				}
 				
@@ -613,6 +613,7 @@ namespace FontDoctor
 				if (errorString != "") {
 									
 					fontStatus.movedToQuarantineErrorInfo = errorString;
+					gotError = true;
 				}
 				else {
 					
@@ -750,8 +751,9 @@ namespace FontDoctor
 
 			fileManager.fd_total_quarantined = 0;
 			
-			resolveIssuesButton.Enabled = isDisabled;
-			ignoreIssuesButton.Enabled = isDisabled;
+			dataGridView1.Enabled = !isDisabled;
+			resolveIssuesButton.Enabled = !isDisabled;
+			ignoreIssuesButton.Enabled = !isDisabled;
 			
 			bool gotError = false;
 
@@ -850,9 +852,11 @@ namespace FontDoctor
 						}));
 					}
 
-					dataGridView1.Enabled = true;
-					resolveIssuesButton.Enabled = true; 
-					ignoreIssuesButton.Enabled = true; 
+					this.BeginInvoke(new Action(()=>	{
+						dataGridView1.Enabled = true;
+						resolveIssuesButton.Enabled = true; 
+						ignoreIssuesButton.Enabled = true; 
+					}));
 				
 					if (gotQuarError) {
 						// rebuild MainForm quarantine rows
@@ -906,6 +910,8 @@ namespace FontDoctor
 						}
 
 						if (rowsToRemove.Count > 0) {
+							// From the highest index down, so each removal leaves the lower ones in place.
+							rowsToRemove.Reverse();
 							foreach (int row in rowsToRemove) {
 								rowList.RemoveAt(row);
 							}
@@ -913,9 +919,23 @@ namespace FontDoctor
 						
 						isDisabled = false;
 
-						dataGridView1.Enabled = true;
-						resolveIssuesButton.Enabled = true; 
-						ignoreIssuesButton.Enabled = true; 
+						this.BeginInvoke(new Action(()=>	{
+							// The grid drops the moved fonts as rowList did. Each row left takes its new
+							// index in rowList and, when it shows checked, is resolved on the next try.
+							foreach (DataGridViewRow gridRow in dataGridView1.Rows.Cast<DataGridViewRow>().ToList()) {
+								Dictionary<string, dynamic> rowDict = (Dictionary<string, dynamic>)gridRow.Tag;
+								rowDict["row"] = rowList.FindIndex(d => d["fontStatus"] == rowDict["fontStatus"]);
+								if (rowDict["row"] == -1) {
+									dataGridView1.Rows.Remove(gridRow);
+								}
+								else if ((bool)gridRow.Cells["RecommendationCheckboxColumn"].Value) {
+									checkedRowsList.Add((int)rowDict["row"]);
+								}
+							}
+							dataGridView1.Enabled = true;
+							resolveIssuesButton.Enabled = true; 
+							ignoreIssuesButton.Enabled = true; 
+						}));
 				
 						if (gotQuarError) {
 							// rebuild MainForm quarantine rows
@@ -1054,19 +1074,20 @@ namespace FontDoctor
 						
 						isChecked = !isChecked;
 						
-						
+						// checkedRowsList holds the row's index in rowList, from its Tag, since sorting
+						// the grid changes e.RowIndex.
 						if (isChecked) {
 							
-							if (checkedRowsList.IndexOf(e.RowIndex) == -1)
+							if (checkedRowsList.IndexOf((int)cellDict["row"]) == -1)
 							{
-								checkedRowsList.Add(e.RowIndex);
+								checkedRowsList.Add((int)cellDict["row"]);
 							}
 						}
 						else {
 							
-							if (checkedRowsList.IndexOf(e.RowIndex) != -1)
+							if (checkedRowsList.IndexOf((int)cellDict["row"]) != -1)
 							{
-								checkedRowsList.Remove(e.RowIndex);
+								checkedRowsList.Remove((int)cellDict["row"]);
 							}
 							
 						}
@@ -1161,7 +1182,8 @@ namespace FontDoctor
 		
 		void checkAllMenuItem_Click(object sender, EventArgs e)
 		{
-			// Counts rows in grid order, which matches the indices held in checkedRowsList.
+			// Every row gets checked, so counting them gives each index in rowList, in whatever order
+			// the grid is sorted.
 			int dataGridViewRow = 0; 
 			
 			foreach (DataGridViewRow row in dataGridView1.Rows)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -44,6 +45,8 @@ namespace FontDoctor.Tests
                 Program.isWindowCacheMode = false;
                 DiagnosisActionWindow window = Ui.ScanWithProblems(form, folder.Path);
                 resolve(window);
+                // No second resolve can start while this one runs.
+                Assert.False(Ui.Get<Button>(window, "resolveIssuesButton").Enabled);
                 DataGridView grid = Ui.Get<DataGridView>(form, "quarantineDataGridView");
                 Ui.PumpUntil(() => !window.Visible && grid.Rows.Count == 3);
 
@@ -88,6 +91,44 @@ namespace FontDoctor.Tests
 
                 // The quarantine list is kept on disk.
                 Assert.Single(new FileManager(new DataManager(), new FDHelperCommunications()).quarantinedFilesDataList);
+                Ui.Close(form);
+            }
+        }
+
+        [Fact]
+        public void ResolveActsOnTheRowsCheckedInASortedGridAndKeepsTheWindowForAFontThatCannotBeMoved()
+        {
+            using (TempFolder folder = TempFolder.WithProblemFonts(false))
+            {
+                MainForm form = Ui.NewMainForm();
+                Program.isWindowCacheMode = false;
+                DiagnosisActionWindow window = Ui.ScanWithProblems(form, folder.Path);
+                FileManager fileManager = Ui.Get<FileManager>(form, "fileManager");
+                // A folder where the PostScript font would go in the quarantine keeps it from moving.
+                string blocker = Path.Combine(fileManager.getQuarantineFolder(), "LonePS.pfb");
+                Directory.CreateDirectory(blocker);
+                DataGridView grid = Ui.Get<DataGridView>(window, "dataGridView1");
+                grid.Sort(grid.Columns["DiagnosisColumn"], ListSortDirection.Descending);
+                DataGridViewRow bitmapRow = grid.Rows.Cast<DataGridViewRow>().First(r => ((FDFontFile)((Dictionary<string, object>)r.Tag)["fontFile"]).filePath.EndsWith("LoneBitmap.pfm"));
+                Assert.NotEqual(bitmapRow.Index, (int)((Dictionary<string, object>)bitmapRow.Tag)["row"]);
+                Ui.Click(grid, "dataGridView1_CellContentClick", window, 3, bitmapRow.Index);
+                Button resolveButton = Ui.Get<Button>(window, "resolveIssuesButton");
+                resolve(window);
+                Ui.PumpUntil(() => resolveButton.Enabled || !window.Visible);
+
+                Assert.True(window.Visible);
+                Assert.False(File.Exists(Path.Combine(folder.Path, "Damaged.ttf")));
+                Assert.True(File.Exists(Path.Combine(folder.Path, "LonePS.pfb")));
+                Assert.True(File.Exists(Path.Combine(folder.Path, "LoneBitmap.pfm")));
+                Assert.Equal(1, fileManager.fd_total_quarantined);
+                Assert.Equal(2, grid.Rows.Count);
+
+                // Tried again once the way is clear, the font that failed moves and the unchecked one stays.
+                Directory.Delete(blocker);
+                resolve(window);
+                Ui.PumpUntil(() => !window.Visible);
+                Assert.False(File.Exists(Path.Combine(folder.Path, "LonePS.pfb")));
+                Assert.True(File.Exists(Path.Combine(folder.Path, "LoneBitmap.pfm")));
                 Ui.Close(form);
             }
         }
