@@ -160,15 +160,6 @@ namespace FontDoctor.Tests
             }
         }
 
-        [Fact]
-        public void DoubleClickingTheReportsGridHeaderOpensNothing()
-        {
-            MainForm form = Ui.NewMainForm();
-            Ui.ShowTab(form, MainButtonType.Reports);
-            Ui.Click(Ui.Get<DataGridView>(form, "reportsDataGridView"), "reportsDataGridView_CellContentDoubleClick", form, 2, -1);
-            Ui.Close(form);
-        }
-
         static int rowOf(DataGridView grid, string fileName)
         {
             return grid.Rows.Cast<DataGridViewRow>().First(r => Path.GetFileName((string)((Dictionary<string, object>)r.Tag)["originalFilePath"]) == fileName).Index;

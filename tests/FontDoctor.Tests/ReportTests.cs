@@ -87,6 +87,15 @@ namespace FontDoctor.Tests
         }
 
         [Fact]
+        public void DoubleClickingTheReportsGridHeaderOpensNothing()
+        {
+            MainForm form = Ui.NewMainForm();
+            Ui.ShowTab(form, MainButtonType.Reports);
+            Ui.Click(Ui.Get<DataGridView>(form, "reportsDataGridView"), "reportsDataGridView_CellContentDoubleClick", form, 2, -1);
+            Ui.Close(form);
+        }
+
+        [Fact]
         public void HelpOpensTheHelpPagesWithTheHelpViewer()
         {
             using (TempFolder folder = new TempFolder())
