@@ -557,7 +557,7 @@ namespace FontDoctor
         private int examineOTF(FDFontFile fontFile)
         {
             int result = 0;
-            bool yFamily = false, yPS = false, yCopy = false, yFoundry = false;
+            bool yFamily = false, yFullNameRead = false, yPSnameRead = false, yFoundry = false;
 
             Int16 ytable, ytableOTF;
             Int16 ytableCount = 0;
@@ -716,7 +716,7 @@ namespace FontDoctor
                                     bytes = bStream.ReadBytes(stringLength);
                                     yFontName = doubleToSingleConversion(System.Text.Encoding.UTF8.GetString(bytes).ToCharArray());
                                     bStream.BaseStream.Position = presentPosition;
-                                    yPS = true;
+                                    yFullNameRead = true;
                                 }
                                 else if (ynameID == 5)
                                 {
@@ -744,13 +744,12 @@ namespace FontDoctor
                                     bytes = bStream.ReadBytes(stringLength);
                                     yPSname = doubleToSingleConversion(System.Text.Encoding.UTF8.GetString(bytes).ToCharArray());
                                     bStream.BaseStream.Position = presentPosition;
-                                    yCopy = true;
+                                    yPSnameRead = true;
                                 }
 
-                                // yCopy is set by nameID 6, the PostScript name. The loop ends
-                                // early only after the full name, the PostScript name, the family
-                                // and a foundry attempt have all been seen.
-                                if (yPS && yCopy && yFamily && yFoundry)
+                                // The loop ends early only after the full name, the PostScript
+                                // name, the family and a foundry attempt have all been seen.
+                                if (yFullNameRead && yPSnameRead && yFamily && yFoundry)
                                     break;
                             }
 
@@ -844,7 +843,7 @@ namespace FontDoctor
         {
             int result = 0;
             int errLocal = 0;
-            bool yPS = false, yName = false, yFoundry = false;
+            bool yFullNameRead = false, yPSnameRead = false, yFoundry = false;
 
             Int16 ytable, ytableOTF;
             Int16 ytableCount = 0;
@@ -959,7 +958,7 @@ namespace FontDoctor
                                         else if (ynameID == 4)
                                         {
                                             yFontName = readNameString(bStream, stringPosition, ystringLength);
-                                            yPS = true;
+                                            yFullNameRead = true;
                                         }
                                         else if (ynameID == 5)
                                         {
@@ -968,13 +967,13 @@ namespace FontDoctor
                                         else if (ynameID == 6)
                                         {
                                             yPSname = readNameString(bStream, stringPosition, ystringLength);
-                                            yName = true;
+                                            yPSnameRead = true;
                                         }
 
                                         // Unlike examineOTF, the early break here also waits for a
                                         // nonempty nameID 5 string, and it does not wait for the
                                         // family name.
-                                        if (yPS && yName && yVersion.Length > 0 && yFoundry)
+                                        if (yFullNameRead && yPSnameRead && yVersion.Length > 0 && yFoundry)
                                             break;
                                     }
                                 }
@@ -1019,8 +1018,8 @@ namespace FontDoctor
                                 yPSname = "";
                                 yVersion = "";
                                 yFoundryName = "Generic";
-                                yName = false;
-                                yPS = false;
+                                yPSnameRead = false;
+                                yFullNameRead = false;
                                 yFoundry = false;
                                 errLocal = 0;
                             }
@@ -1111,7 +1110,7 @@ namespace FontDoctor
             long ptr = 0;
             long prevPtr = 0;
             Int16 sfntTableCount;
-            UInt32 sfntTag = 0;
+            UInt32 sfntChecksum = 0;
             UInt32 sfntOffset = 0;
             UInt32 sfntLength = 0;
             bool tablePresent = false;
@@ -1135,10 +1134,9 @@ namespace FontDoctor
 
                         if (new string(bStream.ReadChars(4)) == inTag)
                         {
-                            // The four bytes after the tag are the record's checksum field, so
-                            // sfntTag holds the checksum. A zero value takes the kError branch
-                            // below.
-                            sfntTag = ReadForHost_UInt32(bStream);
+                            // The four bytes after the tag are the record's checksum field. A zero
+                            // checksum takes the kError branch below.
+                            sfntChecksum = ReadForHost_UInt32(bStream);
                             sfntOffset = ReadForHost_UInt32(bStream);
                             sfntLength = ReadForHost_UInt32(bStream);
                             tablePresent = true;
@@ -1158,7 +1156,7 @@ namespace FontDoctor
 
                     if (tablePresent && (prevPtr < fileSize))
                     {
-                        if (sfntTag != 0)
+                        if (sfntChecksum != 0)
                         {
                             if (sfntOffset < fileSize)
                             {
@@ -1266,12 +1264,12 @@ namespace FontDoctor
                 Array.Reverse(tempArray);
             // After all four bytes are reversed, offset 2 holds the table's first big-endian
             // 16-bit field and offset 0 holds the second. For bytes 00 01 00 00 this gives
-            // horMetricsCount = 1 and versionA = 0. The test therefore passes only when the first
+            // majorVersion = 1 and minorVersion = 0. The test therefore passes only when the first
             // field equals 1.
-            UInt16 horMetricsCount = BitConverter.ToUInt16(tempArray, 0x2);
-            UInt16 versionA = BitConverter.ToUInt16(tempArray, 0);
+            UInt16 majorVersion = BitConverter.ToUInt16(tempArray, 0x2);
+            UInt16 minorVersion = BitConverter.ToUInt16(tempArray, 0);
 
-            if (horMetricsCount != 1)
+            if (majorVersion != 1)
             {
                 err = 1;
             }
@@ -1292,12 +1290,12 @@ namespace FontDoctor
             Array.Copy(data, count, tempArray, 0, 4);
             if (BitConverter.IsLittleEndian)        // We need to convert Big Endian to Little Endian before processing.
                 Array.Reverse(tempArray);
-            // The reversal works as in examineHHEA: versionB is the first big-endian 16-bit field
-            // and versionA is the second. Bytes 00 01 00 00 give versionB = 1 and pass. Any other
-            // value passes only when the second field equals 5.
-            UInt16 versionA = BitConverter.ToUInt16(tempArray, 0x0);
-            UInt16 versionB = BitConverter.ToUInt16(tempArray, 0x2);
-            if ((versionB == 0x1) || (versionA == 0x5))
+            // The reversal works as in examineHHEA: majorVersion is the first big-endian 16-bit
+            // field and minorVersion is the second. Bytes 00 01 00 00 give majorVersion = 1 and
+            // pass. Any other value passes only when the second field equals 5.
+            UInt16 minorVersion = BitConverter.ToUInt16(tempArray, 0x0);
+            UInt16 majorVersion = BitConverter.ToUInt16(tempArray, 0x2);
+            if ((majorVersion == 0x1) || (minorVersion == 0x5))
                 err = 0;
             else
                 err = 1;
@@ -1378,13 +1376,12 @@ namespace FontDoctor
 
         private int examinePFA(FDFontFile fontFile)
         {
-            string psname, aversion;
+            string psname, foundry;
             int err = 0;
             double pversion = 0.0;
             string psnameErrorInfo;
 
-            // aversion holds the result of getPFA_FoundryName.
-            aversion = getPFA_FoundryName(fontFile);
+            foundry = getPFA_FoundryName(fontFile);
 
 
             Tuple<string, string, DiagnosisType> psnameTemp = getPFA_PSName(fontFile);
@@ -1413,7 +1410,7 @@ namespace FontDoctor
             }
 
             currentStatus.fontName = (psname == "<none>" ? Path.GetFileName(fontFile.filePath) : psname);
-            currentStatus.fontFoundry = aversion;
+            currentStatus.fontFoundry = foundry;
             currentStatus.fontPath = fontFile.filePath;
             currentStatus.fontType = fontFile.fontType;
             // The version is rounded the same way as in examinePFB: 1.5 gives 2.
@@ -1697,11 +1694,11 @@ namespace FontDoctor
         private string matchFoundryName(string rawName)
         {
             string result = "Generic";
-            foreach (string address in foundryList)
+            foreach (string foundry in foundryList)
             {
-                if (rawName.ToLower().Contains(address.ToLower()))
+                if (rawName.ToLower().Contains(foundry.ToLower()))
                 {
-                    result = address;
+                    result = foundry;
                     break;
                 }
             }
