@@ -254,9 +254,8 @@ namespace FontDoctor
                     bStream.Close();
                 }
             }
-            catch (Exception pre)
+            catch (Exception)
             {
-                String psnameErrorInfo = pre.Message;
             }
 
             return fName;
@@ -303,11 +302,11 @@ namespace FontDoctor
                 {
                     version = Convert.ToDouble(strVersion, System.Globalization.CultureInfo.InvariantCulture);
                 }
-                catch (FormatException ferr)
+                catch (FormatException)
                 {
                     version = 0.0;
                 }
-                catch (OverflowException oerr)
+                catch (OverflowException)
                 {
                     version = 0.0;
                 }
@@ -379,11 +378,11 @@ namespace FontDoctor
                     else
                         version = 0.0;
                 }
-                catch (FormatException ferr)
+                catch (FormatException)
                 {
                     version = 0.0;
                 }
-                catch (OverflowException oerr)
+                catch (OverflowException)
                 {
                     version = 0.0;
                 }
@@ -614,11 +613,10 @@ namespace FontDoctor
                                 bytes = bStream.ReadBytes(4);
                                 if (System.Text.Encoding.ASCII.GetString(bytes) == "name")
                                 {
-                                    UInt32 ytableChecksum;
-                                    ytableChecksum = ReadForHost_UInt32(bStream);
+                                    ReadForHost_UInt32(bStream); // checksum
 
                                     ytableLocation = ReadForHost_UInt32(bStream);
-                                    UInt32 ylength = ReadForHost_UInt32(bStream);
+                                    ReadForHost_UInt32(bStream); // length
                                     break;
                                 }
                                 else //goto next tag in table directory
@@ -1162,11 +1160,9 @@ namespace FontDoctor
                             {
                                 //we have to check that tag exists, offset is inside font file, size of tag is OK
                                 bStream.BaseStream.Position = sfntOffset;
-                                // The hex round trip turns the unsigned length into an int for
-                                // ReadBytes. A length of 0x1A2 becomes "1A2" and then 418.
                                 // ReadBytes returns fewer bytes when the table runs past the end
                                 // of the file.
-                                byte[] tableData = bStream.ReadBytes(Convert.ToInt32(sfntLength.ToString("X"), 16));
+                                byte[] tableData = bStream.ReadBytes((int)sfntLength);
                                 if (inTag == "cmap")
                                     result = examineCMAP(tableData);
                                 if (inTag == "hmtx")
@@ -1442,7 +1438,7 @@ namespace FontDoctor
 
         private int examinePFM(FDFontFile fontFile)
         {
-            Int32 Version = 0, lengthFile, lengthTemp;
+            Int32 Version = 0, lengthFile;
             string yfoundry = "Generic", yPS;
             string tempFoundry = "";
             int errorLocal = 0;
@@ -1465,7 +1461,7 @@ namespace FontDoctor
                     Version = bStream.ReadInt16();
                     // Bytes 0-1 hold the version and bytes 2-5 hold the total size, which must
                     // equal the actual file length.
-                    if ((lengthTemp = bStream.ReadInt32()) != lengthFile)
+                    if (bStream.ReadInt32() != lengthFile)
                     {
                         errorLocal = 1;
                     }
@@ -1475,7 +1471,7 @@ namespace FontDoctor
                         // are read from fixed positions regardless of where that text ends.
                         bStream.BaseStream.Position = 6;
                         c = bStream.ReadChar();
-                        while (c != (char)0)
+                        while (c != 0)
                         {
                             tempFoundry = tempFoundry + c;
                             c = bStream.ReadChar();
@@ -1498,7 +1494,7 @@ namespace FontDoctor
                             bStream.BaseStream.Position = 66;
                             // Each test below runs only if all earlier ones passed. A failure
                             // therefore leaves tStyle at "Plain".
-                            dF = (UInt16)bStream.ReadInt16();
+                            dF = bStream.ReadUInt16();
                             if (dF != 0x0000 && dF != 0x0081)
                             {
                                 errorLocal = 1;
