@@ -469,9 +469,9 @@ namespace FontDoctor
         {
             // The list is cleared for each font, so fontStatusList below reflects only this call.
             statusList = new List<FDStatus>();
-            int result = 0;
+            int result = kNoError;
 
-            // A font type not listed here leaves result at 0 and adds no status.
+            // A font type not listed here leaves result at kNoError and adds no status.
             switch (fontFile.fontType)
             {
                 case FontType.Bitmap:
@@ -555,7 +555,7 @@ namespace FontDoctor
 
         private int examineOTF(FDFontFile fontFile)
         {
-            int result = 0;
+            int result = kNoError;
             bool yFamily = false, yFullNameRead = false, yPSnameRead = false, yFoundry = false;
 
             Int16 ytable, ytableOTF;
@@ -592,10 +592,10 @@ namespace FontDoctor
 
                         bytes = bStream.ReadBytes(4);
 
-                        // result is always 0 at this point, so the table count at offset 4 is
+                        // result is always kNoError at this point, so the table count at offset 4 is
                         // always read. A count of 0x8000 or more reads as negative. Like a count
                         // of 0, it marks the file kError without any names being read.
-                        if (result == 0)
+                        if (result == kNoError)
                             ytableOTF = ReadForHost_Int16(bStream);
                         else
                             ytableOTF = 0;
@@ -752,10 +752,10 @@ namespace FontDoctor
                             }
 
 
-                            if (result == 0)
+                            if (result == kNoError)
                             {
                                 result = checkOTFtable(bStream, "cmap");
-                                if (result == 0)
+                                if (result == kNoError)
                                     result = checkOTFtable(bStream, "hhea");
                             }
                         }
@@ -778,7 +778,7 @@ namespace FontDoctor
                         currentStatus.fontSize = 0;
                         currentStatus.fontStyle = "Plain";
                         currentStatus.fontID = 0;
-                        if (result != 0)
+                        if (result != kNoError)
                         {
                             currentStatus.setFontError(DiagnosisType.kFileStructure);
                             currentStatus.setFontErrorInfo("Bad Table Data");
@@ -839,7 +839,7 @@ namespace FontDoctor
 
         private int examineTTC(FDFontFile fontFile)
         {
-            int result = 0;
+            int result = kNoError;
             int errLocal = 0;
             bool yFullNameRead = false, yPSnameRead = false, yFoundry = false;
 
@@ -1112,7 +1112,7 @@ namespace FontDoctor
             UInt32 sfntOffset = 0;
             UInt32 sfntLength = 0;
             bool tablePresent = false;
-            int result = 0;
+            int result = kNoError;
             UInt32 i;
 
             if (bStream.BaseStream.Length > 0)
@@ -1166,7 +1166,7 @@ namespace FontDoctor
                                 if (inTag == "cmap")
                                     result = examineCMAP(tableData);
                                 if (inTag == "hmtx")
-                                    result = 0;
+                                    result = kNoError;
                                 if (inTag == "hhea")
                                     result = examineHHEA(tableData);
                                 if (inTag == "maxp")
@@ -1194,7 +1194,7 @@ namespace FontDoctor
         private int examineCMAP(byte[] data)
         {
             //Controlling for size and validity of values in the table
-            int err = 0;
+            int err = kNoError;
             int count = 0;
 
             byte[] tempArray = new byte[2];
@@ -1238,10 +1238,10 @@ namespace FontDoctor
             // table data.
             if (encodingID > 255 || offset > data.Length)
             {
-                err = 1;
+                err = kError;
             }
             else
-                err = 0;
+                err = kNoError;
 
 
             return err;
@@ -1251,7 +1251,7 @@ namespace FontDoctor
         {
             //Namely, we need to control the version number.
 
-            int err=0;
+            int err = kNoError;
             int count = 0;
 
             byte[] tempArray = new byte[4]; // check version
@@ -1267,10 +1267,10 @@ namespace FontDoctor
 
             if (majorVersion != 1)
             {
-                err = 1;
+                err = kError;
             }
             else
-                err = 0;
+                err = kNoError;
 
             return err;
         }
@@ -1279,7 +1279,7 @@ namespace FontDoctor
         {
             //test for 0x5000 version of the maxp table
 
-            int err = 0;
+            int err = kNoError;
             int count = 0;
 
             byte[] tempArray = new byte[4];
@@ -1292,9 +1292,9 @@ namespace FontDoctor
             UInt16 minorVersion = BitConverter.ToUInt16(tempArray, 0x0);
             UInt16 majorVersion = BitConverter.ToUInt16(tempArray, 0x2);
             if ((majorVersion == 0x1) || (minorVersion == 0x5))
-                err = 0;
+                err = kNoError;
             else
-                err = 1;
+                err = kError;
 
             return err;
         }
@@ -1302,7 +1302,7 @@ namespace FontDoctor
         private int examinePFB(FDFontFile fontFile)
         {
             string psname;
-            int err = 0;
+            int err = kNoError;
             double pversion = 0.0;
             string psnameErrorInfo;
 
@@ -1317,7 +1317,7 @@ namespace FontDoctor
 
             if (psname == "")
             {
-                err = 1;
+                err = kError;
                 psname = Path.GetFileName(fontFile.filePath);
                 if (psnameErrorInfo == "")
                     psnameErrorInfo = "Bad Table Data";
@@ -1331,7 +1331,7 @@ namespace FontDoctor
                 psnameErrorInfo = versionTemp.Item2;
                 if (pversion == -1 && psnameErrorInfo != "")
                 {
-                    err = 1;
+                    err = kError;
                     pversion = 0.0;
                 }
             }
@@ -1349,7 +1349,7 @@ namespace FontDoctor
             currentStatus.fontSize = 0;
             currentStatus.fontStyle = "Plain";
             currentStatus.fontID = 0;
-            if (err != 0)
+            if (err != kNoError)
             {
                 // A typed error from the name read takes priority. kTotalTestCount means none was
                 // given, so kFileStructure is used.
@@ -1373,7 +1373,7 @@ namespace FontDoctor
         private int examinePFA(FDFontFile fontFile)
         {
             string psname, foundry;
-            int err = 0;
+            int err = kNoError;
             double pversion = 0.0;
             string psnameErrorInfo;
 
@@ -1388,7 +1388,7 @@ namespace FontDoctor
 
             if (psname == "")
             {
-                err = 1;
+                err = kError;
                 psname = Path.GetFileName(fontFile.filePath);
                 if (psnameErrorInfo == "")
                     psnameErrorInfo = "Bad Table Data";
@@ -1400,7 +1400,7 @@ namespace FontDoctor
                 psnameErrorInfo = versionTemp.Item2;
                 if (pversion == -1 && psnameErrorInfo != "")
                 {
-                    err = 1;
+                    err = kError;
                     pversion = 0.0;
                 }
             }
@@ -1416,7 +1416,7 @@ namespace FontDoctor
             currentStatus.fontSize = 0;
             currentStatus.fontStyle = "Plain";
             currentStatus.fontID = 0;
-            if (err != 0)
+            if (err != kNoError)
             {
                 if (psnameErrorType != DiagnosisType.kTotalTestCount)
                 {
@@ -1441,7 +1441,7 @@ namespace FontDoctor
             Int32 Version = 0, lengthFile;
             string yfoundry = "Generic", yPS;
             string tempFoundry = "";
-            int errorLocal = 0;
+            int errorLocal = kNoError;
             string tStyle = "Plain";
             Tuple<string, string, DiagnosisType> yPSnameTemp;
             string yErrorInfo = "Bad Table Data";
@@ -1463,7 +1463,7 @@ namespace FontDoctor
                     // equal the actual file length.
                     if (bStream.ReadInt32() != lengthFile)
                     {
-                        errorLocal = 1;
+                        errorLocal = kError;
                     }
                     else
                     {
@@ -1486,7 +1486,7 @@ namespace FontDoctor
                         // the fields at byte 66.
                         if (tempFoundry.Length > 61)
                         {
-                            errorLocal = 1;  //since a p. name is longer than given place
+                            errorLocal = kError;  //since a p. name is longer than given place
                         }
                         else
                         {
@@ -1497,7 +1497,7 @@ namespace FontDoctor
                             dF = bStream.ReadUInt16();
                             if (dF != 0x0000 && dF != 0x0081)
                             {
-                                errorLocal = 1;
+                                errorLocal = kError;
                             }
                             else
                             {
@@ -1505,14 +1505,14 @@ namespace FontDoctor
                                 tW = bStream.ReadUInt16();
                                 if (tW != 0 && tW != 300)
                                 {
-                                    errorLocal = 1;
+                                    errorLocal = kError;
                                 }
                                 else
                                 {
                                     tW = bStream.ReadUInt16();
                                     if (tW != 0 && tW != 300)
                                     {
-                                        errorLocal = 1;
+                                        errorLocal = kError;
                                     }
                                     else
                                     {
@@ -1552,7 +1552,7 @@ namespace FontDoctor
                                         // Byte 96 must be 0 or 255.
                                         cT = bStream.ReadByte();
                                         if (cT != 0 && cT != 255)
-                                            errorLocal = 1;
+                                            errorLocal = kError;
                                     }
                                 }
                             }
@@ -1574,7 +1574,7 @@ namespace FontDoctor
                     // default "Bad Table Data" for an out-of-range offset.
                     if (yPSnameTemp.Item2 != "")
                     {
-                        errorLocal = 1;
+                        errorLocal = kError;
                         yErrorInfo = yPSnameTemp.Item2;
                         yError = yPSnameTemp.Item3;
                     }
@@ -1582,7 +1582,7 @@ namespace FontDoctor
             }
             catch (Exception pre)
             {
-                errorLocal = 1;
+                errorLocal = kError;
                 yPS = "<none>";
                 yErrorInfo = pre.Message;
                 yError = DiagnosisType.kFileAccess;
@@ -1599,7 +1599,7 @@ namespace FontDoctor
             currentStatus.fontSize = 0;
             currentStatus.fontStyle = tStyle;
             currentStatus.fontID = 0;
-            if (errorLocal != 0)
+            if (errorLocal != kNoError)
             {
                 if (yError != DiagnosisType.kTotalTestCount)
                 {
