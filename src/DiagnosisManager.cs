@@ -621,16 +621,16 @@ namespace FontDoctor
 
                      if (foundPostscript == false) {
 
-                        bool foundBadFileStructure = false;
+                        bool alreadyReported = false;
 
                         // Set when this status already carries kMissingPostscripts, or when a
                         // problem entry with the same PSname, path and type does, so one face is
                         // reported once.
                         if (fontStatus.fontErrors.Count > 0 && fontStatus.fontErrors.IndexOf((uint)DiagnosisType.kMissingPostscripts) != -1) {
-                           foundBadFileStructure = true;
+                           alreadyReported = true;
                         }
 
-                        if (!foundBadFileStructure && this.problemFontsList.Count > 0) {
+                        if (!alreadyReported && this.problemFontsList.Count > 0) {
                            // A snapshot, since other checks may add entries to problemFontsList
                            // while this one iterates. It is taken under the lock that
                            // addProblemFont holds, so no entry is added while it is copied.
@@ -644,7 +644,7 @@ namespace FontDoctor
                               FDStatus fontStatusProblem = (FDStatus)p2["fontStatus"];
 
                               if (fontStatusProblem.PSname == fontStatus.PSname && fontStatusProblem.fontPath == fontStatus.fontPath && fontStatusProblem.fontType == fontStatus.fontType && fontStatusProblem.fontErrors.IndexOf((uint)DiagnosisType.kMissingPostscripts) != -1) {
-                                 foundBadFileStructure = true;
+                                 alreadyReported = true;
                                  break;
                               }
 
@@ -659,7 +659,7 @@ namespace FontDoctor
                            checkPS = (fontStatus.fontStyle == "Plain");
                         }
 
-                        if (checkPS == true && !foundBadFileStructure) {
+                        if (checkPS == true && !alreadyReported) {
 
                            fontStatus.setFontError(DiagnosisType.kMissingPostscripts);
                            fontStatus.setFontErrorInfo("Couldn't Find PostScript File");
@@ -868,14 +868,14 @@ namespace FontDoctor
                            FDFontFile fontFileKey = dataManager.fontFileItems[idxI];
                            FDStatus fontStatusKey = fontFileKey.fontStatusList[idxJ];
 
-                           bool foundBadFileStructure = false;
+                           bool alreadyReported = false;
 
                            // Members already flagged as duplicates are left out of this group.
                            if (fontStatusKey.fontErrors.Count > 0 && fontStatusKey.fontErrors.IndexOf((uint)DiagnosisType.kDuplicateFonts) != -1) {
-                              foundBadFileStructure = true;
+                              alreadyReported = true;
                            }
 
-                           if (!foundBadFileStructure) {
+                           if (!alreadyReported) {
 
                               fontStatusKey.setFontError(DiagnosisType.kDuplicateFonts);
 
@@ -893,15 +893,13 @@ namespace FontDoctor
 
                            fontStatus.setFontError(DiagnosisType.kDuplicateFonts);
 
-                           List<Dictionary<string, object>> result2 = new List<Dictionary<string, object>>(result);
+                           List<Dictionary<string, object>> sortedList = new List<Dictionary<string, object>>(result);
 
                            Dictionary<string, object> d3 = new Dictionary<string, object>();
                            d3.Add("fontFile", fontFile);
                            d3.Add("fontStatus", fontStatus);
 
-                           result2.Add(d3);
-
-                           var sortedList = result2.ToList();
+                           sortedList.Add(d3);
 
                            // Sorts ascending by fontVersion. The lowest version heads the entry
                            // and the rest go in duplicatesArray: versions 1.0, 2.0 and 1.5 give a

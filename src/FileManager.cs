@@ -34,7 +34,7 @@ namespace FontDoctor
         public List<Dictionary<string, object>> reportFilesDataList = new List<Dictionary<string, object>>();
         public int fd_total_quarantined;
 
-        public FDHelperCommunications helperCommunictor;
+        public FDHelperCommunications helperCommunicator;
 
         public delegate void ControlStringConsumer(Control control, string text);
 
@@ -45,7 +45,7 @@ namespace FontDoctor
         public FileManager(DataManager manager, FDHelperCommunications helper)
         {
             dataManager = manager;
-            helperCommunictor = helper;
+            helperCommunicator = helper;
             loadQuarantineDataSourceFromDisk();
             loadReportDataSourceFromDisk();
         }
@@ -80,7 +80,7 @@ namespace FontDoctor
         public void scanFolders(params string[] startPaths)
         {
             DateTime ScanFonts_Start = DateTime.Now;
-            helperCommunictor.sendMessage("kResponse_ScanFonts_Start:" + ScanFonts_Start.ToString("G") + ":#");
+            helperCommunicator.sendMessage("kResponse_ScanFonts_Start:" + ScanFonts_Start.ToString("G") + ":#");
 
             // Clear cancelation token source
             cts = new CancellationTokenSource();
@@ -147,9 +147,6 @@ namespace FontDoctor
             progressBar.BeginInvoke(new Action(() => {
                 progressBar.Maximum = dirCount + 1;
             }));
-
- 
-            Enumerable.Empty<string>();
 
             // The sequence is lazy, so folders are walked, and progress advances, while this loop
             // runs. Matching is by extension only, ignoring case.
@@ -680,7 +677,6 @@ namespace FontDoctor
             // name, original path, the file's sub-font count and the reason, plus this font's
             // name, PS name, style and type. Nothing reaches disk until commitQuarantine.
             Dictionary<string, object> quarantinedFileData = new Dictionary<string, object>();
-            List<FDStatus> targetFontsList = new List<FDStatus>();
 
             quarantinedFileData.Add("quarantineFileName", quarantineFileName);
             quarantinedFileData.Add("originalFilePath", fontFile.filePath);
@@ -720,8 +716,6 @@ namespace FontDoctor
                     // An empty style is stored as "Plain".
                     fontStyles.Add(fontStatus.fontStyle == "" ? "Plain" : fontStatus.fontStyle);
                     fontTypes.Add(fontStatus.fontType);
-
-                    targetFontsList.Add(fontStatus);
 
                     quarantinedFileData.Add("fontNames", fontNames);
                     quarantinedFileData.Add("fontPSnames", fontPSnames);
@@ -833,11 +827,11 @@ namespace FontDoctor
 	    List<FDStatus> sisterStatusList = new List<FDStatus>();
 	    List<FDFontFile> sisterFontFileList = new List<FDFontFile>();
 
-	    int countMatchingFilenameOpenType = 0;
+	    int countMatchingTrueType = 0;
 
 	    if (fontStatus.fontType == FontType.TrueType)
 	    {
-		string postcriptDir = Path.GetDirectoryName(fontFile.filePath);
+		string fontDir = Path.GetDirectoryName(fontFile.filePath);
 
 		for (int fontFileIdx = 0; fontFileIdx < fontFileItems.Count; fontFileIdx++)
 		{
@@ -846,9 +840,9 @@ namespace FontDoctor
 		    {
 			FDStatus fs = ff.fontStatusList[fontIdx];
 
-			string otfDir = Path.GetDirectoryName(ff.filePath);
+			string sisterDir = Path.GetDirectoryName(ff.filePath);
 			// Folders match only on exact string equality of their GetDirectoryName results.
-			if (fs.PSname == fontStatus.PSname && postcriptDir == otfDir)
+			if (fs.PSname == fontStatus.PSname && fontDir == sisterDir)
 			{
 			    if (fs.fontType == FontType.PostScript1)
 			    {
@@ -860,7 +854,7 @@ namespace FontDoctor
 				// Only quarantine PS Sister if NO other sisters of the same type that haven't been previously moved to quarantine
 				if ((fontStatus.index != fs.index) && (!fs.movedToQuarantine && !ff.fileMovedToQuarantine))
 				{
-				    countMatchingFilenameOpenType++;
+				    countMatchingTrueType++;
 				}
 			    }
 			}
@@ -868,7 +862,7 @@ namespace FontDoctor
 		}
 	    }
 
-	    if (countMatchingFilenameOpenType == 0)
+	    if (countMatchingTrueType == 0)
 	    {
 		if (sisterFontFileList.Count > 0)
 		{
