@@ -41,7 +41,7 @@ namespace FontDoctor
         INVALID_LOCA_TABLE,
         INVALID_GLYPH_COUNT,
 
-        // Diagnosis codes stored in FDStatus.fontErrors and tested by value in FDReportManager.
+        // Diagnosis codes stored in FDStatus.fontErrors.
         kFileStructure = 0,
         kMissingBitmaps = 1,
         kMissingPostscripts = 2,

@@ -41,7 +41,6 @@ namespace FontDoctor
 
         Dictionary<string, dynamic> createReportDataDictionary(string scanDate)
         {
-            int problemCounter = 0;
             bool pseudoFilesMoved = false;
 
             Dictionary<string, dynamic> reportData = new Dictionary<string, dynamic>();
@@ -62,9 +61,7 @@ namespace FontDoctor
 			foreach (Dictionary<string, dynamic> problemDict in diagnosisManager.problemFontsList)
             {
                 if (problemDict.ContainsKey("duplicatesArray")) {
-                    var problemArray = problemDict["duplicatesArray"];
-
-                    List<Dictionary<string, dynamic>> problemDuplicatesDictList = problemArray;
+                    List<Dictionary<string, dynamic>> problemDuplicatesDictList = problemDict["duplicatesArray"];
                     for (int i=0; i < problemDuplicatesDictList.Count; i++) {
                         duplicatesDictList.Add(problemDuplicatesDictList[i]);
                         duplicatesProblemDictList.Add(problemDict);
@@ -76,11 +73,7 @@ namespace FontDoctor
 
                 for (int i = 0; i < fdStatus.fontErrors.Count; i++)
                 {
-                    uint errorCode = fdStatus.fontErrors[i];
-
-                    DiagnosisType errorCodeType = (DiagnosisType)errorCode;
-
-                    switch (errorCodeType)
+                    switch ((DiagnosisType)fdStatus.fontErrors[i])
                     {
                         case DiagnosisType.kFileStructure:
                             corruptDictList.Add(problemDict);
@@ -170,12 +163,9 @@ namespace FontDoctor
                     diagnosisDict.Add("fd_diagnosis_location", fontLocation);
                     diagnosisDict.Add("fd_diagnosis_condition", fdStatus.fontErrorsInfo[fdStatus.fontErrors.IndexOf((uint)DiagnosisType.kFileStructure)]);
 
-                    uint errorValue;
-
                     for (int i = 0; i < fdStatus.fontErrors.Count; i++)
                     {
-                        errorValue = fdStatus.fontErrors[i];
-                        if (errorValue == 0)
+                        if (fdStatus.fontErrors[i] == (uint)DiagnosisType.kFileStructure)
                         {
                             if (fdStatus.fixedErrorMessages[i] != "")
                             {
@@ -226,7 +216,6 @@ namespace FontDoctor
 
                     diagnosisList.Add(new Dictionary<string, dynamic>(diagnosisDict));
                     diagnosisDict = new Dictionary<string, dynamic>();
-                    problemCounter++;
                 }
             }
             if (diagnosisDict.Count > 0)
@@ -274,7 +263,7 @@ namespace FontDoctor
 
                     for (int i = 0; i < matchingFdStatus.fontErrors.Count; i++)
                     {
-                        if (matchingFdStatus.fontErrors[i] == 3)
+                        if (matchingFdStatus.fontErrors[i] == (uint)DiagnosisType.kDuplicateFonts)
                         {
                             string errorInfo = "<b>" + matchingFdStatus.fontErrorsInfo[i] + "</b><br><div style=\"padding-top:5px;font-size:11px;\">Matched Font: " + WebUtility.HtmlEncode(matchingFdStatus.fontName) + "<br><span style=\"color:#777;\">" + WebUtility.HtmlEncode(matchingFontFile.filePath) + "</span></div>";
                             diagnosisDict.Add("fd_diagnosis_condition", errorInfo);
@@ -315,7 +304,6 @@ namespace FontDoctor
 
                     diagnosisDict = new Dictionary<string, dynamic>();
                     dictCounter++;
-                    problemCounter++;
                 }
             }
 
@@ -339,7 +327,7 @@ namespace FontDoctor
 
                     for (int i = 0; i < fdStatus.fontErrors.Count; i++)
                     {
-                        if (fdStatus.fontErrors[i] == 1)
+                        if (fdStatus.fontErrors[i] == (uint)DiagnosisType.kMissingBitmaps)
                         {
 
                             String fontName = "<b>" + WebUtility.HtmlEncode(fdStatus.fontName) + "</b><ul style=\"font-size:12px;color:#555\"><li>" + getFontTypeName(fdStatus.fontType) + "</ul>";
@@ -388,7 +376,6 @@ namespace FontDoctor
                     }
 
                     diagnosisDict = new Dictionary<string, dynamic>();
-                    problemCounter++;
                 }
             }
 
@@ -411,7 +398,7 @@ namespace FontDoctor
 
                     for (int i = 0; i < fdStatus.fontErrors.Count; i++)
                     {
-                        if (fdStatus.fontErrors[i] == 2)
+                        if (fdStatus.fontErrors[i] == (uint)DiagnosisType.kMissingPostscripts)
                         {
 
                             String fontName = "<b>" + WebUtility.HtmlEncode(fdStatus.fontName) + "</b><ul style=\"font-size:12px;color:#555\"><li>" + WebUtility.HtmlEncode(fdStatus.fontStyle) + "<li>" + getFontTypeName(fdStatus.fontType) + "</ul>";
@@ -460,7 +447,6 @@ namespace FontDoctor
                     }
 
                     diagnosisDict = new Dictionary<string, dynamic>();
-                    problemCounter++;
                 }
             }
 
@@ -522,7 +508,6 @@ namespace FontDoctor
                     diagnosisList.Add(diagnosisDict);
                     diagnosisDict = new Dictionary<string, dynamic>();
 
-                    problemCounter++;
                 }
             }
 
@@ -577,8 +562,7 @@ namespace FontDoctor
             
             reportIsReady = false;
             
-            Dictionary<string, dynamic> dataDict = new Dictionary<string, dynamic>();
-            dataDict = createReportDataDictionary(scanDate);
+            Dictionary<string, dynamic> dataDict = createReportDataDictionary(scanDate);
 
             dataDict.Add("showReport", showReport);
             dataDict.Add("scanDate", scanDate);
@@ -664,9 +648,7 @@ namespace FontDoctor
 
             reportTemplate = reportTemplate.Replace("<fd_date>", curDate.ToString("MMMM dd, yyyy"));
 
-            DateTime fdCurDate = DateTime.Parse(fullDate);
-
-            reportTemplate = reportTemplate.Replace("<fd_time>", fdCurDate.ToString("h:mm tt"));
+            reportTemplate = reportTemplate.Replace("<fd_time>", curDate.ToString("h:mm tt"));
 
             int fdTotalExamined = dataDict["fd_total_examined"];
             reportTemplate = reportTemplate.Replace("<fd_total_examined>", fdTotalExamined.ToString());
@@ -748,14 +730,13 @@ namespace FontDoctor
                         finalDiagnosisStr += tableStr;
                     }
 
-                    tableStr = string.Copy(tableStr);
                     tableStr = diagnosisTable.Replace("<fd_diagnosis_header>", diagnosisHeader);
                     
                     diagnosisRowsStr = "";
                     evenRow = true;
                 }
 				
-                rowHTMLStr = string.Copy(diagnosisRow);
+                rowHTMLStr = diagnosisRow;
 
                 //Alternate the background color of each row.
 				if (evenRow)
