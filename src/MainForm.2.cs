@@ -279,7 +279,6 @@ namespace FontDoctor
         /// </summary>
         private void removeButton_Click(object sender, EventArgs e)
         {
-            int ic = quarantineRowList.Count;
             List<int> removeIndexList = new List<int>();
             quarantineDataGridView.Enabled = false;
             string qFolderPath = fileManager.getQuarantineFolder();
@@ -349,12 +348,12 @@ namespace FontDoctor
             reportManager.showReport(cellDict);
         }
 
-        private void button8_Click(object sender, EventArgs e)
+        private void reportShowButton_Click(object sender, EventArgs e)
         {
             // Opens one report for each checked row.
             for (int i = 0; i < reportsDataGridView.Rows.Count; i++)
             {
-                DataGridViewCheckBoxCell cCheck = (DataGridViewCheckBoxCell)reportsDataGridView.Rows[i].Cells["dataGridViewCheckBoxColumn1"];
+                DataGridViewCheckBoxCell cCheck = (DataGridViewCheckBoxCell)reportsDataGridView.Rows[i].Cells["reportsCheckboxColumn"];
                 if ((bool)cCheck.Value)
                 {
                     showReportForRow(i);
@@ -377,14 +376,14 @@ namespace FontDoctor
 
                     // The checkbox is toggled by hand. Then any checked row at all enables Show
                     // and Remove.
-                    DataGridViewCheckBoxCell celCheckBox = (DataGridViewCheckBoxCell)reportsDataGridView.Rows[e.RowIndex].Cells["dataGridViewCheckBoxColumn1"];
+                    DataGridViewCheckBoxCell celCheckBox = (DataGridViewCheckBoxCell)reportsDataGridView.Rows[e.RowIndex].Cells["reportsCheckboxColumn"];
                     bool selected = (bool)celCheckBox.Value;
                     celCheckBox.Value = !selected;
 
                     for (int i = 0; i < reportsDataGridView.Rows.Count; i++)
                     {
 
-                        selected = (bool)((DataGridViewCheckBoxCell)reportsDataGridView.Rows[i].Cells["dataGridViewCheckBoxColumn1"]).Value;
+                        selected = (bool)((DataGridViewCheckBoxCell)reportsDataGridView.Rows[i].Cells["reportsCheckboxColumn"]).Value;
                         if (selected)
                         {
                             selectionMade = true;
@@ -397,7 +396,7 @@ namespace FontDoctor
                 else if (e.ColumnIndex == 2)
                 {//name, edit
                     // A click on the name column starts editing that cell for renaming.
-                    DataGridViewTextBoxCell nameCell = (DataGridViewTextBoxCell)(reportsDataGridView.Rows[e.RowIndex].Cells["dataGridView2TextBoxColumn"]);
+                    DataGridViewTextBoxCell nameCell = (DataGridViewTextBoxCell)reportsDataGridView.Rows[e.RowIndex].Cells["reportsNameColumn"];
 
                     reportsDataGridView.ClearSelection();
                     reportsDataGridView.CurrentCell = nameCell;
@@ -435,7 +434,7 @@ namespace FontDoctor
 
             for (int i = 0; i < reportsDataGridView.Rows.Count; i++)
             {
-                DataGridViewCheckBoxCell cCheck = (DataGridViewCheckBoxCell)reportsDataGridView.Rows[i].Cells["dataGridViewCheckBoxColumn1"];
+                DataGridViewCheckBoxCell cCheck = (DataGridViewCheckBoxCell)reportsDataGridView.Rows[i].Cells["reportsCheckboxColumn"];
                 if ((bool)cCheck.Value)
                 {
                     Dictionary<string, dynamic> reportDict = (Dictionary<string, dynamic>)reportsDataGridView.Rows[i].Tag;
@@ -443,7 +442,7 @@ namespace FontDoctor
                     string filePath = reportDict["filePath"];
                     // Only files that exist are deleted and dropped from the list. A record whose
                     // file is already gone stays.
-                    if (File.Exists((filePath)))
+                    if (File.Exists(filePath))
                     {
                         File.Delete(filePath);
                         rFilePaths.Add(filePath);
@@ -627,7 +626,7 @@ namespace FontDoctor
             // selectionMade becomes true only if at least one row exists.
             for (int i = 0; i < reportsDataGridView.RowCount; i++)
             {
-                ((DataGridViewCheckBoxCell)reportsDataGridView.Rows[i].Cells["dataGridViewCheckBoxColumn1"]).Value = (bool)true;
+                ((DataGridViewCheckBoxCell)reportsDataGridView.Rows[i].Cells["reportsCheckboxColumn"]).Value = true;
                 selectionMade = true;
             }
             reportShowButton.Enabled = selectionMade;
@@ -647,7 +646,7 @@ namespace FontDoctor
         private void quarantineContextMenuStrip_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
             quarantineCheckAllMenuItem.Enabled = quarantineDataGridView.RowCount > 0;
-            quarantoneUncheckAllMenuItem.Enabled = quarantineDataGridView.RowCount > 0;
+            quarantineUncheckAllMenuItem.Enabled = quarantineDataGridView.RowCount > 0;
         }
 
         private void quarantineAboutMenuItem_Click(object sender, EventArgs e)
@@ -660,19 +659,19 @@ namespace FontDoctor
             bool selectionMade = false;
             for (int i = 0; i < quarantineDataGridView.RowCount; i++)
             {
-                ((DataGridViewCheckBoxCell)quarantineDataGridView.Rows[i].Cells["actionCheckboxColumn"]).Value = (bool)true;
+                ((DataGridViewCheckBoxCell)quarantineDataGridView.Rows[i].Cells["actionCheckboxColumn"]).Value = true;
                 selectionMade = true;
             }
             restoreButton.Enabled = selectionMade;
             removeButton.Enabled = selectionMade;
         }
 
-        private void quarantoneSelectAllMenuItem_Click(object sender, EventArgs e)
+        private void quarantineUncheckAllMenuItem_Click(object sender, EventArgs e)
         {
             // Clears every checkbox, so the Restore and Remove buttons are disabled.
             for (int i = 0; i < quarantineDataGridView.RowCount; i++)
             {
-                ((DataGridViewCheckBoxCell)quarantineDataGridView.Rows[i].Cells["actionCheckboxColumn"]).Value = (bool)false;
+                ((DataGridViewCheckBoxCell)quarantineDataGridView.Rows[i].Cells["actionCheckboxColumn"]).Value = false;
             }
             restoreButton.Enabled = false;
             removeButton.Enabled = false;
@@ -680,7 +679,7 @@ namespace FontDoctor
 
         private void reportsDataGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
-            string name = (string)((DataGridViewTextBoxCell)reportsDataGridView.Rows[e.RowIndex].Cells["dataGridView2TextBoxColumn"]).Value;
+            string name = (string)reportsDataGridView.Rows[e.RowIndex].Cells["reportsNameColumn"].Value;
             Dictionary<string, dynamic> rDict = (Dictionary<string, dynamic>)reportsDataGridView.Rows[e.RowIndex].Tag;
             // The list is saved only when the name actually changed.
             if (rDict["reportName"] != name)
@@ -692,9 +691,8 @@ namespace FontDoctor
                 // path, is renamed.
                 if (settings.lastReportName != "")
                 {
-                    string lastReportPath = settings.lastReportFilePath;
                     string filePath = rDict["filePath"];
-                    if(lastReportPath == filePath)
+                    if(settings.lastReportFilePath == filePath)
                     {
                         settings.lastReportName = name;
                     }
@@ -708,7 +706,7 @@ namespace FontDoctor
         {
             for (int i = 0; i < reportsDataGridView.RowCount; i++)
             {
-                ((DataGridViewCheckBoxCell)reportsDataGridView.Rows[i].Cells["dataGridViewCheckBoxColumn1"]).Value = (bool)false;
+                ((DataGridViewCheckBoxCell)reportsDataGridView.Rows[i].Cells["reportsCheckboxColumn"]).Value = false;
 
             }
             reportShowButton.Enabled = false;
@@ -746,7 +744,7 @@ namespace FontDoctor
                 e.Effect = DragDropEffects.Copy;
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void scanAndOrganizeButton_Click(object sender, EventArgs e)
         {
             showOrganizeOptionsForm();
         }

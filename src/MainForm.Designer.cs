@@ -13,7 +13,7 @@ namespace FontDoctor
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.exportFontDataMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-            this.printPreviewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.pageSetupMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.printToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.serialMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -33,8 +33,8 @@ namespace FontDoctor
             this.iconImageView = new System.Windows.Forms.PictureBox();
             this.statisticsTextView = new System.Windows.Forms.TextBox();
             this.autoScanLinkButton = new System.Windows.Forms.LinkLabel();
-            this.button2 = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.customScanButton = new System.Windows.Forms.Button();
+            this.scanAndOrganizeButton = new System.Windows.Forms.Button();
             this.progressLabel = new System.Windows.Forms.Label();
             this.overallProgressBar = new System.Windows.Forms.ProgressBar();
             this.scanActivityPanel = new System.Windows.Forms.Panel();
@@ -51,7 +51,7 @@ namespace FontDoctor
             this.quarantineAboutMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
             this.quarantineCheckAllMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.quarantoneUncheckAllMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.quarantineUncheckAllMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.quarantineContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.searchQuarantineTextBox = new System.Windows.Forms.TextBox();
             this.quarantineInfoColumn = new System.Windows.Forms.DataGridViewImageColumn();
@@ -69,9 +69,9 @@ namespace FontDoctor
             this.reportsUnceckAllMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.reportsContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.searchReportField = new System.Windows.Forms.TextBox();
-            this.dataGridViewCheckBoxColumn1 = new System.Windows.Forms.DataGridViewCheckBoxColumn();
+            this.reportsCheckboxColumn = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.reportsDateColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.dataGridView2TextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.reportsNameColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.reportsExaminedColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.reportsProblemsColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.reportsDataGridView = new System.Windows.Forms.DataGridView();
@@ -111,7 +111,7 @@ namespace FontDoctor
             this.checkForUpdatesButton = new System.Windows.Forms.CheckBox();
             this.showHelperAppCheckbox = new System.Windows.Forms.CheckBox();
             this.resetDialogsButton = new System.Windows.Forms.Button();
-            this.button3 = new System.Windows.Forms.Button();
+            this.restoreDefaultsButton = new System.Windows.Forms.Button();
             this.settingsRichTextBox = new System.Windows.Forms.RichTextBox();
             this.printDocument1 = new System.Drawing.Printing.PrintDocument();
             this.SuspendLayout();
@@ -147,11 +147,11 @@ namespace FontDoctor
             // 
             this.toolStripSeparator2.Name = "toolStripSeparator2";
             // 
-            // printPreviewToolStripMenuItem
+            // pageSetupMenuItem
             // 
-            this.printPreviewToolStripMenuItem.Name = "printPreviewToolStripMenuItem";
-            this.printPreviewToolStripMenuItem.Text = "Page Setup...";
-            this.printPreviewToolStripMenuItem.Click += new System.EventHandler(this.printPreviewToolStripMenuItem_Click);
+            this.pageSetupMenuItem.Name = "pageSetupMenuItem";
+            this.pageSetupMenuItem.Text = "Page Setup...";
+            this.pageSetupMenuItem.Click += new System.EventHandler(this.pageSetupMenuItem_Click);
             // 
             // printToolStripMenuItem1
             // 
@@ -179,7 +179,7 @@ namespace FontDoctor
             // 
             this.fileToolStripMenuItem1.Name = "fileToolStripMenuItem1";
             this.fileToolStripMenuItem1.Text = "File";
-            this.fileToolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.customScanMenuItem, this.scanFontsNowMenuItem, this.scanRecentMenuItem, this.toolStripSeparator1, this.exportFontDataMenu, this.toolStripSeparator2, this.printPreviewToolStripMenuItem, this.printToolStripMenuItem1, this.toolStripSeparator3, this.serialMenuItem, this.uninstallmenu });
+            this.fileToolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.customScanMenuItem, this.scanFontsNowMenuItem, this.scanRecentMenuItem, this.toolStripSeparator1, this.exportFontDataMenu, this.toolStripSeparator2, this.pageSetupMenuItem, this.printToolStripMenuItem1, this.toolStripSeparator3, this.serialMenuItem, this.uninstallmenu });
             this.fileToolStripMenuItem1.Click += new System.EventHandler(this.fileToolStripMenuItem1_Click);
             // 
             // autoscanMenu
@@ -288,25 +288,25 @@ namespace FontDoctor
             this.autoScanLinkButton.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.autoScanLinkButton_LinkClicked);
             this.scanActivityTab.Controls.Add(this.autoScanLinkButton);
             // 
-            // button2
+            // customScanButton
             // 
-            this.button2.Name = "button2";
-            this.button2.Location = new System.Drawing.Point(100, 110);
-            this.button2.Size = new System.Drawing.Size(150, 25);
-            this.button2.Text = "Custom Scan...";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
-            this.scanActivityTab.Controls.Add(this.button2);
+            this.customScanButton.Name = "customScanButton";
+            this.customScanButton.Location = new System.Drawing.Point(100, 110);
+            this.customScanButton.Size = new System.Drawing.Size(150, 25);
+            this.customScanButton.Text = "Custom Scan...";
+            this.customScanButton.UseVisualStyleBackColor = true;
+            this.customScanButton.Click += new System.EventHandler(this.customScanButton_Click);
+            this.scanActivityTab.Controls.Add(this.customScanButton);
             // 
-            // button1
+            // scanAndOrganizeButton
             // 
-            this.button1.Name = "button1";
-            this.button1.Location = new System.Drawing.Point(260, 110);
-            this.button1.Size = new System.Drawing.Size(150, 25);
-            this.button1.Text = "Scan && Organize...";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click_1);
-            this.scanActivityTab.Controls.Add(this.button1);
+            this.scanAndOrganizeButton.Name = "scanAndOrganizeButton";
+            this.scanAndOrganizeButton.Location = new System.Drawing.Point(260, 110);
+            this.scanAndOrganizeButton.Size = new System.Drawing.Size(150, 25);
+            this.scanAndOrganizeButton.Text = "Scan && Organize...";
+            this.scanAndOrganizeButton.UseVisualStyleBackColor = true;
+            this.scanAndOrganizeButton.Click += new System.EventHandler(this.scanAndOrganizeButton_Click);
+            this.scanActivityTab.Controls.Add(this.scanAndOrganizeButton);
             // 
             // progressLabel
             // 
@@ -429,16 +429,16 @@ namespace FontDoctor
             this.quarantineCheckAllMenuItem.Text = "Check All";
             this.quarantineCheckAllMenuItem.Click += new System.EventHandler(this.quarantineCheckAllMenuItem_Click);
             // 
-            // quarantoneUncheckAllMenuItem
+            // quarantineUncheckAllMenuItem
             // 
-            this.quarantoneUncheckAllMenuItem.Name = "quarantoneUncheckAllMenuItem";
-            this.quarantoneUncheckAllMenuItem.Text = "Uncheck All";
-            this.quarantoneUncheckAllMenuItem.Click += new System.EventHandler(this.quarantoneSelectAllMenuItem_Click);
+            this.quarantineUncheckAllMenuItem.Name = "quarantineUncheckAllMenuItem";
+            this.quarantineUncheckAllMenuItem.Text = "Uncheck All";
+            this.quarantineUncheckAllMenuItem.Click += new System.EventHandler(this.quarantineUncheckAllMenuItem_Click);
             // 
             // quarantineContextMenuStrip
             // 
             this.quarantineContextMenuStrip.Name = "quarantineContextMenuStrip";
-            this.quarantineContextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.quarantineAboutMenuItem, this.toolStripSeparator4, this.quarantineCheckAllMenuItem, this.quarantoneUncheckAllMenuItem });
+            this.quarantineContextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.quarantineAboutMenuItem, this.toolStripSeparator4, this.quarantineCheckAllMenuItem, this.quarantineUncheckAllMenuItem });
             this.quarantineContextMenuStrip.Opening += new System.ComponentModel.CancelEventHandler(this.quarantineContextMenuStrip_Opening);
             // 
             // searchQuarantineTextBox
@@ -564,12 +564,12 @@ namespace FontDoctor
             this.searchReportField.TextChanged += new System.EventHandler(this.searchReportField_TextChanged);
             this.reportsTab.Controls.Add(this.searchReportField);
             // 
-            // dataGridViewCheckBoxColumn1
+            // reportsCheckboxColumn
             // 
-            this.dataGridViewCheckBoxColumn1.Name = "dataGridViewCheckBoxColumn1";
-            this.dataGridViewCheckBoxColumn1.HeaderText = "";
-            this.dataGridViewCheckBoxColumn1.ReadOnly = true;
-            this.dataGridViewCheckBoxColumn1.Width = 26;
+            this.reportsCheckboxColumn.Name = "reportsCheckboxColumn";
+            this.reportsCheckboxColumn.HeaderText = "";
+            this.reportsCheckboxColumn.ReadOnly = true;
+            this.reportsCheckboxColumn.Width = 26;
             // 
             // reportsDateColumn
             // 
@@ -578,11 +578,11 @@ namespace FontDoctor
             this.reportsDateColumn.ReadOnly = true;
             this.reportsDateColumn.Width = 140;
             // 
-            // dataGridView2TextBoxColumn
+            // reportsNameColumn
             // 
-            this.dataGridView2TextBoxColumn.Name = "dataGridView2TextBoxColumn";
-            this.dataGridView2TextBoxColumn.HeaderText = "Report Name";
-            this.dataGridView2TextBoxColumn.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.reportsNameColumn.Name = "reportsNameColumn";
+            this.reportsNameColumn.HeaderText = "Report Name";
+            this.reportsNameColumn.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             // 
             // reportsExaminedColumn
             // 
@@ -607,7 +607,7 @@ namespace FontDoctor
             this.reportsDataGridView.AllowUserToDeleteRows = false;
             this.reportsDataGridView.RowHeadersVisible = false;
             this.reportsDataGridView.EditMode = System.Windows.Forms.DataGridViewEditMode.EditProgrammatically;
-            this.reportsDataGridView.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.dataGridViewCheckBoxColumn1, this.reportsDateColumn, this.dataGridView2TextBoxColumn, this.reportsExaminedColumn, this.reportsProblemsColumn });
+            this.reportsDataGridView.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.reportsCheckboxColumn, this.reportsDateColumn, this.reportsNameColumn, this.reportsExaminedColumn, this.reportsProblemsColumn });
             this.reportsDataGridView.ContextMenuStrip = this.reportsContextMenu;
             this.reportsDataGridView.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.reportsDataGridView_CellContentClick);
             this.reportsDataGridView.CellContentDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.reportsDataGridView_CellContentDoubleClick);
@@ -622,7 +622,7 @@ namespace FontDoctor
             this.reportShowButton.Text = "Show";
             this.reportShowButton.Enabled = false;
             this.reportShowButton.UseVisualStyleBackColor = true;
-            this.reportShowButton.Click += new System.EventHandler(this.button8_Click);
+            this.reportShowButton.Click += new System.EventHandler(this.reportShowButton_Click);
             this.reportsTab.Controls.Add(this.reportShowButton);
             // 
             // reportremoveButton
@@ -910,15 +910,15 @@ namespace FontDoctor
             this.resetDialogsButton.Click += new System.EventHandler(this.resetDialogsButton_Click);
             this.settingsTab.Controls.Add(this.resetDialogsButton);
             // 
-            // button3
+            // restoreDefaultsButton
             // 
-            this.button3.Name = "button3";
-            this.button3.Location = new System.Drawing.Point(164, 308);
-            this.button3.Size = new System.Drawing.Size(120, 25);
-            this.button3.Text = "Restore Defaults";
-            this.button3.UseVisualStyleBackColor = true;
-            this.button3.Click += new System.EventHandler(this.button3_Click);
-            this.settingsTab.Controls.Add(this.button3);
+            this.restoreDefaultsButton.Name = "restoreDefaultsButton";
+            this.restoreDefaultsButton.Location = new System.Drawing.Point(164, 308);
+            this.restoreDefaultsButton.Size = new System.Drawing.Size(120, 25);
+            this.restoreDefaultsButton.Text = "Restore Defaults";
+            this.restoreDefaultsButton.UseVisualStyleBackColor = true;
+            this.restoreDefaultsButton.Click += new System.EventHandler(this.restoreDefaultsButton_Click);
+            this.settingsTab.Controls.Add(this.restoreDefaultsButton);
             // 
             // settingsRichTextBox
             // 
@@ -961,7 +961,7 @@ namespace FontDoctor
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripMenuItem exportFontDataMenu;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
-        private System.Windows.Forms.ToolStripMenuItem printPreviewToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem pageSetupMenuItem;
         private System.Windows.Forms.ToolStripMenuItem printToolStripMenuItem1;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
         private System.Windows.Forms.ToolStripMenuItem serialMenuItem;
@@ -981,8 +981,8 @@ namespace FontDoctor
         private System.Windows.Forms.PictureBox iconImageView;
         private System.Windows.Forms.TextBox statisticsTextView;
         private System.Windows.Forms.LinkLabel autoScanLinkButton;
-        private System.Windows.Forms.Button button2;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button customScanButton;
+        private System.Windows.Forms.Button scanAndOrganizeButton;
         private System.Windows.Forms.Label progressLabel;
         private System.Windows.Forms.ProgressBar overallProgressBar;
         private System.Windows.Forms.Panel scanActivityPanel;
@@ -999,7 +999,7 @@ namespace FontDoctor
         private System.Windows.Forms.ToolStripMenuItem quarantineAboutMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
         private System.Windows.Forms.ToolStripMenuItem quarantineCheckAllMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem quarantoneUncheckAllMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem quarantineUncheckAllMenuItem;
         private System.Windows.Forms.ContextMenuStrip quarantineContextMenuStrip;
         private System.Windows.Forms.TextBox searchQuarantineTextBox;
         private System.Windows.Forms.DataGridViewImageColumn quarantineInfoColumn;
@@ -1017,9 +1017,9 @@ namespace FontDoctor
         private System.Windows.Forms.ToolStripMenuItem reportsUnceckAllMenuItem;
         private System.Windows.Forms.ContextMenuStrip reportsContextMenu;
         private System.Windows.Forms.TextBox searchReportField;
-        private System.Windows.Forms.DataGridViewCheckBoxColumn dataGridViewCheckBoxColumn1;
+        private System.Windows.Forms.DataGridViewCheckBoxColumn reportsCheckboxColumn;
         private System.Windows.Forms.DataGridViewTextBoxColumn reportsDateColumn;
-        private System.Windows.Forms.DataGridViewTextBoxColumn dataGridView2TextBoxColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn reportsNameColumn;
         private System.Windows.Forms.DataGridViewTextBoxColumn reportsExaminedColumn;
         private System.Windows.Forms.DataGridViewTextBoxColumn reportsProblemsColumn;
         private System.Windows.Forms.DataGridView reportsDataGridView;
@@ -1059,7 +1059,7 @@ namespace FontDoctor
         private System.Windows.Forms.CheckBox checkForUpdatesButton;
         private System.Windows.Forms.CheckBox showHelperAppCheckbox;
         private System.Windows.Forms.Button resetDialogsButton;
-        private System.Windows.Forms.Button button3;
+        private System.Windows.Forms.Button restoreDefaultsButton;
         private System.Windows.Forms.RichTextBox settingsRichTextBox;
         private System.Drawing.Printing.PrintDocument printDocument1;
     }

@@ -284,7 +284,7 @@ namespace FontDoctor
 
         private void customScanMenuItem_Click(object sender, EventArgs e)
         {
-            button2_Click(sender, e);
+            customScanButton_Click(sender, e);
         }
 
         private void scanFontsNowMenuItem_Click(object sender, EventArgs e)
@@ -353,7 +353,7 @@ namespace FontDoctor
             e.Graphics.DrawImage(memoryImage, 0, 0);
         }
 
-        private void printPreviewToolStripMenuItem_Click(object sender, EventArgs e)
+        private void pageSetupMenuItem_Click(object sender, EventArgs e)
         {
             var pageSetup = new PageSetupDialog();
             pageSetup.PageSettings = new PageSettings();
@@ -603,7 +603,7 @@ namespace FontDoctor
             showHelpForOptions("find_orphaned_fonts");
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void restoreDefaultsButton_Click(object sender, EventArgs e)
         {
             resetDefaults();
             helperCommunicator.launchHelperApp();
@@ -838,8 +838,7 @@ namespace FontDoctor
             scanRecentMenuItem.DropDownItems.Clear();
             foreach (string path in settings.recentScanFolderPaths)
             {
-                string folder = path;
-                scanRecentMenuItem.DropDownItems.Add(folder, null, (sender, e) => startManualScan(folder));
+                scanRecentMenuItem.DropDownItems.Add(path, null, (sender, e) => startManualScan(path));
             }
         }
 
@@ -965,7 +964,7 @@ namespace FontDoctor
             return form;
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void customScanButton_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog folderBrowser = new FolderBrowserDialog();
             folderBrowser.Description = "Select a fonts folder to scan:";

@@ -27,7 +27,7 @@ namespace FontDoctor.Tests
             form.Show();
             Ui.ShowTab(form, MainButtonType.Settings);
             Assert.True(Ui.Get<RadioButton>(form, "findDuplicateFonts_NO").Checked);
-            Ui.Get<Button>(form, "button3").PerformClick();
+            Ui.Get<Button>(form, "restoreDefaultsButton").PerformClick();
             Assert.True(Ui.Get<RadioButton>(form, "findDuplicateFonts_YES").Checked);
             Assert.True(Ui.Get<CheckBox>(form, "showReportCheckbox").Checked);
             Assert.True(Settings.Default.findDuplicateFonts);
