@@ -117,7 +117,7 @@ namespace FontDoctor
 				}
 				else {
 					
-					DiagnosisType errorType = (DiagnosisType)(int)fontStatus.fontErrors[0];
+					DiagnosisType errorType = (DiagnosisType)fontStatus.fontErrors[0];
 					diagnosisString = getDiagnosisDescription(errorType);
 				}
 				
@@ -259,15 +259,13 @@ namespace FontDoctor
 			// some of these can't really be repaired, so just quarantine regardless
 			
 			if (actionString == "Repair") {
-				// The enum value is cut to 16 bits, then widened to UInt32 to match the element
-				// type stored in fontErrors.
-				if (fontStatus.fontErrors.IndexOf((UInt32)(UInt16)DiagnosisType.kMissingBitmaps) != -1) {
+				if (fontStatus.fontErrors.IndexOf((UInt32)DiagnosisType.kMissingBitmaps) != -1) {
 					actionString = "Quarantine";
 				}
-				else if (fontStatus.fontErrors.IndexOf((UInt32)(UInt16)DiagnosisType.kMissingPostscripts) != -1) {
+				else if (fontStatus.fontErrors.IndexOf((UInt32)DiagnosisType.kMissingPostscripts) != -1) {
 					actionString = "Quarantine";
 				}				
-				else if (fontStatus.fontErrors.IndexOf((UInt32)(UInt16)DiagnosisType.kDuplicateFonts) != -1) {
+				else if (fontStatus.fontErrors.IndexOf((UInt32)DiagnosisType.kDuplicateFonts) != -1) {
 					actionString = "Quarantine";
 				}
 			}
@@ -656,14 +654,13 @@ namespace FontDoctor
 		
 		/// <summary>
 		/// Renames the file in place: the target stays in the font's own folder and only the file
-		/// name becomes the PostScript name. The variable name says quarantine, but nothing here
-		/// moves the file elsewhere.
+		/// name becomes the PostScript name.
 		/// </summary>
 		Exception fixBadFileName(FDStatus fontStatus)
 		{
 			Exception fixError = null;
 			
-			string fontDoctorQuarantinePath = Directory.GetParent(fontStatus.fontPath).FullName + "\\" + fontStatus.PSname;
+			string renamedFilePath = Directory.GetParent(fontStatus.fontPath).FullName + "\\" + fontStatus.PSname;
 			try {
 				// PSname comes from the font data, so it is checked before File.Move. Otherwise a
 				// name with separators, "." or ".." could send the file out of its folder. A
@@ -671,7 +668,7 @@ namespace FontDoctor
 				if (!isPlainFileName(fontStatus.PSname)) {
 					throw new ArgumentException("Invalid PostScript file name: " + fontStatus.PSname);
 				}
-				File.Move(fontStatus.fontPath, fontDoctorQuarantinePath);
+				File.Move(fontStatus.fontPath, renamedFilePath);
 			} catch (Exception exc) {
 
 				fixError = exc;
@@ -1023,7 +1020,7 @@ namespace FontDoctor
 					closeInfoWindows();
 					
 
-					int tableErrorIndex = 0;
+					int cascadeOffset = 0;
 
 					for (int i = 0; i < fontStatus.fontErrors.Count; i++) {
 						
@@ -1034,7 +1031,7 @@ namespace FontDoctor
 						infoWindow2.Show();
 						
 						if (i > 0) {
-							infoWindow2.Location = new Point(Cursor.Position.X, Cursor.Position.Y + tableErrorIndex);
+							infoWindow2.Location = new Point(Cursor.Position.X, Cursor.Position.Y + cascadeOffset);
 						}
 						else {
 							infoWindow2.Location = Cursor.Position;
@@ -1046,7 +1043,7 @@ namespace FontDoctor
 						
 						// For example, three windows of height 150 open at offsets 0, 150 and 300
 						// below the cursor.
-						tableErrorIndex += infoWindow2.Size.Height; // multiple error info windows appear in a cascade so that they don't overlap
+						cascadeOffset += infoWindow2.Size.Height; // multiple error info windows appear in a cascade so that they don't overlap
 					}
 				}
 				
@@ -1110,7 +1107,7 @@ namespace FontDoctor
 			
 			string infoString = "";
 			
-			DiagnosisType errorType = (DiagnosisType)(int)fontStatus.fontErrors[index];
+			DiagnosisType errorType = (DiagnosisType)fontStatus.fontErrors[index];
 			
 			infoString = fontStatus.fontErrorsInfo[index];
 			
@@ -1184,7 +1181,7 @@ namespace FontDoctor
 		{
 			// Every row gets checked, so counting them gives each index in rowList, in whatever order
 			// the grid is sorted.
-			int dataGridViewRow = 0; 
+			int rowIndex = 0; 
 			
 			foreach (DataGridViewRow row in dataGridView1.Rows)
 			{
@@ -1192,12 +1189,12 @@ namespace FontDoctor
 				
 				rowCheckbox.Value = true;
 				
-				if (checkedRowsList.IndexOf(dataGridViewRow) == -1)
+				if (checkedRowsList.IndexOf(rowIndex) == -1)
 				{
-					checkedRowsList.Add(dataGridViewRow);
+					checkedRowsList.Add(rowIndex);
 				}
 				
-				dataGridViewRow++;
+				rowIndex++;
 			}
 			
 			resolveIssuesButton.Enabled = checkedRowsList.Count > 0;
