@@ -35,7 +35,7 @@ namespace FontDoctor
             this.autoScanListBox = new System.Windows.Forms.ListBox();
             this.label3 = new System.Windows.Forms.Label();
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.addSystemFontsFolderMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.advancedSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.advancedMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
@@ -256,7 +256,7 @@ namespace FontDoctor
             // 
             this.contextMenuStrip1.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem1,
+            this.addSystemFontsFolderMenuItem,
             this.advancedSeparator,
             this.advancedMenuItem});
             this.contextMenuStrip1.Name = "contextMenuStrip1";
@@ -264,13 +264,13 @@ namespace FontDoctor
             this.contextMenuStrip1.Size = new System.Drawing.Size(181, 54);
             this.contextMenuStrip1.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenuStrip1_Opening);
             // 
-            // toolStripMenuItem1
+            // addSystemFontsFolderMenuItem
             // 
-            this.toolStripMenuItem1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(180, 22);
-            this.toolStripMenuItem1.Text = "Add System Fonts Folder";
-            this.toolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.addSystemFontsFolderMenuItem.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.addSystemFontsFolderMenuItem.Name = "addSystemFontsFolderMenuItem";
+            this.addSystemFontsFolderMenuItem.Size = new System.Drawing.Size(180, 22);
+            this.addSystemFontsFolderMenuItem.Text = "Add System Fonts Folder";
+            this.addSystemFontsFolderMenuItem.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
             // 
             // advancedSeparator
             // 
@@ -342,7 +342,7 @@ namespace FontDoctor
         private System.Windows.Forms.ListBox autoScanListBox;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem addSystemFontsFolderMenuItem;
         private System.Windows.Forms.ToolStripSeparator advancedSeparator;
         private System.Windows.Forms.ToolStripMenuItem advancedMenuItem;
     }

@@ -117,10 +117,9 @@ namespace FontDoctor
             if ((parentForm != null) && (((RadioButton)sender).Checked))
             {
                 settings.autoScanFrequency = "kDaily";
-                DateTime currDate = System.DateTime.Now;
                 // "G" formats with the current culture, so the stored text depends on the user's
                 // locale.
-                settings.lastScanDate = currDate.ToString("G");
+                settings.lastScanDate = DateTime.Now.ToString("G");
             }
         }
 
@@ -129,8 +128,7 @@ namespace FontDoctor
             if ((parentForm != null) && (((RadioButton)sender).Checked))
             {
                 settings.autoScanFrequency = "kWeekly";
-                DateTime currDate = System.DateTime.Now;
-                settings.lastScanDate = currDate.ToString("G");
+                settings.lastScanDate = DateTime.Now.ToString("G");
             }
         }
 
@@ -139,8 +137,7 @@ namespace FontDoctor
             if ((parentForm != null) && (((RadioButton)sender).Checked))
             {
                 settings.autoScanFrequency = "kMonthly";
-                DateTime currDate = System.DateTime.Now;
-                settings.lastScanDate = currDate.ToString("G");
+                settings.lastScanDate = DateTime.Now.ToString("G");
             }
         }
 
@@ -149,8 +146,7 @@ namespace FontDoctor
             if ((parentForm != null) && (((RadioButton)sender).Checked))
             {
                 settings.autoScanFrequency = "kNever";
-                DateTime currDate = System.DateTime.Now;
-                settings.lastScanDate = currDate.ToString("G");
+                settings.lastScanDate = DateTime.Now.ToString("G");
             }
         }
 
@@ -204,12 +200,11 @@ namespace FontDoctor
         private void toolStripMenuItem1_Click(object sender, EventArgs e)
         {
             string fontsfolder = Environment.GetFolderPath(Environment.SpecialFolder.Fonts);
-            int index = -1;
             string[] currentPaths = new string[settings.fontFolderPaths.Count];
             settings.fontFolderPaths.CopyTo(currentPaths, 0);
             // This is the same duplicate check as the Add button: an existing entry is selected
             // instead of added again.
-            index = Array.FindIndex(currentPaths, t => t.Equals(fontsfolder, StringComparison.InvariantCultureIgnoreCase));
+            int index = Array.FindIndex(currentPaths, t => t.Equals(fontsfolder, StringComparison.InvariantCultureIgnoreCase));
             if (index == -1)
             {
                 autoScanListBox.Items.Add(fontsfolder);

@@ -78,7 +78,7 @@ namespace FontDoctor
 		/// <summary>
 		/// The label and icon forward here, so the whole panel acts as one button.
 		/// </summary>
-		private void label6_MouseDown(object sender, MouseEventArgs e)
+		private void sourceFolderLabel_MouseDown(object sender, MouseEventArgs e)
 		{
 			panel1_MouseDown(sender, e);
 		}
@@ -100,7 +100,7 @@ namespace FontDoctor
 			panel2_MouseDown(sender, e);
 		}
 
-		private void label7_MouseDown(object sender, MouseEventArgs e)
+		private void destinationFolderLabel_MouseDown(object sender, MouseEventArgs e)
 		{
 			panel2_MouseDown(sender, e);
 		}
@@ -108,7 +108,7 @@ namespace FontDoctor
 		/// <summary>
 		/// Only reachable once a source is set, because the icon stays disabled until then.
 		/// </summary>
-		private void pictureBox3_Click(object sender, EventArgs e)
+		private void sourcePathRevealPicture_Click(object sender, EventArgs e)
         {
 			System.Diagnostics.Process.Start(inputFolderPath);
         }
@@ -290,7 +290,7 @@ namespace FontDoctor
 		/// </summary>
 		bool directoryIsWritable(string path)
 		{
-			bool flag = false;
+			bool isWritable = false;
             if (System.IO.Directory.Exists(path))
 			{
 				FileIOPermission filePermission = new FileIOPermission(FileIOPermissionAccess.Write, path );
@@ -299,11 +299,11 @@ namespace FontDoctor
 				
 				if (permisions.IsSubsetOf(AppDomain.CurrentDomain.PermissionSet))
 				{
-					flag = true;
+					isWritable = true;
 				}
 			}
 			
-			return flag;
+			return isWritable;
 		}
 		
 		void destinationPathRevealPicture_Click(object sender, EventArgs e)
@@ -434,7 +434,7 @@ namespace FontDoctor
 			this.sourcePathRevealPicture.Size = new Size(16, 16);
 			this.sourcePathRevealPicture.TabIndex = 2;
 			this.sourcePathRevealPicture.TabStop = false;
-			this.sourcePathRevealPicture.Click += new EventHandler(this.pictureBox3_Click);
+			this.sourcePathRevealPicture.Click += new EventHandler(this.sourcePathRevealPicture_Click);
 			// 
 			// sourceFolderLabel
 			// 
@@ -447,7 +447,7 @@ namespace FontDoctor
 			this.sourceFolderLabel.Size = new Size(354, 15);
 			this.sourceFolderLabel.TabIndex = 1;
 			this.sourceFolderLabel.Text = "Click here to select a fonts folder to scan and organize";
-			this.sourceFolderLabel.MouseDown += new MouseEventHandler(this.label6_MouseDown);
+			this.sourceFolderLabel.MouseDown += new MouseEventHandler(this.sourceFolderLabel_MouseDown);
 			// 
 			// pictureBox1
 			// 
@@ -546,7 +546,7 @@ namespace FontDoctor
 			this.destinationFolderLabel.Size = new Size(354, 16);
 			this.destinationFolderLabel.TabIndex = 3;
 			this.destinationFolderLabel.Text = "Click here to select a location for the new organized fonts folder";
-			this.destinationFolderLabel.MouseDown += new MouseEventHandler(this.label7_MouseDown);
+			this.destinationFolderLabel.MouseDown += new MouseEventHandler(this.destinationFolderLabel_MouseDown);
 			// 
 			// pictureBox2
 			// 
