@@ -766,7 +766,7 @@ namespace FontDoctor
 				
 			
 				gotError = false;
-				bool gotQuarError = false;
+				bool quarantinedAny = false;
 				
 				
 				// first we repair, then we quarantine
@@ -806,7 +806,7 @@ namespace FontDoctor
 								gotError = true;
 							} else {
 
-								gotQuarError = true;
+								quarantinedAny = true;
 							
 								// Dictionary.Equals is reference equality. rowList was built from
 								// problemFontsList and holds the same dictionary objects, so this
@@ -855,7 +855,7 @@ namespace FontDoctor
 						ignoreIssuesButton.Enabled = true; 
 					}));
 				
-					if (gotQuarError) {
+					if (quarantinedAny) {
 						// rebuild MainForm quarantine rows
 						parentForm.BeginInvoke(new Action(()=>	{
 	 						parentForm.updateQuarantineRowList();
@@ -934,7 +934,7 @@ namespace FontDoctor
 							ignoreIssuesButton.Enabled = true; 
 						}));
 				
-						if (gotQuarError) {
+						if (quarantinedAny) {
 							// rebuild MainForm quarantine rows
 							parentForm.BeginInvoke(new Action(()=>	{
  								parentForm.updateQuarantineRowList();

@@ -162,7 +162,7 @@ namespace FontDoctor
         public void sendSettingsToHelper()
         {
             // The reply is flat key:value: pairs ending in "#:#", e.g.
-            // "kAutoScan_Settings:autoScanEnabled:YES:autoScanFrequency:7:autoScanModifiedFolders:NO:showHelperMenu:YES:#:#".
+            // "kAutoScan_Settings:autoScanEnabled:YES:autoScanFrequency:kWeekly:autoScanModifiedFolders:NO:showHelperMenu:YES:#:#".
             String extraDirectivesString = "autoScanEnabled:" + (settings.autoScanEnabled? "YES:":"NO:")
                 + "autoScanFrequency:" + settings.autoScanFrequency.ToString() + ":"
                 + "autoScanModifiedFolders:" + (settings.autoScanModifiedFolders ? "YES:" : "NO:")
